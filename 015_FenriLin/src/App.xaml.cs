@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace FenriLin
+{
+    public partial class App : Application
+    {
+    }
+}
