@@ -46,6 +46,11 @@ namespace CI3GS_UpdateIDFW
         string m_strIDealFwUpdateAppNameFull = string.Empty;
 
         /// <summary>
+        /// The updater process started by Run_IDFWUpdater (Mono may list it under another name at first).
+        /// </summary>
+        System.Diagnostics.Process m_procIDFWUpdater;
+
+        /// <summary>
         /// The b activity sign color.
         /// </summary>
         bool m_bActivitySignColor;

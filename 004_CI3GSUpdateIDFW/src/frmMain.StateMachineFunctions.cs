@@ -234,7 +234,7 @@ namespace CI3GS_UpdateIDFW
                 string strTempFxW_AppName = m_strIDealFwUpdateAppNameFull;
                 if (string.IsNullOrWhiteSpace(strTempFxW_AppName) || !System.IO.File.Exists(strTempFxW_AppName)) { bRes = false; }
                 // An exception from Process.Start is caught below and counts as failure.
-                if (bRes) { System.Diagnostics.Process.Start(strTempFxW_AppName); }
+                if (bRes) { m_procIDFWUpdater = System.Diagnostics.Process.Start(strTempFxW_AppName); }
 
                 // Set Error string.
                 if (!bRes) { m_strLastErrorDesc = "תקלה בהפעלת יישום \"עדכון-קושחה\" לסורק...\n\n\"" + strTempFxW_AppName + "\"."; }
@@ -284,7 +284,7 @@ namespace CI3GS_UpdateIDFW
                 m_wait_iTimerCount_IDFW++;
 
                 // Check if IDealUpgrader instances are Running...
-                if (bIsAppRunning("IDealUpgrader", true))
+                if (bIsAppRunning("IDealUpgrader", true) || ((m_procIDFWUpdater != null) && !m_procIDFWUpdater.HasExited))
                 {
                     // Check for Timeout...
                     if (m_wait_iTimerCount_IDFW >= c_wait_iTimerCountMax_IDFW)
