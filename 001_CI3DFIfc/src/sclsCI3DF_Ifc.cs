@@ -146,7 +146,9 @@ namespace CI3DF_Ifc
                 }
 
                 //-- Folder...
-                string strPath = strGetVal(nav, "/CI3GS/HW/Archive/Path", ".\\Archive");
+                // The separators of the configured path follow the system, since image readers (GDI+) open the
+                // file names natively.
+                string strPath = strGetVal(nav, "/CI3GS/HW/Archive/Path", ".\\Archive").Replace('\\', Path.DirectorySeparatorChar);
                 if (bGetVal(nav, "/CI3GS/HW/Archive/SubDirs/Enable"))
                 {
                     string strNameType = strGetVal(nav, "/CI3GS/HW/Archive/SubDirs/NameType", "ByDate").ToLower();

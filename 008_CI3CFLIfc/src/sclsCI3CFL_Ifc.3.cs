@@ -45,9 +45,9 @@ namespace CI3CFL_Ifc
                     DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eCheck(FileLine)", strMethName);
                 }
 
-                // Results below Prompt count as success throughout. Each later step runs only
+                // Results below ERR_Start count as success throughout. Each later step runs only
                 // while no error has been set, so the first failure found is the one returned.
-                if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                 {
                     // The trim happens before the length and digit checks, so surrounding blanks
                     // are tolerated and only the inner 27 characters count. Callers that take
@@ -57,7 +57,7 @@ namespace CI3CFL_Ifc
 
                     // Only the 27-character format is supported; any other line type returns a
                     // type mismatch and is never parsed.
-                    if (eFileLineType == CI3CFL_FileLineType.StdChqProp_Format27)
+                    if (eFileLineType == CI3CFL_FileLineType.Standard)
                     {
                         if (iFileLineLen != 27)
                         {
@@ -66,7 +66,7 @@ namespace CI3CFL_Ifc
                             DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eCheck(FileLine)", strMethName);
                         }
 
-                        if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                        if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                         {
                             foreach (char cEntry in strFileLine)
                             {
@@ -136,7 +136,7 @@ namespace CI3CFL_Ifc
                     DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eCheck(ChqProps)", strMethName);
                 } // Must be Valid...
 
-                if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                 {
                     // The fields are tested in a fixed order and only the first failing field's
                     // error is kept. The slim fields have no fixed length because leading zeros
@@ -156,14 +156,14 @@ namespace CI3CFL_Ifc
                     else if (String.IsNullOrWhiteSpace(sChqProps.strAccountNo_slim) || sChqProps.strAccountNo_slim.Length <= 0) // Account-No (Slim)...
                         uiResult = CI3CFLIFC_ResultType.ERR_ChqProps_Content_AccountNo;
 
-                    if (uiResult >= CI3CFLIFC_ResultType.Prompt)
+                    if (uiResult >= CI3CFLIFC_ResultType.ERR_Start)
                     {
                         strMethName = "Cheque-Props Field-Length Failure..." + uiResult.ToString() + "...";
                         DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eCheck(ChqProps)", strMethName);
                     }
                 }
 
-                if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                 {
                     // - Cheque-No...
                     foreach (char cEntry in sChqProps.strChequeNo)
@@ -175,7 +175,7 @@ namespace CI3CFL_Ifc
                         }
                     }
                     // - Cheque-No (Slim)...
-                    if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                    if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                     {
                         foreach (char cEntry in sChqProps.strChequeNo_slim)
                         {
@@ -188,7 +188,7 @@ namespace CI3CFL_Ifc
                     }
 
                     // - Bank-No...
-                    if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                    if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                     {
                         foreach (char cEntry in sChqProps.strBankNo)
                         {
@@ -200,7 +200,7 @@ namespace CI3CFL_Ifc
                         }
                     }
                     // - Branch-No...
-                    if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                    if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                     {
                         foreach (char cEntry in sChqProps.strBranchNo)
                         {
@@ -212,7 +212,7 @@ namespace CI3CFL_Ifc
                         }
                     }
                     // - Op-Code...
-                    if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                    if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                     {
                         foreach (char cEntry in sChqProps.strOpCode)
                         {
@@ -224,7 +224,7 @@ namespace CI3CFL_Ifc
                         }
                     }
                     // - Account-No...
-                    if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                    if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                     {
                         foreach (char cEntry in sChqProps.strAccountNo)
                         {
@@ -236,7 +236,7 @@ namespace CI3CFL_Ifc
                         }
                     }
                     // - Account-No (Slim)...
-                    if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                    if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                     {
                         foreach (char cEntry in sChqProps.strAccountNo_slim)
                         {
@@ -248,7 +248,7 @@ namespace CI3CFL_Ifc
                         }
                     }
 
-                    if (uiResult >= CI3CFLIFC_ResultType.Prompt)
+                    if (uiResult >= CI3CFLIFC_ResultType.ERR_Start)
                     {
                         strMethName = "Cheque-Props Field-Content Failure..." + uiResult.ToString() + "...";
                         DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eCheck(ChqProps)", strMethName);
@@ -295,7 +295,7 @@ namespace CI3CFL_Ifc
                 }
 
                 // - Image F1...
-                if (uiResult < CI3CFLIFC_ResultType.Prompt && sArchiveProps.F1.bEnabled)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start && sArchiveProps.F1.bEnabled)
                 {
                     // An enabled entry that is not flagged as existing passes without any name
                     // check.
@@ -307,7 +307,7 @@ namespace CI3CFL_Ifc
                     }
                 }
                 // - Image F2...
-                if (uiResult < CI3CFLIFC_ResultType.Prompt && sArchiveProps.F2.bEnabled)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start && sArchiveProps.F2.bEnabled)
                 {
                     if (sArchiveProps.F2.bExist && (String.IsNullOrWhiteSpace(sArchiveProps.F2.strFileName) || String.IsNullOrWhiteSpace(sArchiveProps.F2.strFileNameFull)))
                     {
@@ -317,7 +317,7 @@ namespace CI3CFL_Ifc
                     }
                 }
                 // - Image R1...
-                if (uiResult < CI3CFLIFC_ResultType.Prompt && sArchiveProps.R1.bEnabled)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start && sArchiveProps.R1.bEnabled)
                 {
                     if (sArchiveProps.R1.bExist && (String.IsNullOrWhiteSpace(sArchiveProps.R1.strFileName) || String.IsNullOrWhiteSpace(sArchiveProps.R1.strFileNameFull)))
                     {
@@ -327,7 +327,7 @@ namespace CI3CFL_Ifc
                     }
                 }
                 // - Image R2...
-                if (uiResult < CI3CFLIFC_ResultType.Prompt && sArchiveProps.R2.bEnabled)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start && sArchiveProps.R2.bEnabled)
                 {
                     if (sArchiveProps.R2.bExist && (String.IsNullOrWhiteSpace(sArchiveProps.R2.strFileName) || String.IsNullOrWhiteSpace(sArchiveProps.R2.strFileNameFull)))
                     {
@@ -337,7 +337,7 @@ namespace CI3CFL_Ifc
                     }
                 }
                 // - Code Line (MICR) Image...
-                if (uiResult < CI3CFLIFC_ResultType.Prompt && sArchiveProps.M.bEnabled)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start && sArchiveProps.M.bEnabled)
                 {
                     if (sArchiveProps.M.bExist && (String.IsNullOrWhiteSpace(sArchiveProps.M.strFileName) || String.IsNullOrWhiteSpace(sArchiveProps.M.strFileNameFull)))
                     {
@@ -388,19 +388,19 @@ namespace CI3CFL_Ifc
                 //
                 uiResult = eCheck(strFileLine, eFileLineType);
 
-                if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                 {
                     // The line is trimmed again because eCheck trims only its own copy. Without
                     // this, leading or trailing blanks would shift every Substring offset below.
                     strFileLine = strFileLine.Trim();
                 }
 
-                strMethName = "File-Line " + (uiResult < CI3CFLIFC_ResultType.Prompt ? "OK - " + uiResult.ToString() + "." : "Failure..." + uiResult.ToString() + "...");
+                strMethName = "File-Line " + (uiResult < CI3CFLIFC_ResultType.ERR_Start ? "OK - " + uiResult.ToString() + "." : "Failure..." + uiResult.ToString() + "...");
                 DebugView.Write(((int)uiResult < 1000 ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning), DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_ChqProps", strMethName);
 
-                if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                 {
-                    if (eFileLineType == CI3CFL_FileLineType.StdChqProp_Format27)
+                    if (eFileLineType == CI3CFL_FileLineType.Standard)
                     {
                         // The offsets 0/10, 10/2, 12/3, 15/2 and 17/10 tile the 27-digit line
                         // exactly: cheque no, bank, branch, op-code, account. Because eCheck has
@@ -422,7 +422,7 @@ namespace CI3CFL_Ifc
                         try { sChequeProps.strAccountNo = strFileLine.Substring(17, 10); }
                         catch { sChequeProps.strAccountNo = ""; uiResult = CI3CFLIFC_ResultType.ERR_FileLine_Content_AccountNo; }
 
-                        if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                        if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                         {
                             // - (Slim) CnAn...
                             string strEntryNos = sChequeProps.strChequeNo;
@@ -461,7 +461,7 @@ namespace CI3CFL_Ifc
 
                 // The parsed props are published only when every step succeeded, so bValid is true
                 // in the output only together with fully filled fields.
-                if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                 {
                     sChqProps = sChequeProps;
                 }
@@ -511,10 +511,10 @@ namespace CI3CFL_Ifc
                 //
                 uiResult = eCheck(sChqProps);
 
-                strMethName = "Cheque-Props " + (uiResult < CI3CFLIFC_ResultType.Prompt ? "OK - " + uiResult.ToString() + "." : "Failure..." + uiResult.ToString() + "...");
+                strMethName = "Cheque-Props " + (uiResult < CI3CFLIFC_ResultType.ERR_Start ? "OK - " + uiResult.ToString() + "." : "Failure..." + uiResult.ToString() + "...");
                 DebugView.Write(((int)uiResult < 1000 ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning), DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_CodeLine(ChqProps)", strMethName);
 
-                if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                 {
                     // With leading zeros the code line is ":" + 10-digit cheque no + "<" + 2-digit
                     // bank + ":" + 3-digit branch + 2-digit op-code + ">" + 10-digit account +
@@ -538,7 +538,7 @@ namespace CI3CFL_Ifc
                         }
                     }
 
-                    if (uiResult < CI3CFLIFC_ResultType.Prompt && String.IsNullOrWhiteSpace(strCodeLineLocal))
+                    if (uiResult < CI3CFLIFC_ResultType.ERR_Start && String.IsNullOrWhiteSpace(strCodeLineLocal))
                     {
                         uiResult = CI3CFLIFC_ResultType.ERR_CodeLine_Empty;
                         strMethName = "Empty CodeLine..." + uiResult.ToString();
@@ -546,7 +546,7 @@ namespace CI3CFL_Ifc
                     }
                 }
 
-                if (uiResult < CI3CFLIFC_ResultType.Prompt)
+                if (uiResult < CI3CFLIFC_ResultType.ERR_Start)
                 {
                     // The output is set only on success, so on any error the caller gets the empty
                     // string assigned at the start.

@@ -506,8 +506,8 @@ namespace CI3CFL_Ifc
 
                     //-----------------------------------
                     eRes2 = (CI3CFLIFC_ResultType)((int)eResDF_2 < 1000 ? 0 :
-                                                        (int)eResDF_2 < 2000 ? (int)CI3CFLIFC_ResultType.OP_Warning_ValChkFail_CDTypeNotSignatures_DataConsidered :
-                                                                                (int)CI3CFLIFC_ResultType.ERR_ValChkFail_CDTypeNotSignatures);
+                                                        (int)eResDF_2 < 2000 ? (int)CI3CFLIFC_ResultType.WRN_DF :
+                                                                                (int)CI3CFLIFC_ResultType.ERR_DF);
 
                     // Merging keeps the more severe of the check result and the formatter result,
                     // so a formatter failure blocks the output below.

@@ -16,7 +16,7 @@ namespace CI3CFL_Ifc
         /// Loads the image files of the enabled slots F1, F2, R1, R2 and M of one archive record
         /// into byte buffers. Missing, empty or unreadable files become per-slot warnings.
         /// ERR_General is returned only for an unexpected exception. sImgs holds loaded data only
-        /// when the result is below OK_All.
+        /// when the result is below ERR_Start.
         /// </summary>
         public static CI3CFLIFC_ResultType eGet_ImagesBuffers(ci3dfifc.ArchiveProps sArchiveProps, ref CI3CFL_Imgs sImgs)
         {
@@ -71,12 +71,12 @@ namespace CI3CFL_Ifc
                 eRst2 = eCheck(sArchiveProps);
 
                 // Results are compared by their numeric order. A value below WRN_General is logged
-                // as info, one below OK_All counts as success, and one at or above OK_All is
+                // as info, one below ERR_Start counts as success, and one at or above ERR_Start is
                 // treated as a failure. Every branch and log level in this file depends on that
                 // order.
                 dcutils.MsgTypes eMsgType = (eRst2 < CI3CFLIFC_ResultType.WRN_General) ? dcutils.MsgTypes.InfoEx : dcutils.MsgTypes.Warning;
 
-                strMsg1 = "Archive-Props " + ((eRst2 < CI3CFLIFC_ResultType.OK_All) ?   ("OK - " + eRst2.ToString() + ".")
+                strMsg1 = "Archive-Props " + ((eRst2 < CI3CFLIFC_ResultType.ERR_Start) ?   ("OK - " + eRst2.ToString() + ".")
                                                                                      : ("Failure..." + eRst2.ToString() + "...")  );
 
 
@@ -85,7 +85,7 @@ namespace CI3CFL_Ifc
 
                 // All loading depends on eCheck succeeding. When the archive props fail, no file
                 // is touched, and the check result itself is returned with empty buffers.
-                if (eRst2 < CI3CFLIFC_ResultType.OK_All)
+                if (eRst2 < CI3CFLIFC_ResultType.ERR_Start)
                 {
 
                     ////   ArchiveProps checking...   **** File/Image-Names checking... ****
@@ -361,7 +361,7 @@ namespace CI3CFL_Ifc
                     #endregion   // Merge...   
 
                     #endregion   // AProps checking...   **** Images... ****
-                }   // if (eRst2 < CI3CFLIFC_ResultType.OK_All)   //  ArchiveProps checking...   **** File/Image-Names checking... ****
+                }   // if (eRst2 < CI3CFLIFC_ResultType.ERR_Start)   //  ArchiveProps checking...   **** File/Image-Names checking... ****
 
                 #endregion
 
@@ -370,16 +370,16 @@ namespace CI3CFL_Ifc
 
                 ////  Return...
 
-                if (eRst2 < CI3CFLIFC_ResultType.OK_All)
+                if (eRst2 < CI3CFLIFC_ResultType.ERR_Start)
                 {
                     // Buffers are handed to the caller only on overall success. On failure the
                     // caller keeps the empty set created at the start.
                     sImgs = sImgsC.Copy();
-                }   // if (eRst2 < CI3CFLIFC_ResultType.OK_All)
+                }   // if (eRst2 < CI3CFLIFC_ResultType.ERR_Start)
 
 
                 // On failure this logs the empty buffer set, because sImgs was not replaced.
-                strMsg1 = "End(" + eRst2.ToString() + ((eRst2 < CI3CFLIFC_ResultType.OK_All) ? ") - " : ")...") + sImgs.ToString() + ".";
+                strMsg1 = "End(" + eRst2.ToString() + ((eRst2 < CI3CFLIFC_ResultType.ERR_Start) ? ") - " : ")...") + sImgs.ToString() + ".";
 
                 dcutils.Write((eRst2 < CI3CFLIFC_ResultType.WRN_General) ? dcutils.MsgTypes.Info : dcutils.MsgTypes.Warning,
                               dcutils.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_(ArchiveProps)ImagesBuffers", strMsg1);
@@ -459,7 +459,7 @@ namespace CI3CFL_Ifc
 
 
                 // The size and resolution steps below each run only while the result is below
-                // OK_All. This error code is what stops them for an empty or missing name.
+                // ERR_Start. This error code is what stops them for an empty or missing name.
                 if (String.IsNullOrWhiteSpace(strFileNameFull) || !File.Exists(strFileNameFull))
                 {
                     eRst = CI3CFLIFC_ResultType.ERR_FileName_Failure;
@@ -469,7 +469,7 @@ namespace CI3CFL_Ifc
                     dcutils.Write(dcutils.MsgTypes.Warning, dcutils.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_ImgInfo", strMsg);
                 }
 
-                if (eRst < CI3CFLIFC_ResultType.OK_All)
+                if (eRst < CI3CFLIFC_ResultType.ERR_Start)
                 {
 
                     try
@@ -504,12 +504,12 @@ namespace CI3CFL_Ifc
 
 
                     dcutils.Write(sMsgType, dcutils.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_ImgInfo", strMsg);
-                }   // if (eRst < CI3CFLIFC_ResultType.OK_All)   //  File-Size...
+                }   // if (eRst < CI3CFLIFC_ResultType.ERR_Start)   //  File-Size...
 
 
                 // Resolution is read only when the name check and the size step both succeeded.
                 // After an earlier failure this step is skipped and not logged.
-                if (eRst < CI3CFLIFC_ResultType.OK_All)
+                if (eRst < CI3CFLIFC_ResultType.ERR_Start)
                 {
 
                     try
@@ -545,12 +545,12 @@ namespace CI3CFL_Ifc
 
 
                     dcutils.Write(sMsgType, dcutils.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_ImgInfo", strMsg);
-                }   // if (eRst < CI3CFLIFC_ResultType.OK_All)   //  File-DPI...
+                }   // if (eRst < CI3CFLIFC_ResultType.ERR_Start)   //  File-DPI...
 
 
                 // Values are handed back only when every step succeeded. Otherwise the caller
                 // keeps the empty value set at the start.
-                if (eRst < CI3CFLIFC_ResultType.OK_All)
+                if (eRst < CI3CFLIFC_ResultType.ERR_Start)
                 {
                     sImgInfo = sImgInfoX;
                 }
@@ -560,7 +560,7 @@ namespace CI3CFL_Ifc
 
                 #region "  Return...  "
 
-                strMsg = "End(" + eRst.ToString() + ((eRst < CI3CFLIFC_ResultType.OK_All) ? (") - " + sImgInfo.ToString() + ".") : ")...");
+                strMsg = "End(" + eRst.ToString() + ((eRst < CI3CFLIFC_ResultType.ERR_Start) ? (") - " + sImgInfo.ToString() + ".") : ")...");
 
                 dcutils.Write((eRst < CI3CFLIFC_ResultType.WRN_General) ? dcutils.MsgTypes.Info : dcutils.MsgTypes.Warning,
                               dcutils.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_ImgInfo", strMsg);
@@ -636,7 +636,7 @@ namespace CI3CFL_Ifc
 
                 eRst2 = eCheck(sArchiveProps);
 
-                strMsg1 = "Archive-Props " + ((eRst2 < CI3CFLIFC_ResultType.OK_All) ? ("OK - " + eRst2.ToString() + ".")
+                strMsg1 = "Archive-Props " + ((eRst2 < CI3CFLIFC_ResultType.ERR_Start) ? ("OK - " + eRst2.ToString() + ".")
                                                                                     : ("Failure..." + eRst2.ToString() + "...")  );
 
 
@@ -646,7 +646,7 @@ namespace CI3CFL_Ifc
 
                 // No slot is queried when the archive props fail. The check result is returned,
                 // and the caller keeps the empty info set.
-                if (eRst2 < CI3CFLIFC_ResultType.OK_All)
+                if (eRst2 < CI3CFLIFC_ResultType.ERR_Start)
                 {
 
                     ////   ArchiveProps checking...   *** Getting file-info via image-names... ***
@@ -673,10 +673,10 @@ namespace CI3CFL_Ifc
                         // slot and the remaining slots are still processed. A missing or empty
                         // name maps to the FileName warning. Any other error, including
                         // ERR_General from its catch, maps to the General warning.
-                        if (eRst1 >= CI3CFLIFC_ResultType.OK_All)
+                        if (eRst1 >= CI3CFLIFC_ResultType.ERR_Start)
                         {
                             eRst1 = (eRst1 == CI3CFLIFC_ResultType.ERR_FileName_Failure) ? CI3CFLIFC_ResultType.WRN_ImgInfo_FileName_F1
-                                                                                         : CI3CFLIFC_ResultType.WRN_ImgInfo_General_F1;
+                                                                                         : CI3CFLIFC_ResultType.WRN_ImgInfo_FileInfo_F1;
                         }
                         // The merge runs after every slot, so the Total shown in the log line is
                         // the running result up to and including this slot.
@@ -685,7 +685,7 @@ namespace CI3CFL_Ifc
 
                         // The OK or Failure word in this line reflects this slot's own result,
                         // while Total reflects all slots so far.
-                        strMsg1 = "File-Info (F1) " + ((eRst1 < CI3CFLIFC_ResultType.OK_All) ? "OK - " : "Failure...") + eRst1.ToString() + "(Total=" + eRst2.ToString() + ").";
+                        strMsg1 = "File-Info (F1) " + ((eRst1 < CI3CFLIFC_ResultType.ERR_Start) ? "OK - " : "Failure...") + eRst1.ToString() + "(Total=" + eRst2.ToString() + ").";
 
 
                         dcutils.Write((eRst1 < CI3CFLIFC_ResultType.WRN_General) ? dcutils.MsgTypes.InfoEx : dcutils.MsgTypes.Warning,
@@ -699,15 +699,15 @@ namespace CI3CFL_Ifc
                     {
                         eRst1 = eGet_ImgInfo(sArchiveProps.F2.strFileNameFull, ref sImgInfos.F2);
 
-                        if (eRst1 >= CI3CFLIFC_ResultType.OK_All)
+                        if (eRst1 >= CI3CFLIFC_ResultType.ERR_Start)
                         {
                             eRst1 = (eRst1 == CI3CFLIFC_ResultType.ERR_FileName_Failure) ? CI3CFLIFC_ResultType.WRN_ImgInfo_FileName_F2
-                                                                                         : CI3CFLIFC_ResultType.WRN_ImgInfo_General_F2;
+                                                                                         : CI3CFLIFC_ResultType.WRN_ImgInfo_FileInfo_F2;
                         }
                         eRst2 = eMerge(eRst2, eRst1);
 
 
-                        strMsg1 = "File-Info (F2) " + ((eRst1 < CI3CFLIFC_ResultType.OK_All) ? "OK - " : "Failure...") + eRst1.ToString() + "(Total=" + eRst2.ToString() + ").";
+                        strMsg1 = "File-Info (F2) " + ((eRst1 < CI3CFLIFC_ResultType.ERR_Start) ? "OK - " : "Failure...") + eRst1.ToString() + "(Total=" + eRst2.ToString() + ").";
 
                         dcutils.Write((eRst1 < CI3CFLIFC_ResultType.WRN_General) ? dcutils.MsgTypes.InfoEx : dcutils.MsgTypes.Warning,
                                       dcutils.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_ImagesInfo", strMsg1);
@@ -720,15 +720,15 @@ namespace CI3CFL_Ifc
                     {
                         eRst1 = eGet_ImgInfo(sArchiveProps.R1.strFileNameFull, ref sImgInfos.R1);
 
-                        if (eRst1 >= CI3CFLIFC_ResultType.OK_All)
+                        if (eRst1 >= CI3CFLIFC_ResultType.ERR_Start)
                         {
                             eRst1 = (eRst1 == CI3CFLIFC_ResultType.ERR_FileName_Failure) ? CI3CFLIFC_ResultType.WRN_ImgInfo_FileName_R1
-                                                                                         : CI3CFLIFC_ResultType.WRN_ImgInfo_General_R1;
+                                                                                         : CI3CFLIFC_ResultType.WRN_ImgInfo_FileInfo_R1;
                         }
                         eRst2 = eMerge(eRst2, eRst1);
 
 
-                        strMsg1 = "File-Info (R1) " + ((eRst1 < CI3CFLIFC_ResultType.OK_All) ? "OK - " : "Failure...") + eRst1.ToString() + "(Total=" + eRst2.ToString() + ").";
+                        strMsg1 = "File-Info (R1) " + ((eRst1 < CI3CFLIFC_ResultType.ERR_Start) ? "OK - " : "Failure...") + eRst1.ToString() + "(Total=" + eRst2.ToString() + ").";
 
                         dcutils.Write((eRst1 < CI3CFLIFC_ResultType.WRN_General) ? dcutils.MsgTypes.InfoEx : dcutils.MsgTypes.Warning,
                                       dcutils.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_ImagesInfo", strMsg1);
@@ -741,15 +741,15 @@ namespace CI3CFL_Ifc
                     {
                         eRst1 = eGet_ImgInfo(sArchiveProps.R2.strFileNameFull, ref sImgInfos.R2);
 
-                        if (eRst1 >= CI3CFLIFC_ResultType.OK_All)
+                        if (eRst1 >= CI3CFLIFC_ResultType.ERR_Start)
                         {
                             eRst1 = (eRst1 == CI3CFLIFC_ResultType.ERR_FileName_Failure) ? CI3CFLIFC_ResultType.WRN_ImgInfo_FileName_R2
-                                                                                         : CI3CFLIFC_ResultType.WRN_ImgInfo_General_R2;
+                                                                                         : CI3CFLIFC_ResultType.WRN_ImgInfo_FileInfo_R2;
                         }
                         eRst2 = eMerge(eRst2, eRst1);
 
 
-                        strMsg1 = "File-Info (R2) " + ((eRst1 < CI3CFLIFC_ResultType.OK_All) ? "OK - " : "Failure...") + eRst1.ToString() + "(Total=" + eRst2.ToString() + ").";
+                        strMsg1 = "File-Info (R2) " + ((eRst1 < CI3CFLIFC_ResultType.ERR_Start) ? "OK - " : "Failure...") + eRst1.ToString() + "(Total=" + eRst2.ToString() + ").";
 
                         dcutils.Write((eRst1 < CI3CFLIFC_ResultType.WRN_General) ? dcutils.MsgTypes.InfoEx : dcutils.MsgTypes.Warning,
                                       dcutils.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_ImagesInfo", strMsg1);
@@ -762,15 +762,15 @@ namespace CI3CFL_Ifc
                     {
                         eRst1 = eGet_ImgInfo(sArchiveProps.M.strFileNameFull, ref sImgInfos.M);
 
-                        if (eRst1 >= CI3CFLIFC_ResultType.OK_All)
+                        if (eRst1 >= CI3CFLIFC_ResultType.ERR_Start)
                         {
                             eRst1 = (eRst1 == CI3CFLIFC_ResultType.ERR_FileName_Failure) ? CI3CFLIFC_ResultType.WRN_ImgInfo_FileName_M
-                                                                                         : CI3CFLIFC_ResultType.WRN_ImgInfo_General_M;
+                                                                                         : CI3CFLIFC_ResultType.WRN_ImgInfo_FileInfo_M;
                         }
                         eRst2 = eMerge(eRst2, eRst1);
 
 
-                        strMsg1 = "File-Info (M) " + ((eRst1 < CI3CFLIFC_ResultType.OK_All) ? "OK - " : "Failure...") + eRst1.ToString() + "(Total=" + eRst2.ToString() + ").";
+                        strMsg1 = "File-Info (M) " + ((eRst1 < CI3CFLIFC_ResultType.ERR_Start) ? "OK - " : "Failure...") + eRst1.ToString() + "(Total=" + eRst2.ToString() + ").";
 
                         dcutils.Write((eRst1 < CI3CFLIFC_ResultType.WRN_General) ? dcutils.MsgTypes.InfoEx : dcutils.MsgTypes.Warning,
                                       dcutils.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eGet_ImagesInfo", strMsg1);
@@ -784,10 +784,10 @@ namespace CI3CFL_Ifc
                     #endregion   // AProps checking...   *** Images-Info... ***
 
 
-                }   // if (eRst2 < CI3CFLIFC_ResultType.OK_All)   //  ArchiveProps checking... 
+                }   // if (eRst2 < CI3CFLIFC_ResultType.ERR_Start)   //  ArchiveProps checking... 
 
 
-                if (eRst2 < CI3CFLIFC_ResultType.OK_All)
+                if (eRst2 < CI3CFLIFC_ResultType.ERR_Start)
                 {
                     // The collected infos are handed back only on overall success. Otherwise the
                     // caller keeps the empty set created at the start.
@@ -802,7 +802,7 @@ namespace CI3CFL_Ifc
 
                 ////  Return...
 
-                strMsg1 = "End(" + eRst2.ToString() + ((eRst2 < CI3CFLIFC_ResultType.OK_All) ? (") - " + sImgsInfo.ToString() + ".") : ")...");
+                strMsg1 = "End(" + eRst2.ToString() + ((eRst2 < CI3CFLIFC_ResultType.ERR_Start) ? (") - " + sImgsInfo.ToString() + ".") : ")...");
 
 
                 dcutils.Write(((eRst2 < CI3CFLIFC_ResultType.WRN_General) ? dcutils.MsgTypes.Info : dcutils.MsgTypes.Warning),

@@ -141,10 +141,10 @@ namespace CI3CFL_Ifc
           ") - \"" + sReadPropsWrk.strFileLine + "\"." :
           "FileLine Failure...(Res=" + eRes.ToString() +
           "/ResL=" + eResWrk.ToString() + ")...";
-          // Results below WARNING_General are logged as InfoEx, and warnings and errors are logged
+          // Results below WRN_General are logged as InfoEx, and warnings and errors are logged
           // as Warning.
           CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-            (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+            (eRes < CI3CFLIFC_ResultType.WRN_General ?
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.InfoEx :
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,
@@ -170,7 +170,7 @@ namespace CI3CFL_Ifc
           "/ResL=" + eResWrk.ToString() + ")...\"" +
           sReadPropsWrk.strFileLine + "\"...";
           CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-            (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+            (eRes < CI3CFLIFC_ResultType.WRN_General ?
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.InfoEx :
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,
@@ -196,7 +196,7 @@ namespace CI3CFL_Ifc
             "/ResL=" + eResWrk.ToString() + ")...\"" +
             sReadPropsWrk.sChqDetails.ToString() + "\"...";
           CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-            (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+            (eRes < CI3CFLIFC_ResultType.WRN_General ?
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.InfoEx :
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,
@@ -231,7 +231,7 @@ namespace CI3CFL_Ifc
               "/ResL=" + eResWrk.ToString() + "/ResDF=" + sReadPropsWrk.eResDF.ToString() +
               ")...\"" + sReadPropsWrk.sChqDetails.ToString() + "\"...";
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-              (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+              (eRes < CI3CFLIFC_ResultType.WRN_General ?
                 CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.InfoEx :
                 CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,
@@ -257,7 +257,7 @@ namespace CI3CFL_Ifc
             "ArchiveImgBufs Failure...(Res=" + eRes.ToString() +
             "/ResL=" + eResWrk.ToString() + ")...";
           CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-            (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+            (eRes < CI3CFLIFC_ResultType.WRN_General ?
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.InfoEx :
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,
@@ -282,7 +282,7 @@ namespace CI3CFL_Ifc
             "ArchiveImgInfo Failure...(Res=" + eRes.ToString() +
             "/ResL=" + eResWrk.ToString() + ")...";
           CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-            (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+            (eRes < CI3CFLIFC_ResultType.WRN_General ?
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.InfoEx :
               CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,
@@ -312,7 +312,7 @@ namespace CI3CFL_Ifc
             (bConnected ? "Connected" : "Disconnected") + "] - \"" +
             sReadProps.ToString() + "\".";
         CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-          (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+          (eRes < CI3CFLIFC_ResultType.WRN_General ?
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info :
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
           CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,
@@ -408,7 +408,7 @@ namespace CI3CFL_Ifc
         // ===========================================================
         strLogMsg = "End(\"" + eRes.ToString() + "\").";
         CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-          (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+          (eRes < CI3CFLIFC_ResultType.WRN_General ?
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info :
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
           CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,
@@ -512,7 +512,7 @@ namespace CI3CFL_Ifc
         strLogMsg = "End(\"" + eRes.ToString() + "\") - ";
         strLogMsg += bConnected ? "Connected." : "Disconnected.";
         CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-          (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+          (eRes < CI3CFLIFC_ResultType.WRN_General ?
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info :
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
           CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,
@@ -594,7 +594,7 @@ namespace CI3CFL_Ifc
         strLogMsg = "End(\"" + eRes.ToString() + "\") - ";
         strLogMsg += bConnected ? "Connected." : "Disconnected.";
         CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-          (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+          (eRes < CI3CFLIFC_ResultType.WRN_General ?
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info :
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
           CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,
@@ -676,7 +676,7 @@ namespace CI3CFL_Ifc
         strLogMsg = "End(\"" + eRes.ToString() + "\") - ";
         strLogMsg += bConnected ? "Connected." : "Disconnected.";
         CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(
-          (eRes < CI3CFLIFC_ResultType.WARNING_General ?
+          (eRes < CI3CFLIFC_ResultType.WRN_General ?
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info :
             CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning),
           CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None,

@@ -337,7 +337,7 @@ namespace CI3CFL_Ifc
 		/// <summary>
 		/// Connects to the device. The order is: check the link, open the IN file, clear the queue,
 		/// read the data package, then check the link again. Each step runs only while the result
-		/// is still below ERR_Base. If the end result is an error or the link is not up, the
+		/// is still below ERR_Start. If the end result is an error or the link is not up, the
 		/// connection is torn down, so a failed call never leaves a half-open link.
 		/// </summary>
 		public static CI3CFLIFC_ResultType eConnect()
@@ -357,10 +357,10 @@ namespace CI3CFL_Ifc
 
 				eRes = CI3CFLIFC_ResultType.OK;
 				// This overwrites the OK set just above. A failed check is only logged here, but
-				// because it is at or above ERR_Base, every later step is skipped and the link is
+				// because it is at or above ERR_Start, every later step is skipped and the link is
 				// closed at the end.
 				eRes = eIsConnected(ref bConnected);
-				if (eRes >= CI3CFLIFC_ResultType.ERR_Base)
+				if (eRes >= CI3CFLIFC_ResultType.ERR_Start)
 				{
 					strRes = "Connection-Check Failure..." + eRes.ToString();
 					DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eConnect", strRes);
@@ -368,23 +368,23 @@ namespace CI3CFL_Ifc
 
 				// The device is already open, so the result becomes a warning and no open steps
 				// run. bConnected stays true, so the disconnect below is skipped as well.
-				if (eRes < CI3CFLIFC_ResultType.ERR_Base && bConnected)
+				if (eRes < CI3CFLIFC_ResultType.ERR_Start && bConnected)
 				{
 					eRes = CI3CFLIFC_ResultType.WRN_Connection_AlreadyOpen;
 					strRes = "Already Connected...";
 					DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eConnect", strRes);
 				}
 
-				if (eRes < CI3CFLIFC_ResultType.ERR_Base && (!bConnected))
+				if (eRes < CI3CFLIFC_ResultType.ERR_Start && (!bConnected))
 				{
 					eResTemp = INFile_eOpen();
 					eRes = eMerge(eRes, eResTemp);
-					if (eRes >= CI3CFLIFC_ResultType.ERR_Base)
+					if (eRes >= CI3CFLIFC_ResultType.ERR_Start)
 					{
 						strRes = "INFile-Open Failure..." + eRes.ToString();
 						DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eConnect", strRes);
 					}
-					if (eRes < CI3CFLIFC_ResultType.ERR_Base)
+					if (eRes < CI3CFLIFC_ResultType.ERR_Start)
 					{
 						// A positive return means items were left in the queue after clearing. A
 						// negative one is a clear failure. Either way the result is set directly
@@ -398,17 +398,17 @@ namespace CI3CFL_Ifc
 						{
 							eRes = CI3CFLIFC_ResultType.ERR_Queue_General;
 						}
-						if (eRes >= CI3CFLIFC_ResultType.ERR_Base)
+						if (eRes >= CI3CFLIFC_ResultType.ERR_Start)
 						{
 							strRes = "Queue-Clear Failure(Size=" + iTemp.ToString() + ")..." + eRes.ToString();
 							DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eConnect", strRes);
 						}
 					}
-					if (eRes < CI3CFLIFC_ResultType.ERR_Base)
+					if (eRes < CI3CFLIFC_ResultType.ERR_Start)
 					{
 						eResTemp = INFile_eReadPackage();
 						eRes = eMerge(eRes, eResTemp);
-						if (eRes >= CI3CFLIFC_ResultType.ERR_Base)
+						if (eRes >= CI3CFLIFC_ResultType.ERR_Start)
 						{
 							strRes = "INFile-ReadDataPack Failure..." + eRes.ToString();
 							DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eConnect", strRes);
@@ -417,20 +417,20 @@ namespace CI3CFL_Ifc
 					// The link is checked again because a successful open and package read do not
 					// prove the device answers. bConnected is reset first so a failed check cannot
 					// leave it true.
-					if (eRes < CI3CFLIFC_ResultType.ERR_Base)
+					if (eRes < CI3CFLIFC_ResultType.ERR_Start)
 					{
 						bConnected = false;
 						eResTemp = eIsConnected(ref bConnected);
 						eRes = eMerge(eRes, eResTemp);
 						strRes = "Connection-Check(2) ";
-						strRes += (eResTemp < CI3CFLIFC_ResultType.ERR_Base ? ("OK (" + (bConnected ? "Connected" : "Disconnected") + ") - Res=") : "Failure...");
+						strRes += (eResTemp < CI3CFLIFC_ResultType.ERR_Start ? ("OK (" + (bConnected ? "Connected" : "Disconnected") + ") - Res=") : "Failure...");
 						strRes += eResTemp.ToString() + ".";
 						DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eConnect", strRes);
 					}
 
 					// Every step reported success but the device still reads as disconnected. The
 					// result is forced to an error so callers never see OK without a live link.
-					if (eRes < CI3CFLIFC_ResultType.ERR_Base && (!bConnected))
+					if (eRes < CI3CFLIFC_ResultType.ERR_Start && (!bConnected))
 					{
 						strRes = "Result Adjust: \"" + eRes.ToString() + "\" adjusted to Connection Failure(\"";
 						eRes = CI3CFLIFC_ResultType.ERR_Connection_IsClose;
@@ -440,7 +440,7 @@ namespace CI3CFL_Ifc
 				}
 				// This disconnect covers every failure path, including a failed first check, where
 				// nothing was opened.
-				if (eRes >= CI3CFLIFC_ResultType.ERR_Base || (!bConnected))
+				if (eRes >= CI3CFLIFC_ResultType.ERR_Start || (!bConnected))
 				{
 					eDisconnect();
 					strRes = "Make sure CFL-Disconnected...";
@@ -448,9 +448,9 @@ namespace CI3CFL_Ifc
 				}
 
 				strRes = "End(\"" + eRes.ToString() + "\").";
-				// Any result at or above WRN_Base is logged as an error, so an already-open link
+				// Any result at or above WRN_Start is logged as an error, so an already-open link
 				// is logged at error level too.
-				DebugView.Write((eRes < CI3CFLIFC_ResultType.WRN_Base ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Error), DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eConnect", strRes);
+				DebugView.Write((eRes < CI3CFLIFC_ResultType.WRN_Start ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Error), DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eConnect", strRes);
 
 				return eRes;
 			}
@@ -465,7 +465,7 @@ namespace CI3CFL_Ifc
 		}
 		/// <summary>
 		/// Reads the code line, archive details and all images in one pass. strCodeline is cleared
-		/// on entry. The other outputs are set only when the result is below ERR_Base, so on a
+		/// on entry. The other outputs are set only when the result is below ERR_Start, so on a
 		/// failed read they keep the caller's values. On an exception all outputs are reset to
 		/// their empty forms.
 		/// </summary>
@@ -501,7 +501,7 @@ namespace CI3CFL_Ifc
 				eRes = sclsCI3CFL_Ifc.eRead(ropt, ref rprop);
 
 				//3. Read Codeline, if OK.
-				if (eRes < CI3CFLIFC_ResultType.ERR_Base)
+				if (eRes < CI3CFLIFC_ResultType.ERR_Start)
 				{
 					strCodeline = rprop.strCodeLine;
 					sArchProps = rprop.sArchProps;
@@ -510,7 +510,7 @@ namespace CI3CFL_Ifc
 					sImgsInfo = rprop.sArchImgsInfo;
 				}
 				strRes = "End(\"" + eRes.ToString() + "\") - \"" + strCodeline + "\" , ArchProps: " + sArchProps.ToString() + ", ImgsBufs: " + sImgsBufs.ToString() + "ImgsInfo: " + sImgsInfo.ToString();
-				DebugView.Write((eRes < CI3CFLIFC_ResultType.WRN_Base ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Error), DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eRead(All)", strRes);
+				DebugView.Write((eRes < CI3CFLIFC_ResultType.WRN_Start ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Error), DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eRead(All)", strRes);
 
 				return eRes;
 			}
@@ -534,7 +534,7 @@ namespace CI3CFL_Ifc
 
 		/// <summary>
 		/// Reads only the code line, with images turned off. strCodeline is cleared on entry and
-		/// stays empty unless the read result is below ERR_Base.
+		/// stays empty unless the read result is below ERR_Start.
 		/// </summary>
 		public static CI3CFLIFC_ResultType eRead(CI3CFL_FileLineSrc FileLine_eSrc, bool bLeadingZero, ref string strCodeline)
 		{
@@ -566,12 +566,12 @@ namespace CI3CFL_Ifc
 				eRes = sclsCI3CFL_Ifc.eRead(ropt, ref rprop);
 
 				//3. Read Codeline, if OK.
-				if (eRes < CI3CFLIFC_ResultType.ERR_Base)
+				if (eRes < CI3CFLIFC_ResultType.ERR_Start)
 				{
 					strCodeline = rprop.strCodeLine;
 				}
 				strRes = "End(\"" + eRes.ToString() + "\") - \"" + strCodeline + "\".";
-				DebugView.Write((eRes < CI3CFLIFC_ResultType.WRN_Base ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Error), DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eRead(MICR)", strRes);
+				DebugView.Write((eRes < CI3CFLIFC_ResultType.WRN_Start ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Error), DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eRead(MICR)", strRes);
 
 
 				return eRes;
@@ -627,14 +627,14 @@ namespace CI3CFL_Ifc
 				eRes = sclsCI3CFL_Ifc.eRead(ropt, ref rprop);
 
 				//3. Read Images, if OK.
-				if (eRes < CI3CFLIFC_ResultType.ERR_Base)
+				if (eRes < CI3CFLIFC_ResultType.ERR_Start)
 				{
 					sArchProps = rprop.sArchProps;
 					sImgsBufs = rprop.sArchImgsBufs.Copy(); //Buffers are deep copied, to be able to survive the deletion of 'rprop' object
 					sImgsInfo = rprop.sArchImgsInfo;
 				}
 				strRes = "End(\"" + eRes.ToString() + "\") - ArchProps: " + sArchProps.ToString() + ", ImgsBufs: " + sImgsBufs.ToString() + "ImgsInfo: " + sImgsInfo.ToString();
-				DebugView.Write((eRes < CI3CFLIFC_ResultType.WRN_Base ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Error), DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eRead(ImgAll)", strRes);
+				DebugView.Write((eRes < CI3CFLIFC_ResultType.WRN_Start ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Error), DebugView.MsgSubTypes.None, "sclsCI3CFL_Ifc", "eRead(ImgAll)", strRes);
 
 				return eRes;
 			}

@@ -28,9 +28,11 @@ namespace CI3CFL_Ifc
 
             WRN_Start = 1000,
             /// <summary>
-            /// Implicit numbering continues from WRN_Start, so WRN_INFile_AlreadyOpen is 1001, the
-            /// next is 1002, and so on. Inserting a member here renumbers every later warning.
+            /// Implicit numbering continues from WRN_Start, so WRN_General is 1001, WRN_INFile_AlreadyOpen
+            /// 1002, and so on. Inserting a member here renumbers every later warning. WRN_General
+            /// stands first: callers test "below WRN_General" for no warning.
             /// </summary>
+            WRN_General,
             WRN_INFile_AlreadyOpen,
             WRN_INFile_AlreadyClose,
             WRN_INFile_Rd_Bypassed,
@@ -74,14 +76,15 @@ namespace CI3CFL_Ifc
 
             WRN_ImgInfo_FileInfo_M,
             WRN_DF,
-            WRN_General,
             WRN_End, 
 
             ERR_Start = 2000,
             /// <summary>
-            /// Implicit numbering continues from ERR_Start, so ERR_InputParams is 2001. Inserting a
-            /// member shifts every later error code.
+            /// Implicit numbering continues from ERR_Start, so ERR_General is 2001 and ERR_InputParams
+            /// 2002. Inserting a member shifts every later error code. ERR_General stands first:
+            /// callers test "below ERR_General" for no error.
             /// </summary>
+            ERR_General,
             ERR_InputParams,
             ERR_FileName_Failure,
             ERR_FileInfo_Failure,
@@ -141,8 +144,10 @@ namespace CI3CFL_Ifc
             ERR_ArchiveProps_M,
             ERR_DF,
 
-            ERR_General,
             ERR_End,
+
+            // Not a result: the value a caller's result holds before any call.
+            cRTI_Invalid = 9999,
         }
 
         # region Data
