@@ -2341,7 +2341,6 @@ namespace ZalnoNex
             }
             catch (Exception exErr)
             {
-                String strMsg;
                 strMsg = "Fatal Error..." + exErr.Message;
                 DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, "Parser_LangH", "bGetCharVal", strMsg);
                 return false;

@@ -1,0 +1,131 @@
+// Stand-in for the keyboard calls of Windows' user32.dll (SendInput, MapVirtualKey), which are the host's and
+// not on Linux. SendInput puts each key event into the window that has the focus on the X display, through
+// Debian's xdotool (XTest): a virtual-key or set-1 scan code of a US keyboard becomes that key's X keysym, a
+// Unicode character its own keysym. As on Windows, the active keyboard layout gives the character of a key.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Text;
+
+namespace XUser32
+{
+    /// <summary>One keyboard event, as in Windows' KEYBDINPUT.</summary>
+    public struct KEYBDINPUT
+    {
+        public ushort wVk;
+        public ushort wScan;
+        public uint dwFlags;
+    }
+
+    public static class User32
+    {
+        public const uint KEYEVENTF_EXTENDEDKEY = 0x1;
+        public const uint KEYEVENTF_KEYUP = 0x2;
+        public const uint KEYEVENTF_UNICODE = 0x4;
+        public const uint KEYEVENTF_SCANCODE = 0x8;
+        public const uint MAPVK_VK_TO_VSC = 0;
+
+        struct Key
+        {
+            public ushort wVk, wScan;
+            public bool bExt;
+            public string strKeysym;
+            public Key(ushort vk, ushort sc, bool ext, string keysym) { wVk = vk; wScan = sc; bExt = ext; strKeysym = keysym; }
+        }
+
+        static readonly List<Key> s_Keys = BuildKeys();
+
+        static List<Key> BuildKeys()
+        {
+            var keys = new List<Key>
+            {
+                new Key(0x0D, 0x1C, false, "Return"), new Key(0x0D, 0x1C, true, "KP_Enter"), new Key(0x09, 0x0F, false, "Tab"),
+                new Key(0x20, 0x39, false, "space"), new Key(0x10, 0x2A, false, "Shift_L"), new Key(0x11, 0x1D, false, "Control_L"),
+                new Key(0x12, 0x38, false, "Alt_L"), new Key(0x90, 0x45, false, "Num_Lock"),
+                new Key(0x25, 0x4B, true, "Left"), new Key(0x26, 0x48, true, "Up"), new Key(0x27, 0x4D, true, "Right"),
+                new Key(0x28, 0x50, true, "Down"), new Key(0x2D, 0x52, true, "Insert"), new Key(0x2E, 0x53, true, "Delete"),
+                new Key(0x24, 0x47, true, "Home"), new Key(0x23, 0x4F, true, "End"), new Key(0x21, 0x49, true, "Prior"),
+                new Key(0x22, 0x51, true, "Next"),
+                new Key(0x6A, 0x37, false, "KP_Multiply"), new Key(0x6D, 0x4A, false, "KP_Subtract"), new Key(0x6B, 0x4E, false, "KP_Add"),
+                new Key(0x6E, 0x53, false, "KP_Decimal"), new Key(0x6F, 0x35, true, "KP_Divide"),
+                new Key(0xC0, 0x29, false, "grave"), new Key(0xBD, 0x0C, false, "minus"), new Key(0xBB, 0x0D, false, "equal"),
+                new Key(0xDB, 0x1A, false, "bracketleft"), new Key(0xDD, 0x1B, false, "bracketright"), new Key(0xBA, 0x27, false, "semicolon"),
+                new Key(0xDE, 0x28, false, "apostrophe"), new Key(0xDC, 0x2B, false, "backslash"), new Key(0xBC, 0x33, false, "comma"),
+                new Key(0xBE, 0x34, false, "period"), new Key(0xBF, 0x35, false, "slash"),
+            };
+            // Letter and digit rows: the key's scan codes run along each row of the keyboard.
+            foreach (var row in new[] { Tuple.Create("1234567890", 0x02), Tuple.Create("qwertyuiop", 0x10), Tuple.Create("asdfghjkl", 0x1E), Tuple.Create("zxcvbnm", 0x2C) })
+                for (int i = 0; i < row.Item1.Length; i++)
+                    keys.Add(new Key(char.ToUpper(row.Item1[i]), (ushort)(row.Item2 + i), false, row.Item1[i].ToString()));
+            // Keypad digits (scan codes as the navigation keys, not extended), F1..F24 (scan codes for F1..F12).
+            ushort[] arKpScan = { 0x52, 0x4F, 0x50, 0x51, 0x4B, 0x4C, 0x4D, 0x47, 0x48, 0x49 };
+            for (int i = 0; i < 10; i++)
+                keys.Add(new Key((ushort)(0x60 + i), arKpScan[i], false, "KP_" + i));
+            for (int i = 1; i <= 24; i++)
+                keys.Add(new Key((ushort)(0x6F + i), (ushort)(i <= 10 ? 0x3A + i : i <= 12 ? 0x4C + i : 0), false, "F" + i));
+            return keys;
+        }
+
+        /// <summary>The key of a code (virtual-key, or scan code when bScan), the one with the same extended flag first.</summary>
+        static Key? FindKey(ushort wCode, bool bScan, bool bExt)
+        {
+            Key? anyExt = null;
+            foreach (Key k in s_Keys)
+            {
+                if ((bScan ? k.wScan : k.wVk) != wCode || wCode == 0)
+                    continue;
+                if (k.bExt == bExt)
+                    return k;
+                anyExt = anyExt ?? k;
+            }
+            return anyExt;
+        }
+
+        /// <summary>MAPVK_VK_TO_VSC: the scan code of a virtual-key code, 0 when the key is unknown.</summary>
+        public static uint MapVirtualKey(uint uCode, uint uMapType)
+        {
+            Key? k = (uMapType == MAPVK_VK_TO_VSC) ? FindKey((ushort)uCode, false, false) : null;
+            return k.HasValue ? k.Value.wScan : 0u;
+        }
+
+        /// <summary>Sends the key events in order to the focused X window; returns how many were sent (0 on failure).</summary>
+        public static uint SendInput(KEYBDINPUT[] pInputs)
+        {
+            var args = new StringBuilder();
+            foreach (KEYBDINPUT ki in pInputs)
+            {
+                string strKeysym;
+                if ((ki.dwFlags & KEYEVENTF_UNICODE) != 0)
+                {
+                    strKeysym = "U" + ki.wScan.ToString("X4");
+                }
+                else
+                {
+                    bool bScan = (ki.dwFlags & KEYEVENTF_SCANCODE) != 0;
+                    Key? k = FindKey(bScan ? ki.wScan : ki.wVk, bScan, (ki.dwFlags & KEYEVENTF_EXTENDEDKEY) != 0);
+                    if (!k.HasValue)
+                        return 0;
+                    strKeysym = k.Value.strKeysym;
+                }
+                args.Append(((ki.dwFlags & KEYEVENTF_KEYUP) != 0) ? " keyup " : " keydown ").Append(strKeysym);
+            }
+            if (args.Length == 0)
+                return 0;
+            try
+            {
+                var psi = new ProcessStartInfo("xdotool", args.ToString()) { UseShellExecute = false, RedirectStandardError = true };
+                using (Process p = Process.Start(psi))
+                {
+                    string strErr = p.StandardError.ReadToEnd();
+                    p.WaitForExit();
+                    // xdotool reports an unknown key name on stderr but still exits 0.
+                    return (p.ExitCode == 0 && strErr.Length == 0) ? (uint)pInputs.Length : 0u;
+                }
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+    }
+}
