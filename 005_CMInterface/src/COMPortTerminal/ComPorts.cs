@@ -529,6 +529,12 @@ namespace COMPortTerminal
                 // Cleared first so that a throw from GetPortNames leaves the flag false.
                 s_bComPortExists = false;
                 s_astrMyPortNames = SerialPort.GetPortNames();
+                // Mono lists only /dev/ttyS*, ttyUSB* and ttyACM*: the CM port of the setting (e.g. a
+                // pseudo-terminal) is listed too while it stands.
+                if (System.IO.File.Exists(CMIfc.CM_strPortName) && !s_astrMyPortNames.Contains(CMIfc.CM_strPortName))
+                {
+                    s_astrMyPortNames = s_astrMyPortNames.Concat(new string[] { CMIfc.CM_strPortName }).ToArray();
+                }
                 if ((s_astrMyPortNames == null) || (s_astrMyPortNames.Length == 0)) // Check if any COM ports were
                 // found and alert the user.
                 {
@@ -647,7 +653,10 @@ namespace COMPortTerminal
                         {
                             strMessage = "Openning Port..." + m_spSelectedPort.PortName;
                             DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.Call, c_ModuleName, "eOpenComPort", strMessage);
-                            m_spSelectedPort.Open();
+                            // Mono 6.8 opens no port without modem lines (a pseudo-terminal): there the
+                            // stand-in opens it.
+                            try { m_spSelectedPort.Open(); }
+                            catch (System.IO.IOException) when (Type.GetType("Mono.Runtime") != null) { PtyPort.Pty.Open(m_spSelectedPort); }
 
                             if (!m_spSelectedPort.IsOpen)
                             {
@@ -676,6 +685,21 @@ namespace COMPortTerminal
                                 m_spSelectedPort.DataReceived += SerialDataReceivedEventHandlerRtn;
                                 // Attach UART Error Software Events Handlers (Event - ErrorReceived)
                                 m_spSelectedPort.ErrorReceived += SerialErrorReceivedEventHandlerRtn;
+                                // Mono never raises DataReceived: there a thread hands what arrives to
+                                // the same handler, while the port stays open with this open's handler.
+                                if (Type.GetType("Mono.Runtime") != null)
+                                {
+                                    SerialPort spPolled = m_spSelectedPort;
+                                    SerialDataReceivedEventHandler rtnPolled = SerialDataReceivedEventHandlerRtn;
+                                    new Thread(() =>
+                                    {
+                                        while (spPolled.IsOpen && ReferenceEquals(rtnPolled, SerialDataReceivedEventHandlerRtn))
+                                        {
+                                            try { if (spPolled.BytesToRead > 0) EvtHdlr_DataReceived(spPolled, null); } catch { }
+                                            Thread.Sleep(20);
+                                        }
+                                    }) { IsBackground = true }.Start();
+                                }
 
                                 if (UserInterfaceData != null) // Display message
                                 {
@@ -1021,6 +1045,9 @@ namespace COMPortTerminal
         public enum UartOpenCloseReturnCodes : uint
         {
             OK = 0x0000,
+
+            // At or above FLG_WARNING a code is no plain success (UART compares this band).
+            FLG_WARNING = 0x1000,
             
             /// <summary>
             /// Codes are banded: 0 is OK, 0x1000..0x1FFF are warnings, and 0x2000 and up are
@@ -1049,6 +1076,12 @@ namespace COMPortTerminal
         public enum UartTxRxReturnCodes : uint
         {
             OK = 0x0000,
+
+            // The bands UART compares against: at or above FLG_ERROR a warning or an error, at or
+            // above FLG_CRITICAL an error; WRN_NoAcyncRxData and ERR_InvalidHandle_SerialPortNotOpen
+            // are the last of each band.
+            FLG_ERROR = 0x1000,
+            FLG_CRITICAL = 0x2000,
             
             /// <summary>
             /// Same banding as UartOpenCloseReturnCodes. Inserting members before the *_Last
@@ -1058,6 +1091,8 @@ namespace COMPortTerminal
             WRN_General,
             WRN_Reconnected,
             WRN_Empty,
+            WRN_ParserOutEmpty,
+            WRN_NoAcyncRxData,
             WRN_Last,
 
             ERR_First = 0x2000,
@@ -1070,6 +1105,7 @@ namespace COMPortTerminal
             ERR_OperationFailed,
             ERR_IO,
             ERR_IO_or_Security,
+            ERR_InvalidHandle_SerialPortNotOpen,
 
             ERR_Last
         } // UartTxRxReturnCodes

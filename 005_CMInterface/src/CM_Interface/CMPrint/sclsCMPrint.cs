@@ -6,8 +6,6 @@ using System.Text;
 using CM_Interface.Utils;
 using CM_Interface.Utils.DebugViewer;
 
-using CMIfc;
-
 namespace CM_Interface.CMPrint
 {
     /// <summary>

@@ -3,15 +3,6 @@ using System.IO;
 using System.Linq;
 using CM_Interface.Utils.DebugViewer;
 
-using IniParser;
-using IniParser.Model;
-
-
-using CMInterfaceParams;
-
-
-using CMIfc;
-
 namespace CM_Interface.ConfigManager
 {
     /// <summary>
