@@ -854,7 +854,7 @@ namespace CI3RC
     // Post customer's data (company name, Vat, phone nr. & email) to the server.
     private static void runUserDataUpdatePOST(String companyName, String vat, string phone, string email, String id, String hw_id, String sw_serial)
     {
-	    string userDataUpdateUrl = "https://ci3.example/userdata/id/" + id + "/h/" + hw_id + "/s/" + sw_serial;
+	    string userDataUpdateUrl = WebUtilsProps_RC_strURIBase + "/userdata/id/" + id + "/h/" + hw_id + "/s/" + sw_serial;
 
         sclsCI3RC_DebugView.Write(sclsCI3RC_DebugView.MsgTypes.Info, sclsCI3RC_DebugView.MsgSubTypes.None, 
 	        c_ModuleName, "toRC_GSLicense_Info", "SftpSessionManager:performFirstTimeOperations POST Url: " + userDataUpdateUrl);
