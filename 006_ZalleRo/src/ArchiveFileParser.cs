@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Globalization;
 using System.Windows.Forms;
 
-using CI3PluginAPI;
-using CI3PluginAPI.AcceptorArchiveDataTypes;
-using CI3DF;
 
 using NLog;
 using Ionic.Zip;

@@ -916,7 +916,7 @@ namespace ZalleRo
 								archivesDataGridView[e.ColumnIndex, e.RowIndex].ToolTipText = holder.Tooltip;
 							}
 						}
-						else if ((holder.m_sentBy == ArchiveDataHolder.SentBy.None) || (holder.m_sentBy == ArchiveDataHolder.SentBy.Chex))
+						else if ((holder.m_sentBy == ArchiveDataHolder.SentBy.SFTP) || (holder.m_sentBy == ArchiveDataHolder.SentBy.Chex))
 						{
 							// using SFTP
 							FileInfo archiveInfo = new FileInfo(holder.FileName);

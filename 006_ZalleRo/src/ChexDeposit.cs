@@ -16,7 +16,6 @@ using System.Data;
 using WinSCP;
 using NLog;
 
-using Ci3Win;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -25,18 +24,18 @@ using Microsoft.Deployment.Compression;
 using Microsoft.Deployment.Compression.Cab;
 
 using System.Globalization;
+using ZalleRo.Http;
 
 namespace ZalleRo
 	{
-	public class ChexDeposit
+	public class ChexDeposit : HttpFactory
 		{
-		Configuration m_configuration;
 		public Configuration InputConfiguration
 			{
 			get { return m_configuration; }
 			}
 
-		public ChexDeposit( Configuration configuration )
+		public ChexDeposit( Configuration configuration ) : base( configuration )
 			{
 			m_configuration = configuration;
 			}
@@ -358,19 +357,6 @@ namespace ZalleRo
 			return formData;
 			}
 
-		private HttpWebRequest createRequest(string URL, string method)
-			{
-			ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-
-			HttpWebRequest request = (HttpWebRequest) HttpWebRequest.Create( URL );
-
-			request.Method = method;
-			request.Timeout = 5000;
-			addAuthorisationHeader( request );	
-			
-			return request;
-			}
-
 		private Tuple<string, string> getAmazonUrlForFileUpload()
 			{
 			try
@@ -650,11 +636,6 @@ namespace ZalleRo
 			return true;
 			}
 
-		private void addAuthorisationHeader( HttpWebRequest httpWebRequest )
-			{
-			httpWebRequest.Headers[ "api-key" ] = m_configuration.m_hw.ApiKey;
-			}
-
 		private string getBaseUrl()
 			{
 			string mainUrl = m_configuration.m_hw.MobileUrl;
@@ -674,23 +655,5 @@ namespace ZalleRo
 			return mainUrl + "api/v2/workspace/";
 			}
 
-		private string getBaseAmazonUrl()
-			{
-			string mainUrl = m_configuration.m_hw.MobileUrl;
-
-			if ( !mainUrl.NonEmpty() )
-				{
-				ZalleRoAPI.s_logger.Debug( "getBaseAmazonUrl() mainUrl is empty. Bailing out" );
-
-				return null;
-				}
-
-			if ( !mainUrl.EndsWith( "/" ) )
-				{
-				mainUrl = mainUrl + "/";
-				}
-
-			return mainUrl + "/workspace/";
-			}
 		}
 	}

@@ -118,7 +118,7 @@ namespace ZalleRo
             {
                 ZalleRoAPI.s_logger.Error("Exception occurred during FtpConfiguration parsing: " + ex.Message
                     + " Stack: " + ex.StackTrace);
-                System.Windows.MessageBox.Show("Exception occurred. Contact support");
+                System.Windows.Forms.MessageBox.Show("Exception occurred. Contact support");
                 return false;
             }
         }

@@ -12,7 +12,6 @@ using NLog;
 using CSCreateCabinet;
 using System.Diagnostics;
 using System.Collections;
-using System.Windows.Interop;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;

@@ -7,8 +7,6 @@ using System.Globalization;
 using System.Windows.Forms;
 using System.Diagnostics;
 using FreeImageAPI;
-using System.Windows.Interop;
-using FreeImageAPI.Plugins;
 using Ionic.Zip;
 
 namespace ZalleRo

@@ -125,7 +125,7 @@ namespace ZalleRo
             }
         }
 
-        public bool fetchImages(string path2RecoveryImagesData)
+        public bool fetchImages(string path2RecoveryImagesData = null)
         {
             // Leumi checks try fetchImages(true) first, while other banks try false first. If
             // those attempts fail, both fall back to the MICR lookup and a web download.

@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Forms;
 using FreeImageAPI;
-using System.Windows.Interop;
-using FreeImageAPI.Plugins;
 using System.Text.RegularExpressions;
 
 namespace ZalleRo

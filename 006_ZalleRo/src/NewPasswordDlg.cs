@@ -2,9 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Forms;
 using FreeImageAPI;
-using System.Windows.Media;
-using System.Windows.Interop;
-using FreeImageAPI.Plugins;
 
 namespace ZalleRo
 {

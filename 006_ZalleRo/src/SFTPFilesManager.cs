@@ -194,7 +194,7 @@ namespace ZalleRo
                 }
                 if (String.IsNullOrEmpty(FileTransferConfiguration.Password))
                 {
-                    System.Windows.MessageBox.Show("סיסמה לשרת ריקה", "שגיאה");
+                    MessageBox.Show("סיסמה לשרת ריקה", "שגיאה");
                     TransferSucceded = false;
                     m_handler?.handleSftpTransferFailed(this, new SftpTransferEventArgs(
                         m_acceptorAccountData,m_sftpSessionManager.CurrentBankAccountSftpConfiguration));
@@ -298,7 +298,7 @@ namespace ZalleRo
                     else
                     {
                         ZalleRoAPI.s_logger.Error("Private key sftp - auth failed, check your private key");
-                        System.Windows.MessageBox.Show("            הזדהות נכשלה. בדוק מפתח פרטי\n\n" +
+                        MessageBox.Show("            הזדהות נכשלה. בדוק מפתח פרטי\n\n" +
                             " אנא פנו לתמיכה טכנית במספר 03-5550100");
                         retry = false;
                         return false;
