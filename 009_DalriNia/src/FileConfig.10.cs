@@ -8,7 +8,6 @@ using System.Xml.XPath;
 
 using DalriNia.Utils.DebugViewer;
 
-using Ci3fx.Log;
 
 namespace DalriNia
 {

@@ -130,7 +130,7 @@ namespace DalriNia
             }
         }
         /// <summary>
-        /// Reads every /PRIRENIX/SW/Certificates/Certificate node in document order. A node that
+        /// Reads every /CI3GS/SW/Certificates/Certificate node in document order. A node that
         /// fails is skipped rather than aborting the scan, so the lists hold only the accepted
         /// certificates. The value list and the map list always grow together, index for index.
         /// </summary>
@@ -170,7 +170,7 @@ namespace DalriNia
                     {
                         // The path is absolute, so the result does not depend on where the passed
                         // navigator is positioned.
-                        XPathNodeIterator nodes = navigator.Select("/PRIRENIX/SW/Certificates/Certificate");
+                        XPathNodeIterator nodes = navigator.Select("/CI3GS/SW/Certificates/Certificate");
                         while (nodes.MoveNext())
                         {
                             bool bLoadOK_TmpElem = true;
@@ -220,7 +220,7 @@ namespace DalriNia
                         // An exception during the scan discards everything collected, including
                         // the nodes that had already been accepted.
                         bTotalResult = false;
-                        strMsg = "Nodes [/PRIRENIX/SW/Certificates/Certificate]: Mismatch..." + exc.Message;
+                        strMsg = "Nodes [/CI3GS/SW/Certificates/Certificate]: Mismatch..." + exc.Message;
                         DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_CertificateItems", strMsg);
                     }
                 }

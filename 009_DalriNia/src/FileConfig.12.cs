@@ -5,11 +5,8 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Text;
 
-using DalriNia.Types;
-using Ci3fx;
 
 using DalriNia.Utils.DebugViewer;
-using DalriNia.Utils.DiagnNotif;
 
 namespace DalriNia
 {
@@ -662,7 +659,7 @@ namespace DalriNia
 
 		/* ***************************************************************************/
 
-		public  static Cfg			cfg  { get; set; }
+		// cfg is declared once, in FileConfig.cs (read under lockGenAccess); its second declaration stood here.
 	}
 
 }

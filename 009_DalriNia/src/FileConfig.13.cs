@@ -73,13 +73,13 @@ namespace DalriNia {
 						bAlright_Set = true;
 						// XMLDOM_ClusterItem_eSet puts the Image item whose Source attribute is
 						// "F1" into nav_ArchiveNode through the ref argument. Any status below
-						// eAccessible counts as usable, and any other status fails the whole save.
+						// Err_Start counts as usable, and any other status fails the whole save.
 						XMLFileStatus retVal = XMLDOM_ClusterItem_eSet(navigator, strXPath_ArchiveEx + "/Images", "Image", "Source", "F1", ref nav_ArchiveNode, true);
-						if (retVal < XMLFileStatus.eAccessible) {
+						if (retVal < XMLFileStatus.Err_Start) {
 							bAlright_Set = XMLDOM_bSetTagByNav(nav_ArchiveNode, "NameType", sArchiveVal.Imgs.F1.eNameType.ToString(), true);
 							bAlright_Set = XMLDOM_bSetTagByNav(nav_ArchiveNode, "Name", sArchiveVal.Imgs.F1.strName, true);
 						}
-						if (retVal >= XMLFileStatus.eAccessible || !bAlright_Set) {
+						if (retVal >= XMLFileStatus.Err_Start || !bAlright_Set) {
 							bAlright_SaveArchiveEx = false;
 						}
 					}
@@ -89,11 +89,11 @@ namespace DalriNia {
 						// nav_ArchiveNode is reused for every side. The ref call repositions it,
 						// so it always points at the item for the current Source.
 						XMLFileStatus retVal = XMLDOM_ClusterItem_eSet(navigator, strXPath_ArchiveEx + "/Images", "Image", "Source", "F2", ref nav_ArchiveNode, true);
-						if (retVal < XMLFileStatus.eAccessible) {
+						if (retVal < XMLFileStatus.Err_Start) {
 							bAlright_Set = XMLDOM_bSetTagByNav(nav_ArchiveNode, "NameType", sArchiveVal.Imgs.F2.eNameType.ToString(), true);
 							bAlright_Set = XMLDOM_bSetTagByNav(nav_ArchiveNode, "Name", sArchiveVal.Imgs.F2.strName, true);
 						}
-						if (retVal >= XMLFileStatus.eAccessible || !bAlright_Set) {
+						if (retVal >= XMLFileStatus.Err_Start || !bAlright_Set) {
 							bAlright_SaveArchiveEx = false;
 						}
 					}
@@ -101,11 +101,11 @@ namespace DalriNia {
 					if (sArchiveVal.Imgs.R1.bEnable) {
 						bAlright_Set = true;
 						XMLFileStatus retVal = XMLDOM_ClusterItem_eSet(navigator, strXPath_ArchiveEx + "/Images", "Image", "Source", "R1", ref nav_ArchiveNode, true);
-						if (retVal < XMLFileStatus.eAccessible) {
+						if (retVal < XMLFileStatus.Err_Start) {
 							bAlright_Set = XMLDOM_bSetTagByNav(nav_ArchiveNode, "NameType", sArchiveVal.Imgs.R1.eNameType.ToString(), true);
 							bAlright_Set = XMLDOM_bSetTagByNav(nav_ArchiveNode, "Name", sArchiveVal.Imgs.R1.strName, true);
 						}
-						if (retVal >= XMLFileStatus.eAccessible || !bAlright_Set) {
+						if (retVal >= XMLFileStatus.Err_Start || !bAlright_Set) {
 							bAlright_SaveArchiveEx = false;
 						}
 					}
@@ -113,11 +113,11 @@ namespace DalriNia {
 					if (sArchiveVal.Imgs.R2.bEnable) {
 						bAlright_Set = true;
 						XMLFileStatus retVal = XMLDOM_ClusterItem_eSet(navigator, strXPath_ArchiveEx + "/Images", "Image", "Source", "R2", ref nav_ArchiveNode, true);
-						if (retVal < XMLFileStatus.eAccessible) {
+						if (retVal < XMLFileStatus.Err_Start) {
 							bAlright_Set = XMLDOM_bSetTagByNav(nav_ArchiveNode, "NameType", sArchiveVal.Imgs.R2.eNameType.ToString(), true);
 							bAlright_Set = XMLDOM_bSetTagByNav(nav_ArchiveNode, "Name", sArchiveVal.Imgs.R2.strName, true);
 						}
-						if (retVal >= XMLFileStatus.eAccessible || !bAlright_Set) {
+						if (retVal >= XMLFileStatus.Err_Start || !bAlright_Set) {
 							bAlright_SaveArchiveEx = false;
 						}
 					}
@@ -125,11 +125,11 @@ namespace DalriNia {
 					if (sArchiveVal.Imgs.M.bEnable) {
 						bAlright_Set = true;
 						XMLFileStatus retVal = XMLDOM_ClusterItem_eSet(navigator, strXPath_ArchiveEx + "/Images", "Image", "Source", "M", ref nav_ArchiveNode, true);
-						if (retVal < XMLFileStatus.eAccessible) {
+						if (retVal < XMLFileStatus.Err_Start) {
 							bAlright_Set = XMLDOM_bSetTagByNav(nav_ArchiveNode, "NameType", sArchiveVal.Imgs.M.eNameType.ToString(), true);
 							bAlright_Set = XMLDOM_bSetTagByNav(nav_ArchiveNode, "Name", sArchiveVal.Imgs.M.strName, true);
 						}
-						if (retVal >= XMLFileStatus.eAccessible || !bAlright_Set) {
+						if (retVal >= XMLFileStatus.Err_Start || !bAlright_Set) {
 							bAlright_SaveArchiveEx = false;
 						}
 					}

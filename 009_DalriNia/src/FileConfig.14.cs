@@ -117,11 +117,11 @@ namespace DalriNia
 
 						// 1. Grade
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "Grade", ref nRule, true);
-						// Every status value ordered below FileEx_LastGood counts as a usable rule
+						// Every status value ordered below Err_Start counts as a usable rule
 						// node, so this test depends on the declared order of the XMLFileStatus
-						// values. Adding a status value on the wrong side of FileEx_LastGood
+						// values. Adding a status value on the wrong side of Err_Start
 						// changes which results are treated as success.
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							// The same rule structure is reused for all eleven rules. Each block
 							// assigns it before use, so no value carries over from the previous
@@ -136,127 +136,127 @@ namespace DalriNia
 						// A rule fails either when its node cannot be found or created, or when
 						// any of its three tags fails to write. One failing rule clears
 						// bRtnVal_CheckCompany, and the remaining rules are still written.
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 
 						// 2. RankAgainstBranch
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "rank against branch", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							strTmpVal_CCRules = sDBVal.CC_Rules.RankAgainstBranch;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Amount", strTmpVal_CCRules.iAmount.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Period", strTmpVal_CCRules.iPeriod.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Importance", strTmpVal_CCRules.iImportance.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 
 						// 3. LimitedAccounts
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "limited accounts", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							strTmpVal_CCRules = sDBVal.CC_Rules.LimitedAccounts;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Amount", strTmpVal_CCRules.iAmount.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Period", strTmpVal_CCRules.iPeriod.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Importance", strTmpVal_CCRules.iImportance.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 
 						// 4. LegalStatus
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "legal status", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							strTmpVal_CCRules = sDBVal.CC_Rules.LegalStatus;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Amount", strTmpVal_CCRules.iAmount.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Period", strTmpVal_CCRules.iPeriod.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Importance", strTmpVal_CCRules.iImportance.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 
 						// 5. PaymentsLag
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "payments lag", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							strTmpVal_CCRules = sDBVal.CC_Rules.PaymentsLag;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Amount", strTmpVal_CCRules.iAmount.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Period", strTmpVal_CCRules.iPeriod.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Importance", strTmpVal_CCRules.iImportance.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 
 						// 6. LegalClaims
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "legal claims", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							strTmpVal_CCRules = sDBVal.CC_Rules.LegalClaims;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Amount", strTmpVal_CCRules.iAmount.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Period", strTmpVal_CCRules.iPeriod.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Importance", strTmpVal_CCRules.iImportance.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 
 						// 7. ReturnedCheques
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "returned cheques", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							strTmpVal_CCRules = sDBVal.CC_Rules.ReturnedCheques;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Amount", strTmpVal_CCRules.iAmount.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Period", strTmpVal_CCRules.iPeriod.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Importance", strTmpVal_CCRules.iImportance.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 
 						// 8. Alerts
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "alerts", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							strTmpVal_CCRules = sDBVal.CC_Rules.Alerts;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Amount", strTmpVal_CCRules.iAmount.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Period", strTmpVal_CCRules.iPeriod.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Importance", strTmpVal_CCRules.iImportance.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 
 						// 9. SevereAlerts
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "severe alerts", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							strTmpVal_CCRules = sDBVal.CC_Rules.SevereAlerts;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Amount", strTmpVal_CCRules.iAmount.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Period", strTmpVal_CCRules.iPeriod.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Importance", strTmpVal_CCRules.iImportance.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 
 						// 10. Rank
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "rank", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							strTmpVal_CCRules = sDBVal.CC_Rules.Rank;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Amount", strTmpVal_CCRules.iAmount.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Period", strTmpVal_CCRules.iPeriod.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Importance", strTmpVal_CCRules.iImportance.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 
 						// 11. Seniority
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CheckCompany_Rules", "Rule", "Name", "seniority", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							strTmpVal_CCRules = sDBVal.CC_Rules.Seniority;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Amount", strTmpVal_CCRules.iAmount.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Period", strTmpVal_CCRules.iPeriod.ToString(), true);
 							bRtnVal_Grade &= XMLDOM_bSetTagByNav(nRule, "Importance", strTmpVal_CCRules.iImportance.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CheckCompany = false;
 					}
 				}
@@ -274,64 +274,64 @@ namespace DalriNia
 
 						// 1. Banks
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CustomerCredit_Rules", "Rule", "Name", "Banks", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							iTmpVal = sDBVal.CR_Rules.iBanks;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Period", iTmpVal.ToString(), true);
 						}
 						// A failed rule clears bRtnVal_CustomerCredit without stopping the
 						// remaining rules, as in the check-company section.
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CustomerCredit = false;
 
 						// 2. IsraelBank
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CustomerCredit_Rules", "Rule", "Name", "IsraelBank", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							iTmpVal = sDBVal.CR_Rules.iIsraelBank;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Period", iTmpVal.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CustomerCredit = false;
 
 						// 3. OfficialReceiver
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CustomerCredit_Rules", "Rule", "Name", "OfficialReceiver", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							iTmpVal = sDBVal.CR_Rules.iOfficialReceiver;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Period", iTmpVal.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CustomerCredit = false;
 
 						// 4. CollectionAgency
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CustomerCredit_Rules", "Rule", "Name", "CollectionAgency", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							iTmpVal = sDBVal.CR_Rules.iCollectionAgency;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Period", iTmpVal.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CustomerCredit = false;
 
 						// 5. Courts
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CustomerCredit_Rules", "Rule", "Name", "Courts", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							iTmpVal = sDBVal.CR_Rules.iCourts;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Period", iTmpVal.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CustomerCredit = false;
 
 						// 6. Sources
 						retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/DB/CustomerCredit_Rules", "Rule", "Name", "Sources", ref nRule, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							iTmpVal = sDBVal.CR_Rules.iSources;
 							bRtnVal_Grade = XMLDOM_bSetTagByNav(nRule, "Period", iTmpVal.ToString(), true);
 						}
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Grade))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Grade))
 							bRtnVal_CustomerCredit = false;
 					}
 				}
@@ -414,14 +414,14 @@ namespace DalriNia
 
 						// Set Node...
 						FileConfig.XMLFileStatus retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/Certificates", "Certificate", "@Bank", sItemTmp.strBankName, ref nCertificatePath, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							bRtnVal_Node = XMLDOM_bSetTagByNav(nCertificatePath, "CertificatePath", sItemTmp.strCrtPath, true);
 							bRtnVal_Node &= XMLDOM_bSetTagByNav(nCertificatePath, "CertificatePassword", sItemTmp.strCrtPassword, true);
 						}
 						// One failed certificate marks the whole save as failed, and the loop
 						// still writes the certificates after it.
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnVal_Node))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnVal_Node))
 							bRtnVal = false;
 					}
 				}
@@ -490,7 +490,7 @@ namespace DalriNia
 
 						// Add Node...
 						FileConfig.XMLFileStatus retXMLReadStatus = XMLDOM_ClusterItem_eSet(navigator, "/CI3GS/SW/Keyboard/Programs", "Program", "ID", sKbdPrgTmp.strID, ref nKbdPrg, true);
-						if (retXMLReadStatus < FileConfig.XMLFileStatus.FileEx_LastGood)
+						if (retXMLReadStatus < FileConfig.XMLFileStatus.Err_Start)
 						{
 							// Enum and bool fields are stored through ToString(), so the text in
 							// the file is the member name or "True"/"False". Renaming an enum
@@ -502,12 +502,14 @@ namespace DalriNia
 							bRtnSingle &= XMLDOM_bSetTagByNav(nKbdPrg, "PrintLine", sKbdPrgTmp.strPrintLine, true);
 							bRtnSingle &= XMLDOM_bSetTagByNav(nKbdPrg, "DocCheck", sKbdPrgTmp.eDocCheck.ToString(), true);
 							bRtnSingle &= XMLDOM_bSetTagByNav(nKbdPrg, "DocEndPos", sKbdPrgTmp.eDocEndPos.ToString(), true);
+							// KbdSpeed is read back by the program loader, so it is written as well.
+							bRtnSingle &= XMLDOM_bSetTagByNav(nKbdPrg, "KbdSpeed", sKbdPrgTmp.iKbdSpeed.ToString(), true);
 							bRtnSingle &= XMLDOM_bSetTagByNav(nKbdPrg, "KbdTemplate", sKbdPrgTmp.strKbdTemplate, true);
 
 						}
 						// A failing program clears the overall result, and the remaining programs
 						// are still saved.
-						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.FileEx_LastGood) || (!bRtnSingle))
+						if ((retXMLReadStatus >= FileConfig.XMLFileStatus.Err_Start) || (!bRtnSingle))
 						{
 							bRtn = false;
 						}

@@ -200,12 +200,12 @@ namespace DalriNia
                                 strTmpVal = (mIOFileSettings.AccountFields.bImagesEn) ? "ON" : "OFF";
                                 bCond &= XMLDOM_bSetVal(navigatorEntity, "./AccountFields", "ImagesEnable", strTmpVal, true);
 
-                                long iTmpVal = mIOFileSettings.AccountFields.iSumLimit;
+                                long lTmpVal = mIOFileSettings.AccountFields.iSumLimit;
                                 // "N0" uses the current culture, so the saved text carries group
                                 // separators and depends on the machine's locale, e.g. 1234567
                                 // becomes "1,234,567" under en-US and "1.234.567" under de-DE;
                                 // whatever reads SumLimit back must accept that form.
-                                strTmpVal = iTmpVal.ToString("N0");
+                                strTmpVal = lTmpVal.ToString("N0");
                                 bCond &= XMLDOM_bSetVal(navigatorEntity, "./AccountFields", "SumLimit", strTmpVal, true);
 
                                 strTmpVal = mIOFileSettings.AccountFields.strRestrictedBankNums;

@@ -4,12 +4,6 @@ using System.Text;
 using System.Xml.XPath;
 using System.Security;
 using System.Security.Policy;
-using DalriNia.Utils.Math;
-using DalriNia.Utils.Config;
-using DalriNia.Utils.File.Ini;
-using DalriNia.Utils.File.Tab;
-using DalriNia.Utils.File.Text;
-using DalriNia.Utils.IO.Com.Port;
 using DalriNia.Utils.DebugViewer;
 
 namespace DalriNia
@@ -83,7 +77,7 @@ public partial class FileConfig
 				// reports it, and since that status is not OK, the add step below is skipped. With
 				// bUpdateEn set, the found node still goes back to the caller so the caller can
 				// update it.
-				if(eFuncRes == XMLFileStatus.OK){ eFuncRes = bUpdateEn ? XMLFileStatus.WR_ExistUpdatedEn : XMLFileStatus.Write_ExistAbortWrt; }
+				if(eFuncRes == XMLFileStatus.OK){ eFuncRes = bUpdateEn ? XMLFileStatus.Wrn_Cluster_ItemAlreadyExist : XMLFileStatus.Err_Cluster_ItemAlreadyExist; }
 				// A missing item is the normal case for a fresh add, so Err_Cluster_NoItem is
 				// turned back into OK so the add step runs.
 				if(eFuncRes == XMLFileStatus.Err_Cluster_NoItem){ eFuncRes = XMLFileStatus.OK; }
@@ -110,8 +104,8 @@ public partial class FileConfig
 
 // Finishing...
 			strDbg = "End (Res=" + eFuncRes.ToString() + ").";
-			// Results numbered below 200 count as success: OK, plus the two "already exists"
-			// outcomes set on the Get step. Only then is nodeItem written back to the caller. On
+			// Results numbered below 200 count as success: OK, plus the "already exists" warning
+			// set on the Get step with bUpdateEn. Only then is nodeItem written back to the caller. On
 			// any error the caller's reference is left as it was.
 			if((int)eFuncRes < 200)
 			{

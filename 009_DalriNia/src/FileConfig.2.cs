@@ -44,7 +44,7 @@ namespace DalriNia
                 Cfg temp = new Cfg(0);
 
                 // A null navigator sets an input error status. Each section guard below compares
-                // the status against Err_Ini_CantRetrieveSectionDefVal, so this early return
+                // the status against Err_Start, so this early return
                 // depends on how XMLFileStatus values are ordered.
                 if (navigator == null) XMLStatus = XMLFileStatus.Err_InputParamsMismatch;
                 if (XMLStatus != XMLFileStatus.OK)
@@ -55,7 +55,7 @@ namespace DalriNia
 
                 // Load
                 // #general
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     General general = new General(0);
                     General_map general_map = new General_map(0);
@@ -92,7 +92,7 @@ namespace DalriNia
                 }
 
                 // #feeder
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     Feeder feeder = new Feeder(0);
                     Feeder_map feeder_map = new Feeder_map(0);
@@ -120,7 +120,7 @@ namespace DalriNia
                 }
 
                 // #scan
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     Scan scan = new Scan(0);
                     Scan_map scan_map = new Scan_map(0);
@@ -148,7 +148,7 @@ namespace DalriNia
                 }
 
                 // #archive
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     Archive archive = new Archive(0);
                     Archive_map archive_map = new Archive_map(0);
@@ -179,7 +179,7 @@ namespace DalriNia
                 }
 
                 // #archiveEx
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     // ArchiveEx starts from Archive(1), not Archive(0), so its defaults differ
                     // from the primary archive's. The map still starts from Archive_map(0).
@@ -209,7 +209,7 @@ namespace DalriNia
                 }
 
                 // #printer
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     Printer printer = new Printer(0);
                     Printer_map printer_map = new Printer_map(0);
@@ -236,7 +236,7 @@ namespace DalriNia
                     DebugView.Write(msgType, DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_eLoad", sMsgBuff);
                 }
                 // #micr
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     Micr Micr = new Micr(0);
                     Micr_map Micr_map = new Micr_map(0);
@@ -263,7 +263,7 @@ namespace DalriNia
                     DebugView.Write(msgType, DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_eLoad", sMsgBuff);
                 }
                 // #DoubleFeed
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     DoubleFeed doubleFeed = new DoubleFeed(0);
                     DoubleFeed_map doubleFeed_map = new DoubleFeed_map(0);
@@ -290,7 +290,7 @@ namespace DalriNia
                     DebugView.Write(msgType, DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_eLoad", sMsgBuff);
                 }
                 // #device
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     Device device = new Device(0);
                     Device_map device_map = new Device_map(0);
@@ -317,7 +317,7 @@ namespace DalriNia
                     DebugView.Write(msgType, DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_eLoad", sMsgBuff);
                 }
                 // #digit-base-imprinter
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     DB_CheckInput dbci = new DB_CheckInput(0);
                     DB_CheckInput_map dbci_map = new DB_CheckInput_map(0);
@@ -344,7 +344,7 @@ namespace DalriNia
                     DebugView.Write(msgType, DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_eLoad", sMsgBuff);
                 }
                 // #data
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     Data data = new Data(0);
                     Data_map data_map = new Data_map(0);
@@ -371,7 +371,7 @@ namespace DalriNia
                     DebugView.Write(msgType, DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_eLoad", sMsgBuff);
                 }
                 // #gui
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     GUI gui = new GUI(0);
                     GUI_map gui_map = new GUI_map(0);
@@ -398,7 +398,7 @@ namespace DalriNia
                     DebugView.Write(msgType, DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_eLoad", sMsgBuff);
                 }
                 // #iqa
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     IQA iqa = new IQA(0);
                     IQA_map iqa_map = new IQA_map(0);
@@ -428,7 +428,7 @@ namespace DalriNia
                     DebugView.Write(msgType, DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_eLoad", sMsgBuff);
                 }
                 // #userapp
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     UserApp userApp = new UserApp(0);
                     UserApp_map userApp_map = new UserApp_map(0);
@@ -456,7 +456,7 @@ namespace DalriNia
                 }
 
                 // #iofiles
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     IOFiles iofiles = new IOFiles(0);
                     IOFiles_map iofiles_map = new IOFiles_map(0);
@@ -487,7 +487,7 @@ namespace DalriNia
                 }
 
                 // #certificates
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     Certificates certificates = new Certificates(0);
                     Certificates_map certificates_map = new Certificates_map(0);
@@ -520,7 +520,7 @@ namespace DalriNia
                  
 
                 // kbd-programs
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     // The keyboard programs are loaded into separate lists and only appended to
                     // temp's lists after the loader reports success. A loader failure then leaves
@@ -568,7 +568,7 @@ namespace DalriNia
                 }
 
                 // replace the current configuration
-                if (XMLStatus < XMLFileStatus.Err_Ini_CantRetrieveSectionDefVal)
+                if (XMLStatus < XMLFileStatus.Err_Start)
                 {
                     // The swap is the only step taken under lockGenAccess, and it is a single
                     // reference assignment. All parsing happens outside the lock so readers are

@@ -7,6 +7,7 @@ using System.Security.Policy;
 using System.Xml.XPath;
 
 using DalriNia.Utils;
+using DebugViewer = DalriNia.Utils.DebugViewer;
 
 namespace DalriNia
 {

@@ -6,7 +6,6 @@ using System.Xml.XPath;
 using System.Xml.Schema;
 
 using DalriNia.Utils.DebugViewer;
-using DalriNia.Utils.IniFiles;
 
 using NLog;
 
@@ -54,8 +53,8 @@ namespace DalriNia
                 // Values are built in temporaries and copied out only at the end, so the caller's
                 // structs are never left half updated by this method.
                 Archive sArchive_tmp = (bLoadArchiveEx == false) ?
-                    new Archive(Archive.form_type.main) :
-                    new Archive(Archive.form_type.extended);
+                    new Archive(0) :
+                    new Archive(1);
                 Archive_map sArchiveMap_tmp = new Archive_map(0);
 
 

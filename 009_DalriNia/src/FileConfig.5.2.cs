@@ -7,9 +7,7 @@ using System.IO;
 using System.Xml.XPath;
 
 using DalriNia.Utils.DebugViewer;
-using DalriNia.Utils.XMLParser;
 
-using CI3FxManagedWinApp;
 using NLog;
 
 namespace DalriNia

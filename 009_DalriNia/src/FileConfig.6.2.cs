@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 
 using DalriNia.Utils.DebugViewer;
-using DalriNia.Utils.XMLParser;
 
-using CI3FxManagedWinApp;
 using NLog;
 
 namespace DalriNia

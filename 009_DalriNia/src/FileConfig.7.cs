@@ -9,6 +9,9 @@ namespace DalriNia
 {
     public partial class FileConfig
     {
+        // Module name in this file's log lines, as the other pieces write it.
+        private const string strSourceModule = "FileCfg";
+
         //-GUI_OptField------------
         private static bool XMLDOM_bLoad_GUI_OptFields(XPathNavigator navigator, ref List<OptionField> sGuiOptFieldsVal, ref ArrayList sGuiOptFieldsMap, ref bool bLoadOK)
         {

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.XPath;
 
-using DalriNia.System.RuntimeInformation;
-using DalriNia.System.PathInformation;
 using DalriNia.Utils;
 
 namespace DalriNia
@@ -215,10 +213,10 @@ namespace DalriNia
                     // flag. Only enabled files must be fully configured to count as loaded.
                     if (sIOFile.bEnable && !bRet) { bMapping = false; }
                     bRet = XMLDOM_bGetVal_bool(navigator, "./AutoRunEnable", ref bVal);
-                    // AutoRunEnable true selects the AutoRun mode and false selects Backup. If the
+                    // AutoRunEnable true selects the Listen mode and false selects ByCmd. If the
                     // node is missing, eOprMode keeps its constructor value and bLoaded_OprMode
                     // stays false.
-                    if (bRet) { sIOFile.eOprMode = bVal ? IOFiles_INFile_OprMode.AutoRun : IOFiles_INFile_OprMode.Backup; sIOFile_map.bLoaded_OprMode = true; }
+                    if (bRet) { sIOFile.eOprMode = bVal ? IOFiles_INFile_OprMode.Listen : IOFiles_INFile_OprMode.ByCmd; sIOFile_map.bLoaded_OprMode = true; }
                     if (sIOFile.bEnable && !bRet) { bMapping = false; }
                     bRet = XMLDOM_bGetVal(navigator, "./FileType", sb);
                     if (bRet)

@@ -2,16 +2,11 @@ using System;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
-using Ci3.FileSys;
 using System.Xml.XPath;
 using System.Xml;
 
-using Ci3Lib.FileFormatConversion;
-using CI3GS_ConfigCommon;
-using ConfigConsts;
 
 using DalriNia.Utils.DebugViewer;
-using Cirrus.Common.Utils;
 
 namespace DalriNia
 {
@@ -304,9 +299,9 @@ namespace DalriNia
 
                 // first, check one more time, using generalized method
                 eRes =  XML_eCheck();
-                // Relies on XMLFileStatus ordering: values below Err_File_General count as usable,
-                // so a check result other than OK can still let the load go on.
-                if (eRes >= XMLFileStatus.Err_File_General)
+                // Relies on XMLFileStatus ordering: warnings (below Err_Start) count as usable,
+                // any error status of the check stops the load.
+                if (eRes >= XMLFileStatus.Err_Start)
                 {
                     strMsg = "XML-File Check failed..." + eRes.ToString();
                     DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None,
@@ -315,7 +310,7 @@ namespace DalriNia
 
                 // The file is parsed a second time here because XML_eCheck does not hand its
                 // navigator back.
-                if (eRes < XMLFileStatus.Err_File_General)
+                if (eRes < XMLFileStatus.Err_Start)
                 {
                     // open xml-doc, check for file validity
 
@@ -337,8 +332,8 @@ namespace DalriNia
                 }
 
                 // navigator is non-null here, because every path that leaves it null also sets an
-                // error status at or above Err_File_General.
-                if (eRes < XMLFileStatus.Err_File_General)
+                // error status at or above Err_Start.
+                if (eRes < XMLFileStatus.Err_Start)
                 {
                     // convert xml-db into local vars
 
@@ -353,7 +348,7 @@ namespace DalriNia
 
                 // Single swap of the reference under the lock. Readers see either the old or the
                 // new Cfg, never a mix.
-                if (eRes < XMLFileStatus.Err_File_General)
+                if (eRes < XMLFileStatus.Err_Start)
                 {
                     // in case of OK, copy local vars to local db
 

@@ -97,7 +97,7 @@ namespace DalriNia {
 		}
 
 		/// <summary>
-		/// Collects every /PRIRENIX/SW/UserApp/UserAppWnds/UserAppWnd node into parallel value and
+		/// Collects every /CI3GS/SW/UserApp/UserAppWnds/UserAppWnd node into parallel value and
 		/// map lists, where index i of each list describes the same window. With no matching nodes,
 		/// both lists are emptied and the method still returns true with bLoadOK true.
 		/// </summary>
@@ -131,7 +131,7 @@ namespace DalriNia {
 					try {
 						// The path is absolute, so the result does not depend on where the
 						// navigator is positioned.
-						XPathNodeIterator iterator = navigator.Select("/PRIRENIX/SW/UserApp/UserAppWnds/UserAppWnd");
+						XPathNodeIterator iterator = navigator.Select("/CI3GS/SW/UserApp/UserAppWnds/UserAppWnd");
 						while (iterator.MoveNext()) {
 							bLocOK = false;
 							bItmLoadOK = true;
@@ -168,7 +168,7 @@ namespace DalriNia {
 					} catch (Exception ex) {
 						bOK = false;
 						Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Warning, Utils.DebugViewer.DebugView.MsgSubTypes.None,
-							"FileCfg", "XMLDOM_bLoad_UserApp_UserAppWnds", "Nodes [/PRIRENIX/SW/UserApp/UserAppWnds/UserAppWnd]: Mismatch..." + ex.Message);
+							"FileCfg", "XMLDOM_bLoad_UserApp_UserAppWnds", "Nodes [/CI3GS/SW/UserApp/UserAppWnds/UserAppWnd]: Mismatch..." + ex.Message);
 					}
 				}
 
@@ -300,7 +300,7 @@ namespace DalriNia {
 		}
 
 		/// <summary>
-		/// Builds parallel lists from /PRIRENIX/SW/Keyboard/Programs/Program, following the same
+		/// Builds parallel lists from /CI3GS/SW/Keyboard/Programs/Program, following the same
 		/// rules as the window list. Bad nodes are dropped and clear bLoadOK, defaults in a node
 		/// clear bLoadOK only, and the caller's lists are replaced only on success. No nodes gives
 		/// two empty lists and a true result.
@@ -333,7 +333,7 @@ namespace DalriNia {
 					StringBuilder sbXML = new StringBuilder(1024);
 
 					try {
-						XPathNodeIterator iterator = navigator.Select("/PRIRENIX/SW/Keyboard/Programs/Program");
+						XPathNodeIterator iterator = navigator.Select("/CI3GS/SW/Keyboard/Programs/Program");
 						while (iterator.MoveNext()) {
 							bLocOK = false;
 							bItmLoadOK = true;
@@ -370,7 +370,7 @@ namespace DalriNia {
 					} catch (Exception ex) {
 						bOK = false;
 						Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Warning, Utils.DebugViewer.DebugView.MsgSubTypes.None,
-							"FileCfg", "XMLDOM_bLoad_KbdPrgs", "Nodes [/PRIRENIX/SW/Keyboard/Programs/Program]: Mismatch..." + ex.Message);
+							"FileCfg", "XMLDOM_bLoad_KbdPrgs", "Nodes [/CI3GS/SW/Keyboard/Programs/Program]: Mismatch..." + ex.Message);
 					}
 				}
 
@@ -444,16 +444,16 @@ namespace DalriNia {
 					// If the wrapper element is missing, SilentMode and both file lists are
 					// skipped. The scalar reads below still run because they use full paths, and
 					// each one then simply finds nothing.
-					bLocOK = XMLDOM_bGetWrapper(navigator, @"/PRIRENIX/SW/IO_Files");
-					if (!bLocOK) { bRetOK_Wrapper = false; strMsg = @"No ""/PRIRENIX/SW/IO_Files"" Wrapper..."; Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Warning, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", strMsg); }
+					bLocOK = XMLDOM_bGetWrapper(navigator, @"/CI3GS/SW/IO_Files");
+					if (!bLocOK) { bRetOK_Wrapper = false; strMsg = @"No ""/CI3GS/SW/IO_Files"" Wrapper..."; Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Warning, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", strMsg); }
 				}
 
 				if (bOK & bRetOK_Wrapper) {
-					bLocOK = XMLDOM_bGetVal_bool(navigator, "/PRIRENIX/SW/IO_Files/SilentMode", ref tmpBool);
+					bLocOK = XMLDOM_bGetVal_bool(navigator, "/CI3GS/SW/IO_Files/SilentMode", ref tmpBool);
 					if (bLocOK) {
-						// SilentMode true maps to NoVisual and false maps to FullVisual. When the
+						// SilentMode true maps to GUI_OFF and false maps to GUI_ON. When the
 						// node is missing, eVisualMode keeps the constructor value.
-						sIOFilesVal_copy.eVisualMode = tmpBool ? IOFiles_VisualMode.NoVisual : IOFiles_VisualMode.FullVisual;
+						sIOFilesVal_copy.eVisualMode = tmpBool ? IOFiles_VisualMode.GUI_OFF : IOFiles_VisualMode.GUI_ON;
 						sIOFilesMap_copy.bLoaded_VisualMode = true;
 					}
 
@@ -465,7 +465,7 @@ namespace DalriNia {
 					// The buffer is reset before each string read that clears it, so earlier text
 					// does not leak into this value.
 					sbLoc.Remove(0, sbLoc.Length);
-					bLocOK = XMLDOM_bGetVal(navigator, "/PRIRENIX/SW/IO_Files/ArchivePath", sbLoc);
+					bLocOK = XMLDOM_bGetVal(navigator, "/CI3GS/SW/IO_Files/ArchivePath", sbLoc);
 					if (bLocOK) {
 						strStrLoc = (sbLoc == null ? "" : sbLoc.ToString().Trim());
 						// A value that is present but only whitespace counts as missing. The path
@@ -476,10 +476,10 @@ namespace DalriNia {
 							sIOFilesMap_copy.bLoaded_ArchivePath = true;
 
 							strMsg = "OK - \"" + strStrLoc + "\".";
-							Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Info, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", "Node [/PRIRENIX/SW/IO_Files/ArchivePath]: " + strMsg);
+							Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Info, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", "Node [/CI3GS/SW/IO_Files/ArchivePath]: " + strMsg);
 						} else {
 							strMsg = "Value mismatch - \"" + strStrLoc + "\".";
-							Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Warning, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", "Node [/PRIRENIX/SW/IO_Files/ArchivePath]: " + strMsg);
+							Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Warning, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", "Node [/CI3GS/SW/IO_Files/ArchivePath]: " + strMsg);
 						}
 					}
 					if (!bLocOK) { bRetOK = false; }
@@ -489,7 +489,7 @@ namespace DalriNia {
 					// This read does not clear sbLoc first, and a missing or blank value neither
 					// logs nor clears bRetOK, so this entry is optional. Whether leftover
 					// ArchivePath text can end up here depends on XMLDOM_bGetVal.
-					bLocOK = XMLDOM_bGetVal(navigator, "/PRIRENIX/SW/IO_Files/CyberArk", sbLoc);
+					bLocOK = XMLDOM_bGetVal(navigator, "/CI3GS/SW/IO_Files/CyberArk", sbLoc);
 					if (bLocOK) {
 						strStrLoc = (sbLoc == null ? "" : sbLoc.ToString().Trim());
 						bLocOK = string.IsNullOrWhiteSpace(strStrLoc) ? false : true;
@@ -501,13 +501,13 @@ namespace DalriNia {
 				}
 
 				if (bOK) {
-					bLocOK = XMLDOM_bGetVal_bool(navigator, "/PRIRENIX/SW/IO_Files/DupMerge", ref tmpBool);
+					bLocOK = XMLDOM_bGetVal_bool(navigator, "/CI3GS/SW/IO_Files/DupMerge", ref tmpBool);
 					if (bLocOK) {
 						sIOFilesVal_copy.bDupMerge = tmpBool;
 						sIOFilesMap_copy.bLoaded_DupMerge = true;
 
 						strMsg = "OK - \"" + (tmpBool ? "ON" : "OFF") + "\".";
-						Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Info, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", "Node [/PRIRENIX/SW/IO_Files/DupMerge]: " + strMsg);
+						Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Info, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", "Node [/CI3GS/SW/IO_Files/DupMerge]: " + strMsg);
 					} else { sIOFilesMap_copy.bLoaded_DupMerge = false; strMsg = "Value mismatch - \"DupMerge\"."; Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Warning, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", strMsg); }
 
 					if (!bLocOK) { bRetOK = false; }
@@ -516,7 +516,7 @@ namespace DalriNia {
 				if (bOK) {
 					bLocOK = true;
 					sbLoc.Remove(0, sbLoc.Length);
-					bLocOK = XMLDOM_bGetVal(navigator, "/PRIRENIX/SW/IO_Files/ArchiveName", sbLoc);
+					bLocOK = XMLDOM_bGetVal(navigator, "/CI3GS/SW/IO_Files/ArchiveName", sbLoc);
 					if (bLocOK) {
 						strStrLoc = (sbLoc == null ? "" : sbLoc.ToString().Trim());
 						bLocOK = string.IsNullOrWhiteSpace(strStrLoc) ? false : true;
@@ -525,10 +525,10 @@ namespace DalriNia {
 							sIOFilesMap_copy.bLoaded_ArchiveName = true;
 
 							strMsg = "OK - \"" + strStrLoc + "\".";
-							Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Info, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", "Node [/PRIRENIX/SW/IO_Files/ArchiveName]: " + strMsg);
+							Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Info, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", "Node [/CI3GS/SW/IO_Files/ArchiveName]: " + strMsg);
 						} else {
 							strMsg = "Value mismatch - \"" + strStrLoc + "\".";
-							Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Warning, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", "Node [/PRIRENIX/SW/IO_Files/ArchiveName]: " + strMsg);
+							Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Warning, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bLoad_IOFiles", "Node [/CI3GS/SW/IO_Files/ArchiveName]: " + strMsg);
 						}
 					}
 					if (!bLocOK) { bRetOK = false; }

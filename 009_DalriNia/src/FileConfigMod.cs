@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Xml.XPath;
 using System.Windows.Forms;
-using CI3fx;
 using System.Drawing;
 
 namespace DalriNia
@@ -80,10 +79,10 @@ namespace DalriNia
                     // GET local IQA-processing condition through Scan IQA-condition like IQA-Image-processing conditions
                     // -- IQA is not processed if the conditions are not fulfilled
 
-                    IQA_Image_F1_En = (sScanVal.bEnable && sScanVal.Imgs.F1.eFormat != FileConfig.Scan.Images.Image.ImgFormats.None && sScanVal.Imgs.F1.bIQAEn) ? true : false;
-                    IQA_Image_F2_En = (sScanVal.bEnable && sScanVal.Imgs.F2.eFormat != FileConfig.Scan.Images.Image.ImgFormats.None && sScanVal.Imgs.F2.bIQAEn) ? true : false;
-                    IQA_Image_R1_En = (sScanVal.bEnable && sScanVal.Imgs.R1.eFormat != FileConfig.Scan.Images.Image.ImgFormats.None && sScanVal.Imgs.R1.bIQAEn) ? true : false;
-                    IQA_Image_R2_En = (sScanVal.bEnable && sScanVal.Imgs.R2.eFormat != FileConfig.Scan.Images.Image.ImgFormats.None && sScanVal.Imgs.R2.bIQAEn) ? true : false;
+                    IQA_Image_F1_En = (sScanVal.bEnable && sScanVal.Imgs.F1.eFormat != FileConfig.ImageFormat.None && sScanVal.Imgs.F1.bIQAEn) ? true : false;
+                    IQA_Image_F2_En = (sScanVal.bEnable && sScanVal.Imgs.F2.eFormat != FileConfig.ImageFormat.None && sScanVal.Imgs.F2.bIQAEn) ? true : false;
+                    IQA_Image_R1_En = (sScanVal.bEnable && sScanVal.Imgs.R1.eFormat != FileConfig.ImageFormat.None && sScanVal.Imgs.R1.bIQAEn) ? true : false;
+                    IQA_Image_R2_En = (sScanVal.bEnable && sScanVal.Imgs.R2.eFormat != FileConfig.ImageFormat.None && sScanVal.Imgs.R2.bIQAEn) ? true : false;
 
                     // IQA counts as enabled if at least one side qualifies. If none does, the Type
                     // node is still written below, but no params sets are.
@@ -182,10 +181,10 @@ namespace DalriNia
                                                                                               "ParamsSet", "ID", PaniniParamsSet.strID, ref ClusterNav,
                                                                                               true);
 
-                                // Statuses at or above Error count as failure; lower values, such
+                                // Statuses at or above Err_Start count as failure; lower values, such
                                 // as an existing or newly created cluster, are accepted, so this
                                 // check depends on the order of the XMLFileStatus values.
-                                if (eXMLStatus >= FileConfig.XMLFileStatus.Error)
+                                if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start)
                                 {
                                     bIQAValid = false;
 
@@ -229,7 +228,7 @@ namespace DalriNia
                                                                                  "Source", "F1",
                                                                                  ref ChildDataNav, true);
 
-                                            if (eXMLStatus >= FileConfig.XMLFileStatus.Error)
+                                            if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start)
                                             {
                                                 bIQAValid_F1 = false;
 
@@ -267,7 +266,7 @@ namespace DalriNia
                                                                                  "Source", "F2",
                                                                                  ref ChildDataNav, true);
 
-                                            if (eXMLStatus >= FileConfig.XMLFileStatus.Error)
+                                            if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start)
                                             {
                                                 bIQAValid_F2 = false;
 
@@ -303,7 +302,7 @@ namespace DalriNia
                                                                                  "Source", "R1",
                                                                                  ref ChildDataNav, true);
 
-                                            if (eXMLStatus >= FileConfig.XMLFileStatus.Error)
+                                            if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start)
                                             {
                                                 bIQAValid_R1 = false;
 
@@ -339,7 +338,7 @@ namespace DalriNia
                                                                                  "Source", "R2",
                                                                                  ref ChildDataNav, true);
 
-                                            if (eXMLStatus >= FileConfig.XMLFileStatus.Error)
+                                            if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start)
                                             {
                                                 bIQAValid_R2 = false;
 
@@ -481,7 +480,7 @@ namespace DalriNia
                                                              "UserAppWnd", "WndTitle", UAppWnd.strWndTitle,
                                                              ref ClusterNav, true);
 
-                        if (eXMLStatus < FileConfig.XMLFileStatus.Error)
+                        if (eXMLStatus < FileConfig.XMLFileStatus.Err_Start)
                         {
                             // ProgramID is written only when the cluster was obtained, and the
                             // result is combined into the entry status.
@@ -490,7 +489,7 @@ namespace DalriNia
 
                         // A failed entry makes the method return false, but the loop keeps writing
                         // the other entries.
-                        if (eXMLStatus >= FileConfig.XMLFileStatus.Error || !bUserAppValid)
+                        if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start || !bUserAppValid)
                         {
                             bReturnOK = false;
                         }
@@ -588,7 +587,7 @@ namespace DalriNia
 
 
                     // F1
-                    if (sScanVal.Imgs.F1.eFormat != FileConfig.Scan.Images.Image.ImgFormats.None)
+                    if (sScanVal.Imgs.F1.eFormat != FileConfig.ImageFormat.None)
                     {
                         // The side status is reset so that a failure on an earlier side is not
                         // carried into this one. That earlier failure is already held in
@@ -602,7 +601,7 @@ namespace DalriNia
                                                                    "Image", "Source", "F1",
                                                                    ref MyNav, true);
 
-                        if (eXMLStatus < FileConfig.XMLFileStatus.Error)
+                        if (eXMLStatus < FileConfig.XMLFileStatus.Err_Start)
                         {
                             // The first tag assigns the status and the following tags combine with
                             // &=, so any failing tag marks the side as failed.
@@ -621,7 +620,7 @@ namespace DalriNia
 
                         // A side fails if its cluster could not be obtained or any tag write
                         // failed. That failure is carried into the method result.
-                        if (eXMLStatus >= FileConfig.XMLFileStatus.Error || !bScanValid)
+                        if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start || !bScanValid)
                         {
                             bReturnOK = false;
                         }
@@ -629,7 +628,7 @@ namespace DalriNia
 
 
                     // F2
-                    if (sScanVal.Imgs.F2.eFormat != FileConfig.Scan.Images.Image.ImgFormats.None)
+                    if (sScanVal.Imgs.F2.eFormat != FileConfig.ImageFormat.None)
                     {
                         bScanValid = true;
 
@@ -638,7 +637,7 @@ namespace DalriNia
                                                                    "Image", "Source", "F2",
                                                                    ref MyNav, true);
 
-                        if (eXMLStatus < FileConfig.XMLFileStatus.Error)
+                        if (eXMLStatus < FileConfig.XMLFileStatus.Err_Start)
                         {
                             bScanValid = XMLDOM_bSetTagByNav(MyNav, "Format", sScanVal.Imgs.F2.eFormat.ToString(), true);
 
@@ -651,7 +650,7 @@ namespace DalriNia
                             bScanValid &= XMLDOM_bSetTagByNav(MyNav, "IQA_En", sScanVal.Imgs.F2.bIQAEn.ToString(), true);
                         }
 
-                        if (eXMLStatus >= FileConfig.XMLFileStatus.Error || !bScanValid)
+                        if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start || !bScanValid)
                         {
                             bReturnOK = false;
                         }
@@ -659,7 +658,7 @@ namespace DalriNia
 
 
                     // R1
-                    if (sScanVal.Imgs.R1.eFormat != FileConfig.Scan.Images.Image.ImgFormats.None)
+                    if (sScanVal.Imgs.R1.eFormat != FileConfig.ImageFormat.None)
                     {
                         bScanValid = true;
 
@@ -668,7 +667,7 @@ namespace DalriNia
                                                                    "Image", "Source", "R1",
                                                                    ref MyNav, true);
 
-                        if (eXMLStatus < FileConfig.XMLFileStatus.Error)
+                        if (eXMLStatus < FileConfig.XMLFileStatus.Err_Start)
                         {
                             bScanValid = XMLDOM_bSetTagByNav(MyNav, "Format", sScanVal.Imgs.R1.eFormat.ToString(), true);
 
@@ -681,7 +680,7 @@ namespace DalriNia
                             bScanValid &= XMLDOM_bSetTagByNav(MyNav, "IQA_En", sScanVal.Imgs.R1.bIQAEn.ToString(), true);
                         }
 
-                        if (eXMLStatus >= FileConfig.XMLFileStatus.Error || !bScanValid)
+                        if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start || !bScanValid)
                         {
                             bReturnOK = false;
                         }
@@ -689,7 +688,7 @@ namespace DalriNia
 
 
                     // R2
-                    if (sScanVal.Imgs.R2.eFormat != FileConfig.Scan.Images.Image.ImgFormats.None)
+                    if (sScanVal.Imgs.R2.eFormat != FileConfig.ImageFormat.None)
                     {
                         bScanValid = true;
 
@@ -698,7 +697,7 @@ namespace DalriNia
                                                                    "Image", "Source", "R2",
                                                                    ref MyNav, true);
 
-                        if (eXMLStatus < FileConfig.XMLFileStatus.Error)
+                        if (eXMLStatus < FileConfig.XMLFileStatus.Err_Start)
                         {
                             bScanValid = XMLDOM_bSetTagByNav(MyNav, "Format", sScanVal.Imgs.R2.eFormat.ToString(), true);
 
@@ -711,7 +710,7 @@ namespace DalriNia
                             bScanValid &= XMLDOM_bSetTagByNav(MyNav, "IQA_En", sScanVal.Imgs.R2.bIQAEn.ToString(), true);
                         }
 
-                        if (eXMLStatus >= FileConfig.XMLFileStatus.Error || !bScanValid)
+                        if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start || !bScanValid)
                         {
                             bReturnOK = false;
                         }
@@ -819,14 +818,14 @@ namespace DalriNia
                                                                    "Image", "Source", "F1",
                                                                    ref MyNav, true);
 
-                        if (eXMLStatus < FileConfig.XMLFileStatus.Error)
+                        if (eXMLStatus < FileConfig.XMLFileStatus.Err_Start)
                         {
                             bArchiveValid = XMLDOM_bSetTagByNav(MyNav, "NameType", sArchiveVal.Imgs.F1.eNameType.ToString(), true);
 
                             bArchiveValid = XMLDOM_bSetTagByNav(MyNav, "Name", sArchiveVal.Imgs.F1.strName, true);
                         }
 
-                        if (eXMLStatus >= FileConfig.XMLFileStatus.Error || !bArchiveValid)
+                        if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start || !bArchiveValid)
                         {
                             bReturnOK = false;
                         }
@@ -842,14 +841,14 @@ namespace DalriNia
                                                                    "Image", "Source", "F2",
                                                                    ref MyNav, true);
 
-                        if (eXMLStatus < FileConfig.XMLFileStatus.Error)
+                        if (eXMLStatus < FileConfig.XMLFileStatus.Err_Start)
                         {
                             bArchiveValid = XMLDOM_bSetTagByNav(MyNav, "NameType", sArchiveVal.Imgs.F2.eNameType.ToString(), true);
 
                             bArchiveValid = XMLDOM_bSetTagByNav(MyNav, "Name", sArchiveVal.Imgs.F2.strName, true);
                         }
 
-                        if (eXMLStatus >= FileConfig.XMLFileStatus.Error || !bArchiveValid)
+                        if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start || !bArchiveValid)
                         {
                             bReturnOK = false;
                         }
@@ -865,14 +864,14 @@ namespace DalriNia
                                                                    "Image", "Source", "R1",
                                                                    ref MyNav, true);
 
-                        if (eXMLStatus < FileConfig.XMLFileStatus.Error)
+                        if (eXMLStatus < FileConfig.XMLFileStatus.Err_Start)
                         {
                             bArchiveValid = XMLDOM_bSetTagByNav(MyNav, "NameType", sArchiveVal.Imgs.R1.eNameType.ToString(), true);
 
                             bArchiveValid = XMLDOM_bSetTagByNav(MyNav, "Name", sArchiveVal.Imgs.R1.strName, true);
                         }
 
-                        if (eXMLStatus >= FileConfig.XMLFileStatus.Error || !bArchiveValid)
+                        if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start || !bArchiveValid)
                         {
                             bReturnOK = false;
                         }
@@ -888,14 +887,14 @@ namespace DalriNia
                                                                    "Image", "Source", "R2",
                                                                    ref MyNav, true);
 
-                        if (eXMLStatus < FileConfig.XMLFileStatus.Error)
+                        if (eXMLStatus < FileConfig.XMLFileStatus.Err_Start)
                         {
                             bArchiveValid = XMLDOM_bSetTagByNav(MyNav, "NameType", sArchiveVal.Imgs.R2.eNameType.ToString(), true);
 
                             bArchiveValid = XMLDOM_bSetTagByNav(MyNav, "Name", sArchiveVal.Imgs.R2.strName, true);
                         }
 
-                        if (eXMLStatus >= FileConfig.XMLFileStatus.Error || !bArchiveValid)
+                        if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start || !bArchiveValid)
                         {
                             bReturnOK = false;
                         }
@@ -913,14 +912,14 @@ namespace DalriNia
                                                                    "Image", "Source", "M",
                                                                    ref MyNav, true);
 
-                        if (eXMLStatus < FileConfig.XMLFileStatus.Error)
+                        if (eXMLStatus < FileConfig.XMLFileStatus.Err_Start)
                         {
                             bArchiveValid = XMLDOM_bSetTagByNav(MyNav, "NameType", sArchiveVal.Imgs.M.eNameType.ToString(), true);
 
                             bArchiveValid = XMLDOM_bSetTagByNav(MyNav, "Name", sArchiveVal.Imgs.M.strName, true);
                         }
 
-                        if (eXMLStatus >= FileConfig.XMLFileStatus.Error || !bArchiveValid)
+                        if (eXMLStatus >= FileConfig.XMLFileStatus.Err_Start || !bArchiveValid)
                         {
                             bReturnOK = false;
                         }
