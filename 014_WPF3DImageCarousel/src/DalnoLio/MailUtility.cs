@@ -30,6 +30,19 @@ namespace DalnoLio
                 // reflection. Their names and argument lists must match the loaded framework, or
                 // the calls below fail.
                 var mailWriterType = assembly.GetType("System.Net.Mail.MailWriter");
+                if (mailWriterType == null)
+                {
+                    // Mono has no MailWriter: its SmtpClient writes the message into a pickup
+                    // folder, and that file is copied in after the header.
+                    var pickup = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                    Directory.CreateDirectory(pickup);
+                    using (var client = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = pickup })
+                        client.Send(message);
+                    using (var eml = File.OpenRead(Directory.GetFiles(pickup)[0]))
+                        eml.CopyTo(filestream);
+                    Directory.Delete(pickup, true);
+                    return;
+                }
 
                 // Get reflection info for MailWriter contructor
                 var mailWriterContructor = mailWriterType.GetConstructor(
