@@ -4,17 +4,17 @@ using DalriNia;
 using Xunit;
 using static DalriNia.FileConfig;
 
-/// <summary>FileConfig's check, load and save of CI3GS_config.xml, on the sample shipped in bin/.</summary>
+/// <summary>FileConfig's check, load and save of CI3GS_Config.xml, on the sample shipped in bin/.</summary>
 public class DalriNiaTests
 {
     // A scratch folder holding a copy of the shipped sample, made the working directory, so the
-    // code's own default name ".\CI3GS_config.xml" finds it, as in the programs.
+    // code's own default name ".\CI3GS_Config.xml" finds it, as in the programs.
     static string SampleDir(string name)
     {
         string dir = TestUtil.NewDir(name);
-        File.Copy(Path.Combine(TestUtil.BinDir, "CI3GS_config.xml"), Path.Combine(dir, "CI3GS_config.xml"));
+        File.Copy(Path.Combine(TestUtil.BinDir, "CI3GS_Config.xml"), Path.Combine(dir, "CI3GS_Config.xml"));
         Directory.SetCurrentDirectory(dir);
-        return Path.Combine(dir, "CI3GS_config.xml");
+        return Path.Combine(dir, "CI3GS_Config.xml");
     }
 
     [Fact]

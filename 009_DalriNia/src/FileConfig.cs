@@ -108,9 +108,10 @@ namespace DalriNia
 
         /// <summary>
         /// Relative path, so it resolves against the process's current working directory, not the
-        /// DLL's folder. Callers may replace it before load or save.
+        /// DLL's folder. Callers may replace it before load or save. Spelt as the installer (002),
+        /// 001 and CI3GS name the file, since File.Exists matches the case on Linux.
         /// </summary>
-        private static String m_Gen_strFileName = ".\\CI3GS_config.xml";
+        private static String m_Gen_strFileName = ".\\CI3GS_Config.xml";
         public static String Gen_strFileName { get { return m_Gen_strFileName; } set { m_Gen_strFileName = value; } }
 
         private static Boolean m_Gen_bDefValsUsed = false;
