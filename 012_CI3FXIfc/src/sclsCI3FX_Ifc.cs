@@ -89,6 +89,7 @@ namespace CI3FX_Ifc
             StartArchive,               // Method: sclsCI3FX_Ifc::eStartArchive().
             StartArchive_ASync,         // Method: sclsCI3FX_Ifc::eStartArchive_ASync() - Thread-based command.
             StopDepositWait,            // Method: sclsCI3FX_Ifc::eStopDepositWait().
+            HISTORYSCANS_ASYNC,         // Command: history scans (a-sync) - no method here runs it; CI3GS skips it.
         }
         /// <summary>
         /// Snapshot of the outcome of one call. It is copied by value into and out of the shared
