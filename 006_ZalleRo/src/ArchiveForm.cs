@@ -736,7 +736,7 @@ namespace ZalleRo
 		
 		private void archivesDataGridView_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
 		{
-			if (e.RowIndex > -1)
+			if (e.RowIndex > -1 && archivesDataGridView.Columns.Contains("ArchiveDataHolder"))
 			{
 				ArchiveDataHolder archiveHolder = (ArchiveDataHolder)archivesDataGridView.Rows[e.RowIndex].Cells["ArchiveDataHolder"].Value;
 				if ((archiveHolder == null) || (archiveHolder.FeedbackHandler == null))

@@ -69,7 +69,7 @@ namespace ZalleRo
         {
             // A zero timeout returns false at once if another process holds the mutex. Nothing
             // waits.
-            if (s_mutex.WaitOne(TimeSpan.Zero, true))
+            if (s_mutex.WaitOne(TimeSpan.Zero, true) && SingleCopyLock.acquire())
             {
                 s_initialized = true;
 
@@ -97,6 +97,7 @@ namespace ZalleRo
             // This must run on the thread that acquired the mutex in initApi, or ReleaseMutex
             // throws.
             s_mutex.ReleaseMutex();
+            SingleCopyLock.release();
         }
 
         public static bool processDeposits(String configFileName, String configFtpFileName, bool waitForFileChange, bool standAlone, bool GUIMode, List<int> permittedBanksList)
