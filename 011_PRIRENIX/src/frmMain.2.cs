@@ -39,7 +39,7 @@ namespace PRIRENIX
                 bAppEn_OutIFC_Local = false;
                 bApp_InInFilesExist = false;
                 bApp_OutOutFilesExist = false;
-                eAppDLL_Result = CI3FX_Ifc.sclsCI3FX_Ifc.CI3FXIFC_ResultType.Notifications_NotInitialized;
+                eAppDLL_Result = CI3FX_Ifc.sclsCI3FX_Ifc.CI3FXIFC_ResultType.OK;
 
                 // 1. Check "CI3GS" App already running - Prevent Another FileWatcher etc
                 // Preserve initial value into local copy
@@ -97,7 +97,7 @@ namespace PRIRENIX
                         strLogInfoMessage = "CI3FX-API_Init Res(" + eAppDLL_Result.ToString() + ")-RtnRes(" + bRtnResult.ToString() + ").";
                         // The entry is a warning when the result is at or past Notifications_Last
                         // or when bRtnResult is false. Otherwise it is info.
-                        PRIRENIX.Utils.DebugViewer.DebugView.Write(((eAppDLL_Result >= CI3FX_Ifc.sclsCI3FX_Ifc.CI3FXIFC_ResultType.Notifications_Last) || (bRtnResult == false)) ? Utils.DebugViewer.DebugView.MsgTypes.Warning : Utils.DebugViewer.DebugView.MsgTypes.Info, Utils.DebugViewer.DebugView.MsgSubTypes.None,
+                        PRIRENIX.Utils.DebugViewer.DebugView.Write(((eAppDLL_Result >= CI3FX_Ifc.sclsCI3FX_Ifc.CI3FXIFC_ResultType.WRN_Start) || (bRtnResult == false)) ? Utils.DebugViewer.DebugView.MsgTypes.Warning : Utils.DebugViewer.DebugView.MsgTypes.Info, Utils.DebugViewer.DebugView.MsgSubTypes.None,
                                                                 "frmMain", "InitVars_CI3FX_IFC", strLogInfoMessage);
 
                         // 3.2 Check if "CI3FX-API_Init" is really OK

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using PRIRENIX.Utils.Sounds;
 using PRIRENIX.Utils.DebugViewer;
-using PRIRENIX.Utils.PerfCounters;
 
 namespace PRIRENIX
 {
@@ -177,12 +176,12 @@ namespace PRIRENIX
             bool   bLicload     = true, bMsgBoxShow = false;
             // The scanner type in the config decides where the device serial number is read from
             // below.
-            bool   bISerCMTYpe  = DalriNia.FileConfig.cfg.val.General.eScannerType == DalriNia.FileConfig.ScannerTypes.ImageCM;
+            bool   bISerCMTYpe  = DalriNia.FileConfig.cfg.val.General.eScannerType == DalriNia.FileConfig.ScannerTypes.CM;
             bool   bResult;
             
             int    iDiffDays    = 0;
-            CI3RC.sclsCI3RC.RCTransResult eResult     = CI3RC.sclsCI3RC.RCTransResult.RC_OK;
-            CI3RC.sclsCI3RC.RCTransResult eCfgXML_Res = CI3RC.sclsCI3RC.RCTransResult.RC_NOT_EXECUTED;
+            CI3RC.sclsCI3RC.RCTransResult eResult     = CI3RC.sclsCI3RC.RCTransResult.OK;
+            CI3RC.sclsCI3RC.RCTransResult eCfgXML_Res = CI3RC.sclsCI3RC.RCTransResult.NYet;
             frmMsgBox1    fmMsgBox    = new frmMsgBox1();
             string        strProc     = "Start(LoadTyp=" + eLoadTyp.ToString() + ", ";
             DebugView.MsgTypes eMsgType = DebugView.MsgTypes.InfoEx;
@@ -200,7 +199,7 @@ namespace PRIRENIX
                 
                 // NoLoad never contacts the server and Force always does. Any other type loads
                 // only when there is no valid GS link yet.
-                if (eLoadTyp == LicenseLoadTypes.NoLoad)
+                if (eLoadTyp == LicenseLoadTypes.None)
                 { bLicload = false; }
                 else if (eLoadTyp == LicenseLoadTypes.Force) { bLicload = true;  }
                 else
@@ -231,10 +230,10 @@ namespace PRIRENIX
                       string strUrl  = resload.Item2;
                       bool updatenow = resload.Item3;
                       // Everything inside this block runs only when the load result sorts below
-                      // RC_ERROR_COM_Begin, so it depends on the numeric order of the
+                      // Err_Timeout (the first transport result), so it depends on the numeric order of the
                       // RCTransResult members. Item1 of the tuple is the result, Item2 a URL and
                       // Item3 the update-at-startup flag.
-                      if (eResult < CI3RC.sclsCI3RC.RCTransResult.RC_ERROR_COM_Begin)
+                      if (eResult < CI3RC.sclsCI3RC.RCTransResult.Err_Timeout)
                       { eCfgXML_Res = CI3RC.sclsCI3RC.RC_GSAppInfo_eSend(false, strSerNo_Computer, strSerNo_Device);
                       // The relative name resolves against the current working directory, not the
                       // executable's folder.
@@ -256,9 +255,9 @@ namespace PRIRENIX
                     strMsg+= "\", SNHw=\"" + strSerNo_Device + "\", AppVer=\"" + strAppVer + "\".";
 
                     // The log level is Warning when either the load or the app-info result reaches
-                    // RC_ERROR_BEGIN.
-                    eMsgType = (eResult < CI3RC.sclsCI3RC.RCTransResult.RC_ERROR_BEGIN && 
-                                eCfgXML_Res < CI3RC.sclsCI3RC.RCTransResult.RC_ERROR_BEGIN ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning);
+                    // Err_Start.
+                    eMsgType = (eResult < CI3RC.sclsCI3RC.RCTransResult.Err_Start && 
+                                eCfgXML_Res < CI3RC.sclsCI3RC.RCTransResult.Err_Start ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning);
                     DebugView.Write(eMsgType, DebugView.MsgSubTypes.None, "frmMain", "License_Load_bIsAppEnabled", strMsg);
                     #endregion
                 }
@@ -459,10 +458,10 @@ namespace PRIRENIX
                 DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, "frmMain", "PrintMode_ECI_bIsSpecificTreatment", strMsg);
 
 
-                bMicrFontEn = ((DalriNia.FileConfig.cfg.val.Micr.eFont == DalriNia.FileConfig.MicrFontTypes.StMicr102Point12) ||
-                               (DalriNia.FileConfig.cfg.val.Micr.eFont == DalriNia.FileConfig.MicrFontTypes.StMicr102Point11)   ? true : false);
+                bMicrFontEn = ((DalriNia.FileConfig.cfg.val.Micr.eFont.ToString() == "StMicr102Point12") ||
+                               (DalriNia.FileConfig.cfg.val.Micr.eFont.ToString() == "StMicr102Point11")   ? true : false);
 
-                bPrintMode  = (this.m_OprPrg_eActivePrg.ePrintType == DalriNia.FileConfig.KbdPrgPrintTypes.Ci3);
+                bPrintMode  = (this.m_OprPrg_eActivePrg.ePrintType.ToString() == "Ci3");
 
                 bOk        = bMicrFontEn && bPrintMode;
                 strMsg     = "PrintMode ECI-Specific " + (bOk ? "ON" : "OFF");

@@ -1,41 +1,14 @@
-using CCM2Key;
-using CheckImageDataRetrieval;
 using CI3CFL_Ifc;
 using CI3FX_Ifc;
 using PRIRENIX.Utils;
 using PRIRENIX.Utils.CB_FillChqBackPrintLineH;
 using PRIRENIX.Utils.DebugViewer;
-using PRIRENIX.Utils.NLogUtility;
-using PRIRENIX.Utils.NLogUtility.Extensions;
 using PRIRENIX.VX;
-using PRIRENIX.VX.BP2d4;
-using PRIRENIX.VX.CH;
-using PRIRENIX.VX.CH.Structures.Other;
-using PRIRENIX.VX.Encoding;
-using PRIRENIX.VX.Encoding.Structures;
-using PRIRENIX.VX.ImgCommon.Structures;
 using PRIRENIX.VX.OprS;
-using PRIRENIX.VX.Structures;
-using PRIRENIX.VX.SuppFiles.CCM2Key;
 using DalriNia;
-using DalriNia.FileConfig;
-using DalriNia.FileConfig.ConfigReader;
-using DalriNia.FileConfig.Globals;
+using static DalriNia.FileConfig;
 using CI3RC;
-using CMIfc;
-using CMIfc.Other.OtherImg;
-using CMIfc.Other.OtherImg.DbgWinTr;
-using DIBitmap.DynamicEncodingIfc;
-using ZALNONEXNET;
-using ZALNONEXNET.Structures.Isp2Gui;
-using LPrintEncoders;
-using MKSLIBRARY;
-using MKSLIBRARY.MKS_BAR_CODES;
-using MKSLIBRARY.MKS_PRN;
 using NLog;
-using PBHIfc;
-using SharedControls;
-using Siemens.Encog.Util.Logging;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -47,24 +20,10 @@ using System.Web.Script.Serialization;
 using System.Windows.Forms;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using VTP;
-using ZXing;
-using ZXing.Common;
 using static CI3FX_Ifc.sclsCI3FX_Ifc;
 using static PRIRENIX.VX.OprS.sclsVXOpr;
-using static DalriNia.FileConfig.clsCfgCLP;
-using static DalriNia.FileConfig.clsCfgDevNom;
-using static DalriNia.FileConfig.clsCfgDevNom.cfgdataDevNom;
-using static DalriNia.FileConfig.clsCfgDevNom.cfgdataDevNom.cfgdataDevNomType;
-using static DalriNia.FileConfig.clsCfgGSPsp;
-using static DalriNia.FileConfig.clsCfgGSPsp.cfgdataGSPsp;
-using static DalriNia.FileConfig.clsCfgGSPsp.cfgdataGSPsp.cfgdataGSPspType;
-using static DalriNia.FileConfig.Globals.GlobalDefs;
-using static DalriNia.FileConfig.Helper.clsHelper;
-using static DalriNia.FileConfig.ListsPaths;
 using static System.Windows.Forms.ComboBox;
 using static System.Windows.Forms.ListView;
-using static CCM2KEYTABLE.clsKeyMaps;
 using System.IO.Ports;
 
 namespace PRIRENIX
@@ -149,7 +108,7 @@ namespace PRIRENIX
 
                     // File config allows multi-area only for a VM scanner whose printer is not
                     // disabled. Any other scanner type gives OFF whatever the printer setting.
-                    bPrinterMultiAreaEnable_File = (eScannerType == ScannerTypes.VM) && (ePrintEn != PrinterEnTypes.PRINTER_EN_DISABLED);
+                    bPrinterMultiAreaEnable_File = (eScannerType == ScannerTypes.VisionNext) && (ePrintEn != PrinterEnTypes.off);
 
                     sMsg = "Val(FileCfg) is \"" + bPrinterMultiAreaEnable_File.ToString();
                     sMsg += "\" - (ScannerType=\"" + eScannerType.ToString();
@@ -191,7 +150,7 @@ namespace PRIRENIX
 
                     // No locks as data already stored locally.
 
-                    bPrinterMultiAreaEnable_MainPrg = (m_OprPrg_eActivePrg.ePrintType != PrintTypes.Normal);
+                    bPrinterMultiAreaEnable_MainPrg = (m_OprPrg_eActivePrg.ePrintType.ToString() != "Normal");
 
                     sMsg = "Val(MainPrg) is \"" + bPrinterMultiAreaEnable_MainPrg.ToString();
                     sMsg += "\" - [Prg]PrintType=\"" + m_OprPrg_eActivePrg.ePrintType.ToString() + "\").";
@@ -291,7 +250,7 @@ namespace PRIRENIX
 
                 bool bRtnRes = false; // Used for SYNC Functions
 
-                CI3FXIFC_ResultType eResult = CI3FXIFC_ResultType.ERR_NO_ERROR;
+                CI3FXIFC_ResultType eResult = CI3FXIFC_ResultType.OK;
 
                 sMsg = "Start(Cmd=\"" + eCmd.ToString();
                 sMsg += ", Wait=" + CmdPar_bWait.ToString();
@@ -347,9 +306,9 @@ namespace PRIRENIX
                     // starts. Both an error result and a wait that did not stop block the command.
                     eResult = sclsCI3FX_Ifc.eStopDepositWait(ref bWaitStopped);
 
-                    // Results at or above ERR_FIRST are failures. Results from WRN_FIRST up to
-                    // ERR_FIRST are only logged as warnings and do not fail the call.
-                    if (eResult >= CI3FXIFC_ResultType.ERR_FIRST)
+                    // Results at or above ERR_Start are failures. Results from WRN_Start up to
+                    // ERR_Start are only logged as warnings and do not fail the call.
+                    if (eResult >= CI3FXIFC_ResultType.ERR_Start)
                     {
                         bRetVal = false;
                         sUserNotif = "שגיאה בעצירת המתנה לקובץ הפקדה..." + eResult.ToString();
@@ -361,7 +320,7 @@ namespace PRIRENIX
                     }
 
                     sMsg = "\"StopDepositWait\" Res=" + eResult.ToString() + " , RtnRes=" + bWaitStopped.ToString();
-                    DebugView.Write(((eResult < CI3FXIFC_ResultType.WRN_FIRST) && bWaitStopped) ? DebugView.MsgTypes.InfoEx : DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None,
+                    DebugView.Write(((eResult < CI3FXIFC_ResultType.WRN_Start) && bWaitStopped) ? DebugView.MsgTypes.InfoEx : DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None,
                         nameof(frmMain), nameof(CI3FXIFC_bActivateCmd), sMsg);
                 }
 
@@ -369,20 +328,20 @@ namespace PRIRENIX
                 {
                     switch (eCmd)
                     {
-                        case CI3FX_Methode.MANUAL_COMP_SCAN_ASYNC:
-                        case CI3FX_Methode.AUTO_COMP_SCAN_ASYNC:
+                        // The manual and the automatic scan-archive commands are both 012's StartArchive_ASync.
+                        case CI3FX_Methode.StartArchive_ASync:
                         {
                             eResult = sclsCI3FX_Ifc.eStartArchive_ASync(true, sCI3FX_PermitedBanks);
                             break;
                         }
-                        case CI3FX_Methode.MANUAL_COMP_BATCH_NOSCAN_SYNC:
+                        case CI3FX_Methode.StartDeposit:
                         {
                             // Only this sync call fills bRtnRes. For the async commands it stays
                             // false, as the log line below notes.
                             eResult = sclsCI3FX_Ifc.eStartDeposit(ref bRtnRes, CmdPar_bWait, CmdPar_bSA, true, sCI3FX_PermitedBanks);
                             break;
                         }
-                        case CI3FX_Methode.MANUAL_COMP_BATCH_NOSCAN_ASYNC:
+                        case CI3FX_Methode.StartDeposit_ASync:
                         {
                             eResult = sclsCI3FX_Ifc.eStartDeposit_ASync(CmdPar_bWait, CmdPar_bSA, true, sCI3FX_PermitedBanks);
                             break;
@@ -394,22 +353,22 @@ namespace PRIRENIX
                         // Any command not listed ends as ERR_INT_VAR, so it is reported to the
                         // user as a failure.
                         default:
-                            eResult = CI3FXIFC_ResultType.ERR_INT_VAR;
+                            eResult = CI3FXIFC_ResultType.ERR_InputParams;
                             break;
                     }
 
                     sMsg = "Cmd=\"" + eCmd.ToString() + "\" (Banks=\"" + sCI3FX_PermitedBanks + "\", Wait=" + CmdPar_bWait.ToString() + ", SA=" + CmdPar_bSA.ToString() + ") - ";
                     sMsg += "Res=" + eResult.ToString() + ", RtnRes(Valid Only for Sync-Cmds)=" + bRtnRes.ToString() + ".";
 
-                    DebugView.Write((eResult < CI3FXIFC_ResultType.WRN_FIRST) ? (DebugView.MsgTypes.InfoEx) : DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None,
+                    DebugView.Write((eResult < CI3FXIFC_ResultType.WRN_Start) ? (DebugView.MsgTypes.InfoEx) : DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None,
                         nameof(frmMain), nameof(CI3FXIFC_bActivateCmd), sMsg);
 
-                    if (eResult >= CI3FXIFC_ResultType.ERR_FIRST)
+                    if (eResult >= CI3FXIFC_ResultType.ERR_Start)
                     {
                         bRetVal = false;
                         // ERR_ALREADY_ACTIVE gets the same "close the open screen" notice as the
                         // thread check above. Other errors append the result name to the notice.
-                        sUserNotif = (eResult == CI3FXIFC_ResultType.ERR_ALREADY_ACTIVE) ? "יש לסגור תחילה מסך הפקדה פתוח\\פעיל..." :
+                        sUserNotif = (eResult == CI3FXIFC_ResultType.ERR_Threads_AlreadyActive) ? "יש לסגור תחילה מסך הפקדה פתוח\\פעיל..." :
                             "שגיאה בפתיחת מסך הפקדה..." + eResult.ToString();
                     }
                 }
@@ -427,7 +386,7 @@ namespace PRIRENIX
                 sMsg += bRetVal ? "OK) - " : "Error)...";
                 sMsg += "Res=" + eResult.ToString();
 
-                DebugView.Write((bRetVal && (eResult < CI3FXIFC_ResultType.WRN_FIRST)) ? (DebugView.MsgTypes.Info) : DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None,
+                DebugView.Write((bRetVal && (eResult < CI3FXIFC_ResultType.WRN_Start)) ? (DebugView.MsgTypes.Info) : DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None,
                     nameof(frmMain), nameof(CI3FXIFC_bActivateCmd), sMsg);
                 return bRetVal;
             }
@@ -625,14 +584,7 @@ namespace PRIRENIX
                 ZalleRo.ZalleRoAPI.s_logger.Error("uploadToChex cancelled - check data already exists");
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
+        // Dispose(bool) stands in frmMain.7.cs (the designer part), with the same body.
         #endregion Main-Form Base (non-designer)
     }
 }

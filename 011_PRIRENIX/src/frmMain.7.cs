@@ -8,14 +8,8 @@ using PRIRENIX.Properties;
 using PRIRENIX.Threads.SMWND;
 using PRIRENIX.Utils;
 using PRIRENIX.VX;
-using CI3Rc;
-using CI3Rc.VXN;
-using CI3DF_Ifc.Swift;
 using System.Drawing;
 using System.ServiceModel;
-using CI3Fx_Ifc;
-using Ci3fx.Structs;
-using CI3Fx_Ifc.Const;
 
 namespace PRIRENIX
 {

@@ -9,7 +9,6 @@ using PRIRENIX.VX.OprS;
 using PRIRENIX.VX.Docs.DataHandler;
 using CI3FX_Ifc;
 using DalriNia;
-using CI3PRC;
 using CI3RC;
 using PRIRENIX.Utils.AppConfig;
 using PRIRENIX.Utils.Sounds;
@@ -122,7 +121,7 @@ namespace PRIRENIX
                 // For non-CI3 scanners, code 29 closes the connection before the operator sees the
                 // message. The status text and licence reload for the same code follow after the
                 // message box.
-                if (FileConfig.cfg.val.General.eScannerType != FileConfig.ScannerTypes.CI3)
+                if (FileConfig.cfg.val.General.eScannerType != FileConfig.ScannerTypes.CM)
                 {
                     switch (e.dwErrCode)
                     {
@@ -149,7 +148,7 @@ namespace PRIRENIX
 
                 // Picks the operator text by scanner type. Errors raised by the codeline path in
                 // this file arrive here as well.
-                strMsg = (FileConfig.cfg.val.General.eScannerType == FileConfig.ScannerTypes.CI3) ? strGetUserDesc_CMDevErr_Heb(e) : strGetUserDesc_VXDevErr_Heb(e);
+                strMsg = (FileConfig.cfg.val.General.eScannerType == FileConfig.ScannerTypes.CM) ? strGetUserDesc_CMDevErr_Heb(e) : strGetUserDesc_VXDevErr_Heb(e);
 
                 // The current foreground window is saved and the form made topmost so the message
                 // box shows above other programs. Focus goes back to the saved window afterwards.
@@ -157,7 +156,7 @@ namespace PRIRENIX
                 SetFormTopMost();
 
                 bool bMsgBoxEn = true;
-                if (FileConfig.cfg.val.General.eScannerType != FileConfig.ScannerTypes.CI3)
+                if (FileConfig.cfg.val.General.eScannerType != FileConfig.ScannerTypes.CM)
                 {
                     // For non-CI3 scanners, codes 39 and 40 show no message box; code 40 then
                     // restarts feeding in the switch below.
@@ -171,7 +170,7 @@ namespace PRIRENIX
                 // The device-error form gets the text even when the box is suppressed.
                 m_frmDevErrTyp.SetText_Doc(strMsg);
 
-                if (FileConfig.cfg.val.General.eScannerType != FileConfig.ScannerTypes.CI3)
+                if (FileConfig.cfg.val.General.eScannerType != FileConfig.ScannerTypes.CM)
                 {
                     switch (e.dwErrCode)
                     {
@@ -259,7 +258,7 @@ namespace PRIRENIX
                 //
                 // ---------------------------------------------------------------------------
                 if (
-                        (FileConfig.cfg.val.General.eScannerType != FileConfig.ScannerTypes.CI3)
+                        (FileConfig.cfg.val.General.eScannerType != FileConfig.ScannerTypes.CM)
                         ||
                         (e.bStopGUIUpdateTimer == false)
                    )
@@ -591,7 +590,7 @@ namespace PRIRENIX
                     {
                         // If this is never reached, eCmRc stays L0_Ok. The closing log appends it
                         // only when it differs.
-                        eCmRc = m_clsCMIfc.eSetMainAnswer_Cmd(ComPorts.UartTxRxReturnCodes.Success, CMIfc.CMAnswerTypes.Document, strCMML, false);
+                        eCmRc = m_clsCMIfc.eSetMainAnswer_Cmd(ComPorts.UartTxRxReturnCodes.OK, CMIfc.CMAnswerTypes.Document, strCMML, false);
                     }
 
                     // && binds tighter than ||, so this reads as (inside the magnetic error range)
@@ -832,7 +831,7 @@ namespace PRIRENIX
 
                     // The hook is started only when the CI3 scanner type requires it, but it is
                     // stopped on any disconnect.
-                    if (KbdHook_bIsRequired(FileConfig.ScannerTypes.CI3, false))
+                    if (KbdHook_bIsRequired(FileConfig.ScannerTypes.CM, false))
                     {
                         KbdHook_bStart();
                         strMsg = "Kbd-Hook Started.";
@@ -927,8 +926,7 @@ namespace PRIRENIX
                     ZalnoNex.Utils.DebugViewer.DebugView.bDebugEn = AppConfig.Debug_bEn;
                     ZalnoNex.Utils.DebugViewer.DebugView.iDebugLevel = AppConfig.Debug_iLevel;
                     
-                    GS_MKLib.Utils.DebugViewer.DebugView.bDebugEn = AppConfig.Debug_bEn;
-                    GS_MKLib.Utils.DebugViewer.DebugView.iDebugLevel = AppConfig.Debug_iLevel;
+                    // (GS_MKLib's DebugView got the same two settings here: that library is not part of this product.)
 
                     DalriNia.Utils.DebugViewer.DebugView.bDebugEn = AppConfig.Debug_bEn; 
                     DalriNia.Utils.DebugViewer.DebugView.iDebugLevel = AppConfig.Debug_iLevel;

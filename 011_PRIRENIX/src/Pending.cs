@@ -1,0 +1,170 @@
+// Declarations the CI3GS build needs before their issues land: the main window's pieces (frmMain.cs,
+// .2, .3, .6, .7) name them. Each block says which issue writes it for real and replaces it there;
+// until then each member does nothing and answers "not there" (false, empty, no device).
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+using DalriNia;
+using PRIRENIX.VX.OprS;
+
+namespace PRIRENIX
+{
+    public partial class frmMain
+    {
+        // Issue 16 (scanners): the Connect/Start/Disconnect/Stop/Eject buttons and what they use.
+        private void btnVXConnect_Click(object sender, EventArgs e) { }
+        private void btnVXStart_Click(object sender, EventArgs e) { }
+        private void btnVXDisconnect_Click(object sender, EventArgs e) { }
+        private void btnVXStop_Click(object sender, EventArgs e) { }
+        private void btnEject_Click(object sender, EventArgs e) { }
+        private void tmrDoc_Tick(object sender, EventArgs e) { }
+        private bool SMH_bDoCmd_Connection(bool bConnect, bool bGUI) { return false; }
+        private bool SMH_bDoCmd_StartFeeding(bool bGUI) { return false; }
+        private bool SMH_bDoCmd_StopFeeding() { return false; }
+        private void TrayIcon_Set(TrayIconTypes eType) { }
+        private string strGetUserDesc_CMDevErr_Heb(VXEventArgsErr e) { return e.strErrDesc; }
+        private string strGetUserDesc_VXDevErr_Heb(VXEventArgsErr e) { return e.strErrDesc; }
+        private void sclsVXOpr_EvtDlgt_DocReady(object sender, VXEventArgs e) { }
+        private bool KbdHook_bIsRequired(FileConfig.ScannerTypes eScannerType, bool bGUI) { return false; }
+        private bool KbdHook_bStart() { return false; }
+        private bool KbdHook_bStop() { return false; }
+        private CM_Interface.CMIfc m_clsCMIfc;
+        private uint m_dwCMJamCounter = 0;
+
+        // Issue 14 (cheque flow): the file-line reader mode and the window's top-most call.
+        private void tmrDoc_CFL_Tick(object sender, EventArgs e) { }
+        private void tsmSetOprMode_CFL_Click(object sender, EventArgs e) { }
+        private void SetFormTopMost() { }
+
+        // Issue 18 (deposit and archive items).
+        private void tsmEject_Click(object sender, EventArgs e) { }
+        private void tsmArchiveOpen_Click(object sender, EventArgs e) { }
+        private void tsmArchiveDepositOpen_Click(object sender, EventArgs e) { }
+        private void tsmCreateDepositFile_Click(object sender, EventArgs e) { }
+        private void tsmChqDeposit_StandAlone_Click(object sender, EventArgs e) { }
+    }
+
+    // Issue 11 (licence dialogs).
+    public class frmMsgBox1 : Form
+    {
+        public void SetMsgText(string strText) { }
+        public void SetMsgIcon(Image img, bool bBig) { }
+    }
+
+    public class frmMsgBox2_YN : Form
+    {
+        public void SetMsgText(string strText) { }
+        public void SetMsgIcon(Image img) { }
+    }
+
+    public class FrmMsgBoxAccountExpired : Form
+    {
+        public void SetMsgText(string strText) { }
+        public void SetScannerDetailsText(string strText) { }
+    }
+
+    // Issue 14 (cheque flow).
+    public static class PreCheque
+    {
+        public static void ChqProps_Clear() { }
+    }
+
+    public class ChequeArchive
+    {
+        public struct ChequeDetailsType
+        {
+            public string strBankNo, strBranchNo, strActionCode, strAccount, strChequeNo;
+            public DateTime ePaymentDate;
+            public double dAmount;
+        }
+    }
+
+    // Issue 18 (CheX sign-in).
+    public class ChexAuthHandler
+    {
+        public bool Succeded = false;
+    }
+
+    public class ChexAuthForm : Form { public ChexAuthForm(ChexAuthHandler handler) { } }
+    public class OTPForm : Form { public OTPForm(ChexAuthHandler handler) { } }
+    public class ChexWorkspaceChoseForm : Form { public ChexWorkspaceChoseForm(ChexAuthHandler handler) { } }
+    public class ChexAuthSuccessForm : Form { }
+}
+
+namespace PRIRENIX.Utils.ChequeDetailsForm
+{
+    // Issue 14: ChequeDetailsFormTools.cs (kept out of the build until then).
+    public static class ChequeDetailsFormTools
+    {
+        public static void Clear(bool bFull) { }
+    }
+}
+
+namespace PRIRENIX.Utils.Web
+{
+    // Issue 15 (account checks).
+    public static class WebUtils
+    {
+        public enum TransSafety { NYet, OK, UnSafe, Err_WS_CallFailure, Err_WS_NotEnoughDataForDecision }
+    }
+}
+
+namespace PRIRENIX.VX.Docs.DataHandler
+{
+    // Issue 14 (the document store).
+    public static class sclsVXData_Docs
+    {
+        public static readonly object m_lockGenAccess = new object();
+        public const uint c_MAX_CHEQUE_LENGTH_MM = 0;
+        public enum DocTypes { Unknown }
+        public enum DocPrintTypes { Unknown, CB_GS }
+        public static bool bFreeAll() { return false; }
+        public static bool bNewDoc(uint dwDocNo, DateTime dtScan) { return false; }
+        public static bool bSetDocLength(uint dwDocNo, uint dwLength) { return false; }
+        public static bool bSetCodeline(uint dwDocNo, System.Text.StringBuilder strbCodeline) { return false; }
+        public static bool bSetDocType(uint dwDocNo, DocTypes eType, bool bVal) { return false; }
+        public static bool bSetLastDDR(uint dwDocNo) { return false; }
+        public static bool bGetDocPrintType(bool bLock, uint dwDocNo, ref DocPrintTypes eType) { return false; }
+    }
+}
+
+namespace PRIRENIX.VX.OprS
+{
+    // Issue 16 (the VX scanner operator): no device is ever connected yet.
+    public static class sclsVXOpr
+    {
+        public static readonly object lockGenAccess = new object();
+        public struct DeviceIdCard { public bool Inkjet, InkjetMultiline; }
+        public static DeviceIdCard sDeviceIdCard;
+        public static DeviceTypes devfeatures_eDeviceType = DeviceTypes.Unknown;
+        public static bool devfeatures_Printer_bMultiArea = false;
+        public static PrinterHeadInsertedTypes DevInfo_PrintedHeadInserted = PrinterHeadInsertedTypes.Unknown;
+        public static bool switch_print_bMultiAreaEn = false;
+        public static bool bIsDeviceConnected() { return false; }
+        public static string VX_strGetSN_Device() { return ""; }
+        public static string VX_strGetFWVersion() { return ""; }
+        public static bool VX_bRefreshPrinterState() { return false; }
+        public static bool PreFilterMessage(ref Message m) { return false; }
+        public static void UpdateUI(object objMsg) { }
+    }
+}
+
+namespace PRIRENIX.Threads.SMWND
+{
+    // Issue 16 (the device thread; nothing starts it yet).
+    public static class ThreadCI3_SMWND
+    {
+        public static void threadDeviceSMWND(object objParam) { }
+    }
+}
+
+namespace Win32Global_App
+{
+    // Issue 14 (the focused window on the X display).
+    public static class W32
+    {
+        public static IntPtr GetForegroundWindow() { return IntPtr.Zero; }
+        public static bool SetForegroundWindow(IntPtr hWnd) { return false; }
+    }
+}
