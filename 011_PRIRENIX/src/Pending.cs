@@ -1,6 +1,7 @@
 // Declarations the CI3GS build needs before their issues land: the main window's pieces (frmMain.cs,
 // .2, .3, .6, .7) name them. Each block says which issue writes it for real and replaces it there;
-// until then each member does nothing and answers "not there" (false, empty, no device).
+// until then each member does nothing and answers "not there" (false, empty, no device) or hands its
+// input back.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

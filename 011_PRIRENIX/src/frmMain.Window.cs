@@ -86,6 +86,7 @@ namespace PRIRENIX
                 InitVars(true);
                 SetDlgView();
 
+                ntfMain.Icon = this.Icon;
                 ntfMain.Text = c_strNtfMainBase;
                 tmrMain.Start();
 
