@@ -65,12 +65,13 @@ namespace ZalleRo {
       } finally {
         GC.Collect(); //important !!
         GC.WaitForPendingFinalizers(); // important!!
-        System.Runtime.InteropServices.Marshal.ReleaseComObject(range);
-        System.Runtime.InteropServices.Marshal.ReleaseComObject(excelSheet);
+        // Only Excel itself hands out COM objects; the objects of its stand-in have none to release.
+        if (System.Runtime.InteropServices.Marshal.IsComObject(range)) System.Runtime.InteropServices.Marshal.ReleaseComObject(range);
+        if (System.Runtime.InteropServices.Marshal.IsComObject(excelSheet)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelSheet);
         book.Close();
-        System.Runtime.InteropServices.Marshal.ReleaseComObject(book);
+        if (System.Runtime.InteropServices.Marshal.IsComObject(book)) System.Runtime.InteropServices.Marshal.ReleaseComObject(book);
         myExcelApp.Quit();
-        System.Runtime.InteropServices.Marshal.ReleaseComObject(myExcelApp);
+        if (System.Runtime.InteropServices.Marshal.IsComObject(myExcelApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(myExcelApp);
       }
     }
 
@@ -113,13 +114,13 @@ namespace ZalleRo {
       GC.Collect(); //important !!
       GC.WaitForPendingFinalizers(); // important!!
 
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(range);
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(excelSheet);
+      if (System.Runtime.InteropServices.Marshal.IsComObject(range)) System.Runtime.InteropServices.Marshal.ReleaseComObject(range);
+      if (System.Runtime.InteropServices.Marshal.IsComObject(excelSheet)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelSheet);
       book.Close();
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(book);
+      if (System.Runtime.InteropServices.Marshal.IsComObject(book)) System.Runtime.InteropServices.Marshal.ReleaseComObject(book);
 
       myExcelApp.Quit();
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(myExcelApp);
+      if (System.Runtime.InteropServices.Marshal.IsComObject(myExcelApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(myExcelApp);
 
       return inputChecksData;
     }

@@ -79,7 +79,7 @@ namespace ZalleRo
         public bool fetchSingleImageF1(ArchiveProps sArchive)
         {
             ZalleRoAPI.s_logger.Debug("fetchImages: front 1 image enabled");
-            var fileName = sArchive.F1.strFileNameFull.ToLower();
+            var fileName = sArchive.F1.strFileNameFull;
             ZalleRoAPI.s_logger.Debug("fetchImages: found front 1 image name:" + fileName);
             if (fileName.EndsWith(".jpg") || fileName.EndsWith(".jpeg"))
             {
@@ -131,7 +131,7 @@ namespace ZalleRo
         public bool fetchSingleImageF2(ArchiveProps sArchive)
         {
             ZalleRoAPI.s_logger.Debug("fetchImages: front 2 image enabled");
-            string fileName = sArchive.F2.strFileNameFull.ToLower();
+            string fileName = sArchive.F2.strFileNameFull;
             if (fileName.EndsWith(".jpg") || fileName.EndsWith(".jpeg"))
             {
                 if (!HasRightResolution(fileName))
@@ -174,7 +174,7 @@ namespace ZalleRo
         public bool fetchSingleImageR1(ArchiveProps sArchive)
         {
             ZalleRoAPI.s_logger.Debug("fetchImages: rear 1 image enabled");
-            string fileName = sArchive.R1.strFileNameFull.ToLower();
+            string fileName = sArchive.R1.strFileNameFull;
             if (fileName.EndsWith(".jpg") || fileName.EndsWith(".jpeg"))
             {
                 if (!HasRightResolution(fileName))
@@ -201,7 +201,7 @@ namespace ZalleRo
         public bool fetchSingleImageR2(ArchiveProps sArchive)
         {
             ZalleRoAPI.s_logger.Debug("fetchImages: rear 2 image enabled");
-            string fileName = sArchive.R2.strFileNameFull.ToLower();
+            string fileName = sArchive.R2.strFileNameFull;
             if (fileName.EndsWith(".jpg") || fileName.EndsWith(".jpeg"))
             {
                 if (!HasRightResolution(fileName))

@@ -16,9 +16,9 @@ namespace ZalleRo
             }
             set
             {
-                // Only "..\" or ".\" prefixes are joined to the current directory; other relative
-                // forms are stored unchanged.
-                if (value.StartsWith ("..\\" ) || value.StartsWith(".\\"))
+                // Only "..\" or ".\" prefixes (with the system's separator) are joined to the
+                // current directory; other relative forms are stored unchanged.
+                if (value.StartsWith (".." + Path.DirectorySeparatorChar) || value.StartsWith("." + Path.DirectorySeparatorChar))
                 {
                     m_fullPath = Path.Combine(Directory.GetCurrentDirectory(), value);
                 }
