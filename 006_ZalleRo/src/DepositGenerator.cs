@@ -321,6 +321,7 @@ namespace ZalleRo
                     int progBarStep = 100 / inputCheckList.Count();
                     foreach (InputCheckData currCheck in inputCheckList)
                     {
+                        m_totalChecksValuesSum += currCheck.Amount;
                         string curCheckVal = DepositProcessor.convertAmountToString(currCheck.Amount);
                         int checkdIntDate = Convert.ToInt32(String.Format("{0:ddMMyy}", currCheck.Date));
                         int foreinCurrency = 0;

@@ -639,13 +639,13 @@ namespace ZalleRo
                     while ((line = sr.ReadLine()) != null)
                     {
                         // A cheque matches when a line ends with the padded cheque number. The
-                        // account number then comes from the file name between the last backslash
+                        // account number then comes from the file name between the last separator
                         // and the dot, e.g. "05000001.txt" gives 5000001.
                         if (line.EndsWith(checkNumber))
                         {
                             // 05000001.txt
 
-                            var startIdx4AccNum = file.LastIndexOf('\\');
+                            var startIdx4AccNum = file.LastIndexOf(Path.DirectorySeparatorChar);
                             var lastDotIdx = file.LastIndexOf('.');
                             var accountNumberSubstring = file.Substring(startIdx4AccNum + 1,
                                 lastDotIdx - startIdx4AccNum - 1);
