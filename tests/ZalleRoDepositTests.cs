@@ -194,7 +194,7 @@ public class ZalleRoDepositTests
     public void Parse_ByPositionAndExcelFiles_DepositTheSameChequesAsText()
     {
         Setup("parse");
-        string data = Path.Combine(TestUtil.BinDir, "..", "tests", "data", "006");
+        string data = Path.Combine(TestUtil.BinDir, "..", "tests", "data", "006_ZalleRo");
         foreach (string input in new[] { "ByPos", "xlsx", "xls" })
         {
             foreach (string file in Directory.GetFiles("In"))
