@@ -59,16 +59,16 @@ public class ZalleRoDepositScreenTests
         int ticks = 0;
         timer.Tick += (s, e) =>
         {
-            // A screen that a failed step leaves open is closed after 30 s.
-            if (screen.Form != null && ++ticks == 150)
-            {
-                screen.Form.Close();
-            }
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (form is DepositMainForm deposit)
                 {
-                    if (screen.Form == null && !TestUtil.Get<System.ComponentModel.BackgroundWorker>(deposit, "m_imagesFetcher").IsBusy)
+                    // A screen that a failed step leaves open is closed after 30 s.
+                    if (++ticks == 150)
+                    {
+                        deposit.Close();
+                    }
+                    else if (screen.Form == null && TestUtil.Get<bool>(deposit, "m_imagesFetched"))
                     {
                         screen.Form = deposit;
                         deposit.BeginInvoke(new Action(() => act(deposit)));

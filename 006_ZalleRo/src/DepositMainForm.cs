@@ -61,7 +61,7 @@ namespace ZalleRo
 		/// into (a table row, which the grid edits alike in .NET and in Mono, unlike its new-row line).
 		/// </summary>
 		private bool m_chequesTyped;
-		private BackgroundWorker m_imagesFetcher = new BackgroundWorker { WorkerReportsProgress = true };
+		private bool m_imagesFetched;
 		/// <summary>
 		/// How the grid shows a cheque, and so how a typed or edited row is read: dates dd/MM/yyyy,
 		/// amounts with a dot, the operation code in its own column.
@@ -117,10 +117,11 @@ namespace ZalleRo
 			}
 			init(new DepositProcessor(configuration), null, archive == null ? new List<InputCheckData>() : archive.getCheckDataList(), new List<InputCheckData>(),
 				new List<Dictionary<string, string>>(), acceptorAccounts, configuration);
-			if (archive != null)
+			int archiveAccount = archive == null ? -1 : m_acceptorAccounts.FindIndex(account => account.BankNumber == archive.AcceptorAccount.BankNumber
+				&& account.BranchNumber == archive.AcceptorAccount.BranchNumber && account.AccountNumber == archive.AcceptorAccount.AccountNumber);
+			if (archiveAccount >= 0)
 			{
-				accountComboBox.SelectedIndex = Math.Max(0, m_acceptorAccounts.FindIndex(a => a.BankNumber == archive.AcceptorAccount.BankNumber
-					&& a.BranchNumber == archive.AcceptorAccount.BranchNumber && a.AccountNumber == archive.AcceptorAccount.AccountNumber));
+				accountComboBox.SelectedIndex = archiveAccount;
 			}
 		}
 
@@ -199,9 +200,6 @@ namespace ZalleRo
 			}
 			accountComboBox_SelectedIndexChanged(accountComboBox, EventArgs.Empty);
 
-			m_imagesFetcher.DoWork += new DoWorkEventHandler(imagesFetcher_DoWork);
-			m_imagesFetcher.ProgressChanged += new ProgressChangedEventHandler(imagesFetcher_ProgressChanged);
-			m_imagesFetcher.RunWorkerCompleted += new RunWorkerCompletedEventHandler(imagesFetcher_RunWorkerCompleted);
 			m_processor.SftpUploadStarted += (sender, e) => showStatus("שולח את ההפקדה לבנק...");
 			m_processor.SftpUploadCompleted += (sender, e) => showStatus("ההפקדה נשלחה לבנק");
 			m_processor.SftpDownloadStarted += (sender, e) => showStatus("מקבל משוב מהבנק...");
@@ -293,7 +291,7 @@ namespace ZalleRo
 
 		public void enableContinue(bool enable)
 		{
-			continueButton.Enabled = enable && !m_imagesFetcher.IsBusy;
+			continueButton.Enabled = enable && m_imagesFetched;
 		}
 
 		public void updateDepositDataUi()
@@ -457,34 +455,35 @@ namespace ZalleRo
 
 		private void DepositMainForm_Shown(object sender, EventArgs e)
 		{
-			m_imagesFetcher.RunWorkerAsync(m_inputCheckDataList.ToList());
 			updateDepositDataUi();
+			fetchImages(m_inputCheckDataList.ToList(), 0);
 		}
 
-		private void imagesFetcher_DoWork(object sender, DoWorkEventArgs e)
+		/// <summary>
+		/// Fetches the cheques' images one after the other on the window's thread, which handles its
+		/// messages between two cheques: the fetch works with GDI+ images, which Mono's libgdiplus
+		/// does not share safely with a window drawing on another thread. A fetch may correct a
+		/// cheque's numbers from the recovery data, so its row is shown anew.
+		/// </summary>
+		private void fetchImages(List<InputCheckData> checks, int index)
 		{
-			var checks = (List<InputCheckData>)e.Argument;
-			string recoveryDirectory = m_configuration.getImagesArchiveRecoveryDirectoryName();
-			for (int i = 0; i < checks.Count; i++)
+			if (IsDisposed)
 			{
-				checks[i].fetchImages(recoveryDirectory);
-				m_imagesFetcher.ReportProgress((i + 1) * 100 / checks.Count, checks[i]);
+				return;
 			}
-		}
-
-		/// <summary>The fetch may have corrected a cheque's numbers from the recovery data: its row is shown anew.</summary>
-		private void imagesFetcher_ProgressChanged(object sender, ProgressChangedEventArgs e)
-		{
-			depositProgressBar.Value = e.ProgressPercentage;
-			DataRow row = m_validChecksTable.Rows.Cast<DataRow>().FirstOrDefault(r => r["CheckData"] == e.UserState);
-			if (row != null)
+			if (index < checks.Count)
 			{
-				fillRow(row, (InputCheckData)e.UserState);
+				checks[index].fetchImages(m_configuration.getImagesArchiveRecoveryDirectoryName());
+				DataRow row = m_validChecksTable.Rows.Cast<DataRow>().FirstOrDefault(r => r["CheckData"] == checks[index]);
+				if (row != null)
+				{
+					fillRow(row, checks[index]);
+				}
+				depositProgressBar.Value = (index + 1) * 100 / checks.Count;
+				BeginInvoke(new Action<List<InputCheckData>, int>(fetchImages), checks, index + 1);
+				return;
 			}
-		}
-
-		private void imagesFetcher_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
-		{
+			m_imagesFetched = true;
 			depositProgressBar.Value = 0;
 			updateDepositDataUi();
 		}
