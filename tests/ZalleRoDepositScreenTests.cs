@@ -93,6 +93,27 @@ public class ZalleRoDepositScreenTests
         return screen;
     }
 
+    /// <summary>
+    /// What the watcher threads post, run by the thread that pumps it, as CI3GS's window thread
+    /// runs it. (Mono's WinForms context sends its posts to the first thread that used it.)
+    /// </summary>
+    class PostedWork : SynchronizationContext
+    {
+        readonly System.Collections.Concurrent.ConcurrentQueue<Action> m_work = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+        public override void Post(SendOrPostCallback d, object state) => m_work.Enqueue(() => d(state));
+
+        public void Pump()
+        {
+            while (m_work.TryDequeue(out Action work))
+            {
+                work();
+            }
+            Application.DoEvents();
+            Thread.Sleep(50);
+        }
+    }
+
     static bool ProcessDeposits(bool wait = false, bool standAlone = false) =>
         ZalleRoAPI.processDeposits(".\\CI3GS_Config.xml", "sftp.xml", wait, standAlone, true, new List<int> { -1 });
 
@@ -108,10 +129,17 @@ public class ZalleRoDepositScreenTests
         File.WriteAllText("In/other.txt", "");
         string dialog = null;
         int[] rows = null;
+        bool[] continueEnabled = null;
         Screen screen = Run(() => ProcessDeposits(), form =>
         {
             rows = new[] { form.m_validChecksTable.Rows.Count, Grid(form, "duplicateChecksGridView").Rows.Count, Grid(form, "malformedLinesGridView").Rows.Count,
                 (int)form.m_validChecksTable.Rows[0]["hasImage"] };
+            // The header's check box clears every row, then ticks them all again.
+            var header = new DataGridViewCellMouseEventArgs(0, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            TestUtil.Call(form, "validChecksGridView_ColumnHeaderMouseClick", null, header);
+            continueEnabled = new[] { TestUtil.Get<Button>(form, "continueButton").Enabled, false };
+            TestUtil.Call(form, "validChecksGridView_ColumnHeaderMouseClick", null, header);
+            continueEnabled[1] = TestUtil.Get<Button>(form, "continueButton").Enabled;
             TestUtil.Call(form, "validChecksGridView_CellClick", null, new DataGridViewCellEventArgs(0, 1));
             Click(form, "continueButton");
         }, form =>
@@ -126,6 +154,7 @@ public class ZalleRoDepositScreenTests
         Assert.True(screen.Result);
         Assert.Equal("בחר קובץ קלט", dialog);
         Assert.Equal(new[] { 3, 1, 1, 1 }, rows);
+        Assert.Equal(new[] { false, true }, continueEnabled);
         string[] records = D.Records("Deposits20", @"\.L20$", @"\.L20\.zip$", out List<string> entries);
         Assert.Equal(3, records.Length);
         Assert.Contains(records, r => r.Contains("0000001234"));
@@ -152,7 +181,10 @@ public class ZalleRoDepositScreenTests
                 D.Run("xdotool", "mousemove " + cell.X + " " + cell.Y + " click 1");
                 foreach (string field in cheque)
                 {
-                    D.Run("xdotool", "type " + field);
+                    if (field.Length > 0)
+                    {
+                        D.Run("xdotool", "type " + field);
+                    }
                     D.Run("xdotool", "key Tab");
                 }
                 Thread.Sleep(300);
@@ -193,7 +225,8 @@ public class ZalleRoDepositScreenTests
         Setup("watch", "20", "<AutoRunEnable>OFF", "<AutoRunEnable>ON", "<DeleteAtEnd>OFF", "<DeleteAtEnd>ON");
         File.WriteAllText("cheques.txt", D.ChequeLines);
         SynchronizationContext context = SynchronizationContext.Current;
-        SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        var posted = new PostedWork();
+        SynchronizationContext.SetSynchronizationContext(posted);
         bool cancelled = false;
         try
         {
@@ -205,15 +238,13 @@ public class ZalleRoDepositScreenTests
                 File.Move("cheques.txt", "In/cheques.txt");
                 for (int i = 0; i < 400 && !Directory.GetFiles("Archive", "VER1#*").Any(); i++)
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
+                    posted.Pump();
                 }
                 cancelled = ZalleRoAPI.cancelWaitForFileSystemChanges();
                 File.WriteAllText("In/more.txt", D.ChequeLines);
                 for (int i = 0; i < 40; i++)
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
+                    posted.Pump();
                 }
                 return watching;
             }, form => Click(form, "continueButton"));
