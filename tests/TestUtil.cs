@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using System.Reflection;
 using Xunit;
 
@@ -36,36 +34,4 @@ static class TestUtil
 
     /// <summary>The shared output folder bin/ at the root, where every program and its data stand.</summary>
     public static string BinDir => Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "bin"));
-}
-
-/// <summary>
-/// A private CUPS server (Debian cups-daemon) with one queue, CI3, for the whole test run, started as
-/// the tests load and stopped when their process ends. Mono reads the printers once a process, and every window
-/// with a print dialog (the check printer's preview, the final report) reads them: one server that
-/// lives as long as the process gives all of them the same printer.
-/// </summary>
-static class TestPrinter
-{
-    [System.Runtime.CompilerServices.ModuleInitializer]
-    internal static void Start()
-    {
-        string dir = TestUtil.NewDir("cups");
-        Directory.CreateDirectory(Path.Combine(dir, "run"));
-        string sock = Path.Combine(dir, "cups.sock");
-        File.WriteAllText(Path.Combine(dir, "cupsd.conf"), $"Listen {sock}\n");
-        File.WriteAllText(Path.Combine(dir, "cups-files.conf"), $"ServerRoot {dir}\nStateDir {dir}/run\nCacheDir {dir}/run\nRequestRoot {dir}/run\nTempDir {dir}/run\nErrorLog {dir}/error_log\n");
-        File.WriteAllText(Path.Combine(dir, "printers.conf"), "<DefaultPrinter CI3>\nDeviceURI file:///dev/null\nState Idle\nAccepting Yes\n</DefaultPrinter>\n");
-        // A shell keeps it while this process lives (the test host ends without ProcessExit).
-        Process.Start(new ProcessStartInfo("/bin/sh", $"-c \"/usr/sbin/cupsd -f -c {dir}/cupsd.conf -s {dir}/cups-files.conf & " +
-            $"while kill -0 {Process.GetCurrentProcess().Id} 2>/dev/null; do sleep 1; done; kill $!\"") { UseShellExecute = false, RedirectStandardError = true });
-        Environment.SetEnvironmentVariable("CUPS_SERVER", sock);
-        for (int i = 0; i < 100 && !File.Exists(sock); i++) Thread.Sleep(100);
-    }
-}
-
-namespace System.Runtime.CompilerServices
-{
-    /// <summary>The compiler's module-initializer mark, which .NET Framework 4.8 lacks.</summary>
-    [AttributeUsage(AttributeTargets.Method)]
-    sealed class ModuleInitializerAttribute : Attribute { }
 }
