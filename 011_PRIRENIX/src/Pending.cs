@@ -46,25 +46,6 @@ namespace PRIRENIX
         private void tsmChqDeposit_StandAlone_Click(object sender, EventArgs e) { }
     }
 
-    // Issue 11 (licence dialogs).
-    public class frmMsgBox1 : Form
-    {
-        public void SetMsgText(string strText) { }
-        public void SetMsgIcon(Image img, bool bBig) { }
-    }
-
-    public class frmMsgBox2_YN : Form
-    {
-        public void SetMsgText(string strText) { }
-        public void SetMsgIcon(Image img) { }
-    }
-
-    public class FrmMsgBoxAccountExpired : Form
-    {
-        public void SetMsgText(string strText) { }
-        public void SetScannerDetailsText(string strText) { }
-    }
-
     // Issue 14 (cheque flow).
     public static class PreCheque
     {

@@ -99,6 +99,15 @@ namespace PRIRENIX
         }
 
         /// <summary>
+        /// The start's last step, once Load has set up the config, the settings and the devices: the licence
+        /// is loaded from the server and checked (frmMain.3); a disabled licence closes the application there.
+        /// </summary>
+        private void frmMain_Shown(object sender, EventArgs e)
+        {
+            License_Load_bIsAppEnabled(LicenseLoadTypes.Force, true, true);
+        }
+
+        /// <summary>
         /// Loads CI3GS_config.xml (DalriNia); on an error the user gets the message and the program runs
         /// on the built-in values.
         /// </summary>
