@@ -12,7 +12,7 @@ using Xunit;
 public class CI3GSTests
 {
     /// <summary>A working folder with the shipped sample config and PRIRENIX.ini (deposit app off), edited by the test.</summary>
-    static string Station(string name, Func<string, string> cfg = null, Func<string, string> ini = null)
+    internal static string Station(string name, Func<string, string> cfg = null, Func<string, string> ini = null)
     {
         string dir = TestUtil.NewDir(name);
         string strCfg = File.ReadAllText(Path.Combine(TestUtil.BinDir, "CI3GS_Config.xml"));
@@ -25,7 +25,7 @@ public class CI3GSTests
     }
 
     /// <summary>A frmMain after its Load, not shown.</summary>
-    static frmMain Loaded()
+    internal static frmMain Loaded()
     {
         frmMain frm = new frmMain();
         TestUtil.Call(frm, "frmMain_Load", frm, EventArgs.Empty);
@@ -33,7 +33,7 @@ public class CI3GSTests
     }
 
     /// <summary>Runs act; each time the message loop it runs goes idle, onIdle gets the open forms until it says done.</summary>
-    static void WhileModal(Action act, Func<Form[], bool> onIdle)
+    internal static void WhileModal(Action act, Func<Form[], bool> onIdle)
     {
         bool bDone = false;
         EventHandler h = (s, e) => { if (!bDone) bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray()); };
@@ -54,7 +54,7 @@ public class CI3GSTests
         return caption;
     }
 
-    class Log : TraceListener
+    internal class Log : TraceListener
     {
         public readonly List<string> Lines = new List<string>();
         public override void Write(string s) { Lines.Add(s); }
@@ -62,41 +62,9 @@ public class CI3GSTests
         public bool Has(string s) => Lines.Any(l => l.Contains(s));
     }
 
-    static Log Listen() { Log log = new Log(); Trace.Listeners.Add(log); return log; }
+    internal static Log Listen() { Log log = new Log(); Trace.Listeners.Add(log); return log; }
 
     static ToolStripMenuItem[] Programs(frmMain frm) => TestUtil.Get<ToolStripMenuItem>(frm, "tsmPrograms").DropDownItems.Cast<ToolStripMenuItem>().ToArray();
-
-    [Fact]
-    public void Start_ProgramMainShowsTheWindowWithItsProgramsAndLogsStartAndEnd()
-    {
-        Station("gs_start");
-        Log log = Listen();
-        string title = null; bool bTray = false; string[] combo = null, buttons = null;
-        Form[] before = Application.OpenForms.Cast<Form>().ToArray();
-        try
-        {
-            WhileModal(() => TestUtil.Call(typeof(frmMain).Assembly.GetType("PRIRENIX.Program"), "Main"), forms =>
-            {
-                frmMain frm = forms.OfType<frmMain>().FirstOrDefault(f => f.Visible && !before.Contains(f));
-                if (frm == null) return false;
-                title = frm.Text;
-                bTray = TestUtil.Get<NotifyIcon>(frm, "ntfMain").Visible;
-                combo = TestUtil.Get<ComboBox>(frm, "cbxOprPrograms").Items.Cast<string>().ToArray();
-                buttons = TestUtil.Get<GroupBox>(frm, "gbxScannerOpr").Controls.Cast<Control>().Select(c => c.Text).OrderBy(t => t).ToArray();
-                TestUtil.Get<Button>(frm, "btnExitApp").PerformClick();
-                return true;
-            });
-        }
-        finally { Trace.Listeners.Remove(log); }
-
-        Assert.Equal("PRIRENIX", title);
-        Assert.True(bTray);
-        Assert.Equal(new[] { "1", "2" }, combo);
-        Assert.Equal(new[] { "Connect", "Disconnect", "Eject", "Start", "Stop" }, buttons);
-        Assert.True(log.Has("\"CI3GS\" Application Start"));
-        Assert.True(log.Has("Active Program Set - \"1\""));
-        Assert.True(log.Has("\"CI3GS\" Application End."));
-    }
 
     [Fact]
     public void HideWindow_TrayDoubleClickShowsIt_TrayExitClosesIt()
@@ -107,6 +75,8 @@ public class CI3GSTests
         {
             using (frmMain frm = new frmMain())
             {
+                // Behind the start's licence check (CI3GSLicenceTests): the window is shown without it.
+                frm.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), frm, "frmMain_Shown");
                 frm.Show();
                 TestUtil.Get<Button>(frm, "btnHideWindow").PerformClick();
                 Assert.False(frm.Visible);

@@ -1,0 +1,188 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using CI3RC;
+using PRIRENIX;
+using Xunit;
+
+/// <summary>
+/// CI3GS's licence check (frmMain.3 License_Load_bIsAppEnabled over CI3RC): the start against the licence-server
+/// stand-in, which always refuses; then, behind the check, a frmMain after its Load with a licence from a file.
+/// </summary>
+public class CI3GSLicenceTests : IDisposable
+{
+    readonly string m_strServerDir = TestUtil.NewDir("gs_rcserver");
+    Process m_server;
+
+    public void Dispose()
+    {
+        if (m_server != null && !m_server.HasExited) { m_server.Kill(); m_server.WaitForExit(); }
+        frmMain.m_License_eDocCheckEn = LicenseDocCheckEnTypes.Disabled;
+    }
+
+    static object LoadType(string strName) => Enum.Parse(typeof(frmMain).Assembly.GetType("PRIRENIX.LicenseLoadTypes"), strName);
+
+    static int FreePort()
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int iPort = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        return iPort;
+    }
+
+    static bool Xdotool(string strArgs, int iTimeoutMs)
+    {
+        using (Process p = Process.Start(new ProcessStartInfo("xdotool", strArgs) { UseShellExecute = false }))
+        {
+            if (p.WaitForExit(iTimeoutMs)) return p.ExitCode == 0;
+            p.Kill();
+            return false;
+        }
+    }
+
+    /// <summary>A licence as the server would send it, loaded by CI3RC from a file.</summary>
+    static void LicenceFromFile(int iAuthorized, int iDays)
+    {
+        string strFile = Path.GetFullPath("licence.json");
+        File.WriteAllText(strFile, "{\"id\":\"7\",\"hw_serial_number\":\"DEV7\",\"sw_serial_number\":\"SN-7\",\"authorized\":" + iAuthorized +
+            ",\"support\":0,\"days\":" + iDays + ",\"allbanks\":1,\"client_name\":\"Acme\",\"vat\":\"5123\",\"phone\":\"03-1234567\",\"email\":\"a@acme.example\"}");
+        // Each licence conversion takes ZalleRo's single-copy mutex for this thread: given back at once.
+        try { Assert.Equal(sclsCI3RC.RCTransResult.OK, sclsCI3RC.RC_GSLicense_eLoadFromFile(strFile)); }
+        finally { ZalleRo.ZalleRoAPI.finalizeApi(); }
+    }
+
+    /// <summary>The check on the licence CI3RC holds (load type None: no server).</summary>
+    static bool Check(frmMain frm, bool bGUI, bool bExitApp = true) =>
+        (bool)TestUtil.Call(frm, "License_Load_bIsAppEnabled", LoadType("None"), bGUI, bExitApp);
+
+    /// <summary>The labels' texts of the first visible dialog of type T that act shows (closed at once).</summary>
+    static string[] DialogOf<T>(Action act) where T : Form
+    {
+        string[] texts = null;
+        CI3GSTests.WhileModal(act, forms =>
+        {
+            T box = forms.OfType<T>().FirstOrDefault(f => f.Visible);
+            if (box != null) { texts = box.Controls.OfType<Label>().Select(l => l.Text).ToArray(); box.Close(); }
+            return box != null;
+        });
+        return texts;
+    }
+
+    [Fact]
+    public void Start_TheStandInRefuses_AppInfoArrives_DisabledMessage_AppExits()
+    {
+        string dir = CI3GSTests.Station("gs_lic_start", null, ini => ini.Replace("UpdateSwAtStartup=0", "UpdateSwAtStartup=1"));
+        string strSN = CI3RC.Utils.CompInfo.sclsCI3RC_CompInfo.SerialNoSw_strGet();
+        File.WriteAllText(Path.Combine(m_strServerDir, "userdata_" + strSN + ".json"),
+            "{\"client_name\":\"Acme\",\"vat\":\"5123\",\"phone\":\"03-1234567\",\"email\":\"a@acme.example\"}");
+        int iPort = FreePort();
+        m_server = Process.Start(new ProcessStartInfo(Path.Combine(TestUtil.BinDir, "CI3RCServer.exe"), iPort + " \"" + m_strServerDir + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true });
+        Assert.Contains("listening", m_server.StandardOutput.ReadLine());
+
+        // The program from its folder (bin/) with its own settings, but the stand-in's port: CI3GS.exe and its
+        // config copied into the station, its libraries found in bin/.
+        string strConfig = File.ReadAllText(Path.Combine(TestUtil.BinDir, "CI3GS.exe.config"));
+        Assert.Contains("\"RC_strURIBase\" value=\"http://127.0.0.1:8377\"", strConfig);
+        File.WriteAllText(Path.Combine(dir, "CI3GS.exe.config"), strConfig.Replace(":8377", ":" + iPort));
+        File.Copy(Path.Combine(TestUtil.BinDir, "CI3GS.exe"), Path.Combine(dir, "CI3GS.exe"));
+        var psi = new ProcessStartInfo("mono", "CI3GS.exe") { UseShellExecute = false, WorkingDirectory = dir };
+        psi.EnvironmentVariables["MONO_PATH"] = TestUtil.BinDir;
+        using (Process ci3gs = Process.Start(psi))
+        {
+            try
+            {
+                // The main window, then the disabled message over it; Enter is its OK.
+                Assert.True(Xdotool("search --sync --name \"^PRIRENIX$\"", 60000));
+                Assert.True(Xdotool("search --sync --name \"^\\[PRIRENIX\\]: \" sleep 1 windowfocus key Return", 60000));
+                Assert.True(ci3gs.WaitForExit(30000));
+            }
+            finally { if (!ci3gs.HasExited) ci3gs.Kill(); }
+        }
+
+        string strLog = File.ReadAllText(Path.Combine(dir, "CI3GS_Debug.log"));
+        Assert.Contains("LoadLicense:[Res=OK / ResCfgXML=OK]: SNSw=\"" + strSN + "\"", strLog);
+        Assert.Equal(File.ReadAllText(Path.Combine(dir, "CI3GS_Config.xml")), File.ReadAllText(Path.Combine(m_strServerDir, "appinfo_" + strSN + ".xml")));
+        Assert.Contains("Active Program Set - \"1\"", strLog);
+        Assert.Contains("User was notified by MsgBox...\r\n\r\n[PRIRENIX]: הודעת מערכת...\r\n\r\nתקלת מערכת.", strLog);
+        Assert.Contains("App is Disabled, Exiting App...", strLog);
+        Assert.Contains("\"CI3GS\" Application End.", strLog);
+        Assert.Equal("0", new Ini.IniFile(Path.Combine(dir, "PRIRENIX.ini")).IniReadValue("Internal", "UpdateSwAtStartup"));
+    }
+
+    [Fact]
+    public void LicenceFile_TenDaysOrOneDay_ShowsTheExpiryBoxWithItsText()
+    {
+        CI3GSTests.Station("gs_lic_expiry");
+        frmMain frm = CI3GSTests.Loaded();
+        bool bEn = true;
+        string[] texts = DialogOf<FrmMsgBoxAccountExpired>(() => { LicenceFromFile(1, 10); bEn = Check(frm, true); });
+        Assert.True(bEn);
+        Assert.Equal(LicenseDocCheckEnTypes.EnabledLow, frmMain.m_License_eDocCheckEn);
+        Assert.Contains("בעוד 10 ימים.", texts);
+        Assert.Contains("SNSw=\"\" , SNHw=\"\"", texts);
+
+        Assert.Contains("היום.לא תבוצע בדיקת חשבונות מול בנק ישראל.", DialogOf<FrmMsgBoxAccountExpired>(() => { LicenceFromFile(1, 1); Check(frm, true); }));
+        frm.Dispose();
+    }
+
+    [Fact]
+    public void LicenceFile_NoDaysLeft_DocCheckDisabled_NoticeOnlyWhenAProgramUsesIt()
+    {
+        CI3GSTests.Station("gs_lic_nodays", cfg => cfg.Replace("<DocCheck>OFF</DocCheck>", "<DocCheck>ON_BOI</DocCheck>"));
+        frmMain frm = CI3GSTests.Loaded();
+        string[] texts = DialogOf<frmMsgBox1>(() => { LicenceFromFile(1, 0); Assert.True(Check(frm, true)); });
+        Assert.StartsWith("שרות בדיקת חשבונות מוגבלים אינו בתוקף.", texts.Single(t => t.Contains("03-5550123")));
+        Assert.Equal(LicenseDocCheckEnTypes.Disabled, frmMain.m_License_eDocCheckEn);
+        Assert.Equal(DalriNia.FileConfig.DocCheckEnTypes.OFF, TestUtil.Get<DalriNia.FileConfig.KbdPrg>(frm, "m_OprPrg_eActivePrg").eDocCheck);
+        frm.Dispose();
+
+        // No program asks for the check: the level drops without a notice.
+        CI3GSTests.Station("gs_lic_nodays_unused");
+        frm = CI3GSTests.Loaded();
+        Assert.Null(DialogOf<frmMsgBox1>(() => { LicenceFromFile(1, 0); Check(frm, true); }));
+        Assert.Equal(LicenseDocCheckEnTypes.Disabled, frmMain.m_License_eDocCheckEn);
+        frm.Dispose();
+    }
+
+    [Fact]
+    public void DaysLeftGiveTheDocCheckLevel_ARefusedLicenceGivesFalse()
+    {
+        CI3GSTests.Station("gs_lic_levels");
+        frmMain frm = CI3GSTests.Loaded();
+        foreach (var (iDays, eLevel) in new[] { (31, LicenseDocCheckEnTypes.Enabled), (30, LicenseDocCheckEnTypes.EnabledLow),
+                                                (1, LicenseDocCheckEnTypes.EnabledLow), (0, LicenseDocCheckEnTypes.Disabled), (-5, LicenseDocCheckEnTypes.Disabled) })
+        {
+            LicenceFromFile(1, iDays);
+            Assert.True(Check(frm, false));
+            Assert.Equal(eLevel, frmMain.m_License_eDocCheckEn);
+        }
+        // Refused: false, and (without bExitApp) the caller goes on.
+        LicenceFromFile(0, 40);
+        Assert.False(Check(frm, false, false));
+        frm.Dispose();
+    }
+
+    [Fact]
+    public void ServerUnreachable_NoAppInfoNoIniWrite_TheLicenceStaysAsCI3RCLeftIt()
+    {
+        CI3GSTests.Station("gs_lic_noserver", null, ini => ini.Replace("UpdateSwAtStartup=0", "UpdateSwAtStartup=1"));
+        frmMain frm = CI3GSTests.Loaded();
+        sclsCI3RC.WebUtilsProps_RC_strURIBase = "http://127.0.0.1:" + FreePort();
+        var log = CI3GSTests.Listen();
+        bool bEn;
+        try { bEn = (bool)TestUtil.Call(frm, "License_Load_bIsAppEnabled", LoadType("Force"), true, true); }
+        finally { Trace.Listeners.Remove(log); }
+
+        // A transport error skips the app info and the INI write; the app goes on as the code says.
+        Assert.True(log.Has("LoadLicense:[Res=Err_WEB_ServerAccess / ResCfgXML=NYet]"));
+        Assert.True(bEn);
+        Assert.Equal("1", new Ini.IniFile(Path.GetFullPath("PRIRENIX.ini")).IniReadValue("Internal", "UpdateSwAtStartup"));
+        frm.Dispose();
+    }
+}
