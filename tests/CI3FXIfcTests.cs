@@ -25,10 +25,29 @@ public class CI3FXIfcTests
             .Replace("<AutoRunEnable>OFF", "<AutoRunEnable>ON").Replace("<SilentMode>OFF", "<SilentMode>ON"));
     }
 
+    /// <summary>
+    /// 006 also locks a file in the temp folder for its single running copy, and refuses a second copy with a
+    /// message box: wait while another process (a test run of another checkout) holds it.
+    /// </summary>
+    static void WaitForSingleCopyLock()
+    {
+        string strLock = Path.Combine(Path.GetTempPath(), c_strMutexName + ".lock");
+        for (int i = 0; i < 600; i++)
+        {
+            using (var f = new FileStream(strLock, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
+            {
+                try { f.Lock(0, 1); f.Unlock(0, 1); return; }
+                catch (IOException) { }
+            }
+            Thread.Sleep(500);
+        }
+    }
+
     /// <summary>Inits 006 on this thread, runs the body and finalizes on the same thread (the mutex is the thread's).</summary>
     static void WithApi(Action body)
     {
         bool bRes = false;
+        WaitForSingleCopyLock();
         Assert.Equal(FX.CI3FXIFC_ResultType.OK, FX.API_eInit(ref bRes, "id", "hw", "sw"));
         try { body(); }
         finally { ZalleRoAPI.cancelWaitForFileSystemChanges(); FX.API_eFinalize(); }
@@ -70,6 +89,7 @@ public class CI3FXIfcTests
     public void Init_TakesTheSingleCopyMutex_FinalizeReleasesIt_ASecondFinalizeIsAnError()
     {
         bool bRes = false;
+        WaitForSingleCopyLock();
         Assert.Equal(FX.CI3FXIFC_ResultType.OK, FX.API_eInit(ref bRes, "id", "hw", "sw"));
         Assert.True(bRes);
         Assert.True(FX.CI3FX_bInitOK);
