@@ -20,7 +20,7 @@ public class ZalleRoDepositTests
 {
     // Three cheques (cheque, bank, branch, account, amount, date, then the provident fund's branch,
     // fund, deposit type and account), the first one again, and a line that does not parse.
-    const string ChequeLines =
+    internal const string ChequeLines =
         "1234 12 345 567890 100.50 01/03/2024 12 345 985 6789\n" +
         "77 31 12 4444 2500 05/03/2024 12 345 985 6789\n" +
         "555 20 461 98765 37.25 06/03/2024 12 345 985 6789\n" +
@@ -63,7 +63,7 @@ public class ZalleRoDepositTests
     /// A working folder holding the data files the engine reads, an input folder, a PKCS#12 test
     /// certificate (password "secret") and the 200-dpi JPEGs of the three cheques in the archive.
     /// </summary>
-    static string Setup(string name)
+    internal static string Setup(string name)
     {
         string dir = TestUtil.NewDir(name);
         Directory.SetCurrentDirectory(dir);
@@ -87,7 +87,7 @@ public class ZalleRoDepositTests
     /// xls, xlsx; an Excel file names its account in row 1), the account to deposit to, and the
     /// archived image sides with their formats.
     /// </summary>
-    static void Config(string input, string bank, string account, string type, string output, string sides = "F1:jpg R1:jpg")
+    internal static void Config(string input, string bank, string account, string type, string output, string sides = "F1:jpg R1:jpg")
     {
         bool excel = input.StartsWith("xls");
         string fields = input == "ByPos"
@@ -115,7 +115,7 @@ public class ZalleRoDepositTests
             "</Images></Scan><MobileScan>OFF</MobileScan><Upload_Chex>OFF</Upload_Chex><FetchFromChex>OFF</FetchFromChex></HW></CI3GS>");
     }
 
-    static bool Deposit()
+    internal static bool Deposit()
     {
         ZalleRoAPI.initApiIgnoreOtherCopies();
         return ZalleRoAPI.processDeposits(".\\CI3GS_Config.xml", "sftp.xml", false, false, false, new List<int> { -1 });

@@ -1402,6 +1402,8 @@ namespace ZalleRo
                 {
                     ZalleRoAPI.s_logger.Debug("Deposit2Chex enabled");
                     ChexDeposit cd = new ChexDeposit(m_configuration);
+                    // The cheques' images are uploaded: fetched first where no screen has, as for a deposit file.
+                    checkDataList.ForEach(check => check.fetchImages());
                     bool res;
                     if (res = cd.depositToChex(acceptorAccountData, checkDataList))
                     {
@@ -1883,6 +1885,8 @@ namespace ZalleRo
                         bool res = runPostprocessExe(acceptorAccountData.PostprocessExePath, acceptorAccountData.PostProcessExeCommandLineArgs, m_configuration.m_hw.m_scan.Path);
                         if (res && ((cashExtraProperties != null)))
                         {
+                            // The post-process program runs on s_task: its files are there once it ends.
+                            s_task.Wait();
                             DepositGenerator.copyCyberarkFiles2ArchiveFolder(acceptorAccountData.PostprocessExePath, cashExtraProperties.ArchivePath);
                         }
                         else

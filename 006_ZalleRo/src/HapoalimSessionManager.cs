@@ -142,7 +142,7 @@ namespace ZalleRo
                     deleteFileIfExists(tempOutName);
                     File.Move(inFullName, tempInName);
 
-                    runFileGenProc("WinScp.com", "/keygen " + tempInName + " /output=" + tempOutName);
+                    runFileGenProc("WinSCP.com", "/keygen " + tempInName + " /output=" + tempOutName);
 
                     ZalleRoAPI.s_logger.Debug("HapoalimSessionManager: transformPpkFormat, move " + tempOutName + " to " + inFullName);
                     File.Move(tempOutName, inFullName);

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Linq;
@@ -230,11 +231,18 @@ namespace ZalleRo
             }
 
             ZalleRoAPI.s_logger.Debug("SftpSessionManager:getPostUrl before url construct");
-            string url = "https://ci3.service.example/sftprequest/id/" + ZalleRoAPI.id +
+            string url = SftpRequestUrl + "/id/" + ZalleRoAPI.id +
                                     "/h/" + ZalleRoAPI.hw_serial_number +
                                     "/s/" + ZalleRoAPI.sw_serial_number;
             return url;
         }
+
+        /// <summary>
+        /// Where the first-time registration is posted: the host program's appSettings key
+        /// "SftpRequestUrl" (e.g. CI3GS.exe.config), else the CI3 service itself.
+        /// </summary>
+        public static string SftpRequestUrl { get; set; } =
+            ConfigurationManager.AppSettings["SftpRequestUrl"] ?? "https://ci3.service.example/sftprequest";
 
         protected bool sendHttpRequestToServer()
         {
@@ -381,7 +389,7 @@ namespace ZalleRo
                 return null;
             }
 
-            string serviceDir = rootDir.FullName + "\\Services";
+            string serviceDir = rootDir.FullName + "\\services";
             var dir = new DirectoryInfo(serviceDir);
             if (!dir.Exists)
             {

@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZalleRo;
+
+/// <summary>
+/// 006 sends deposits: over SFTP to the bank (Debian's sshd through stubs/sshd/sftpd.sh), with the first-time
+/// registration and to CheX (stubs/ChexServer), through the CyberArk client (stubs/CyberArkClient), and shows the
+/// banks' feedback files in the archive screen. Each test starts its servers and stops them.
+/// </summary>
+public class ZalleRoSendingTests : IDisposable
+{
+    readonly List<Process> m_servers = new List<Process>();
+    readonly string m_xdgConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+    readonly string m_path = Environment.GetEnvironmentVariable("PATH");
+    readonly string m_appData = TestUtil.NewDir("appdata");
+    string m_sftpDir;
+    int m_sftpPort, m_chexPort;
+
+    public ZalleRoSendingTests()
+    {
+        // The code's first-run and success markers go to the application-data folder: the test's own.
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_appData);
+        // ssh-keygen.exe and WinSCP.com, which the code runs by name, stand in bin/.
+        Environment.SetEnvironmentVariable("PATH", TestUtil.BinDir + ":" + m_path);
+        ZalleRoAPI.id = "7";
+        ZalleRoAPI.hw_serial_number = "HW7";
+        ZalleRoAPI.sw_serial_number = "SW7";
+    }
+
+    public void Dispose()
+    {
+        foreach (Process server in m_servers.Where(s => !s.HasExited))
+        {
+            // A stopped server is woken first; sshd's connections are its children.
+            Process.Start("kill", "-CONT " + server.Id).WaitForExit();
+            Process.Start("pkill", "-P " + server.Id).WaitForExit();
+            server.Kill();
+            server.WaitForExit();
+        }
+        if (m_sftpDir != null && m_sftpDir.StartsWith("/run/"))
+        {
+            Directory.Delete(m_sftpDir, true);
+        }
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_xdgConfig);
+        Environment.SetEnvironmentVariable("PATH", m_path);
+    }
+
+    static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    Process StartServer(string program, string arguments, int port)
+    {
+        Process server = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false });
+        m_servers.Add(server);
+        for (int i = 0; ; i++)
+        {
+            try
+            {
+                new TcpClient("127.0.0.1", port).Close();
+                return server;
+            }
+            catch (SocketException) when (i < 100)
+            {
+                Thread.Sleep(100);
+            }
+        }
+    }
+
+    /// <summary>The bank's SFTP server with its users (name:password); returns the folder where their files stand.</summary>
+    string Sftpd(params string[] users)
+    {
+        // As root, sshd locks the users in its folder, which must then be root's all the way up: not under /tmp.
+        m_sftpDir = Environment.UserName == "root" ? "/run/ci3sftp_" + Guid.NewGuid().ToString("N") : TestUtil.NewDir("sftpd");
+        m_sftpPort = FreePort();
+        string script = Path.Combine(TestUtil.BinDir, "..", "stubs", "sshd", "sftpd.sh");
+        StartServer("sh", string.Join(" ", new[] { script, m_sftpDir, m_sftpPort.ToString() }.Concat(users)), m_sftpPort);
+        string root = Path.Combine(m_sftpDir, "root");
+        Directory.CreateDirectory(Path.Combine(root, "ToBank"));
+        Directory.CreateDirectory(Path.Combine(root, "FromBank"));
+        return root;
+    }
+
+    /// <summary>The CheX and registration server; it keeps its data beside the SFTP server's, so a registered key lets its owner in.</summary>
+    string Chex()
+    {
+        m_chexPort = FreePort();
+        string data = m_sftpDir ?? TestUtil.NewDir("chex");
+        StartServer(Path.Combine(TestUtil.BinDir, "ChexServer.exe"), m_chexPort + " \"" + data + "\"", m_chexPort);
+        SftpSessionManager.SftpRequestUrl = "http://127.0.0.1:" + m_chexPort + "/sftprequest";
+        return data;
+    }
+
+    /// <summary>An sftp.xml entry for all the bank's accounts on the local server.</summary>
+    FtpConfiguration.Bank Bank(int number, string enable, string user, string password) => new FtpConfiguration.Bank
+    {
+        BankNumber = number, Enable = enable, Account = "All", Ftpsite = "127.0.0.1", Port = m_sftpPort, Username = user,
+        Password = password == null ? null : Crypto.Encrypt(password, true), FTPToBankFolder = "ToBank", FTPFromBankFolder = "FromBank",
+    };
+
+    static void SftpXml(params FtpConfiguration.Bank[] banks) =>
+        new FtpConfiguration { FileName = "sftp.xml", BanksList = banks.ToList() }.saveUpdatedConfiguration();
+
+    /// <summary>The CyberArk client beside its services: the upload ini names the safe's user, the download ini the folder of the bank's answers.</summary>
+    static string CyberArk(string user, string safe)
+    {
+        string dir = Directory.CreateDirectory("CyberArk").FullName;
+        Directory.CreateDirectory(Path.Combine(dir, "services"));
+        Directory.CreateDirectory(Path.Combine(dir, "FromBank"));
+        File.Copy(Path.Combine(TestUtil.BinDir, "CyberArkClient.exe"), Path.Combine(dir, "CyberArkClient.exe"));
+        Encoding hebrew = Encoding.GetEncoding(1255);
+        File.WriteAllLines(Path.Combine(dir, "services", "upload.ini"), new[] { "ActionType=2", "Name=upload", "UserName=" + user, "SafeName=To" + safe,
+            "SafeFolderName=Root\\Keshev", "FolderName=ToBank", "FilePattern=*.txt", "AddTimeStamp=YES", "DisplayInteractiveMsg=NO" }, hebrew);
+        File.WriteAllLines(Path.Combine(dir, "services", "download.ini"), new[] { "ActionType=1", "Name=download", "SafeName=From" + safe, "FolderName=FromBank" }, hebrew);
+        return Path.Combine(dir, "CyberArkClient.exe");
+    }
+
+    static void PatchConfig(string text, string replacement) =>
+        File.WriteAllText("CI3GS_Config.xml", File.ReadAllText("CI3GS_Config.xml").Replace(text, replacement));
+
+    /// <summary>
+    /// Runs the call with a timer on this thread, which the call's modal windows keep running: each window shown is
+    /// noted (type and title), then answered, or else closed.
+    /// </summary>
+    static T Answering<T>(List<string> shown, Func<T> call, Func<Form, bool> answer = null)
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 500 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+            {
+                shown.Add(form.GetType().Name + ": " + form.Text);
+                if (answer == null || !answer(form))
+                {
+                    form.Close();
+                }
+            }
+        };
+        timer.Start();
+        try
+        {
+            return call();
+        }
+        finally
+        {
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>Opens the archive screen as 012 does and returns the deposit's row once it is ready.</summary>
+    static DataGridViewRow ArchiveRow(Func<ArchiveDataHolder, bool> ready)
+    {
+        DataGridViewRow row = null;
+        ZalleRoTests.DriveUi(() => ZalleRoAPI.processArchive(".\\CI3GS_Config.xml", "sftp.xml", true, new List<int> { -1 }), () =>
+        {
+            DataGridView grid = TestUtil.Get<DataGridView>(Application.OpenForms.OfType<ArchiveForm>().Single(), "archivesDataGridView");
+            row = grid.Rows.Cast<DataGridViewRow>().SingleOrDefault();
+            if (row == null || !ready((ArchiveDataHolder)row.Cells["ArchiveDataHolder"].Value))
+            {
+                throw new ZalleRoTests.NotYet();
+            }
+            grid.Refresh();
+        });
+        return row;
+    }
+
+    static bool FeedbackFound(ArchiveDataHolder holder, int feedback) =>
+        holder.FeedbackHandler.getFeedbackStatus()[feedback] == FeedbackFilesHandler.FeedbackStatus.OK;
+
+    static string ArchiveFile() => Directory.GetFiles("Archive", "VER1#*.txt").Single();
+
+    static bool Deposit() => Answering(new List<string>(), ZalleRoDepositTests.Deposit);
+
+    [Fact]
+    public void Deposit_Mizrahi_RegistersThenSendsToTheBankAndSentFiles_ReplyFetchedIntoTheArchiveScreen()
+    {
+        ZalleRoDepositTests.Setup("send20");
+        File.WriteAllText("In/cheques.txt", ZalleRoDepositTests.ChequeLines);
+        ZalleRoDepositTests.Config("ByCol", "20", "123456", "NA", "Deposits20");
+        PatchConfig("<PathSafe></PathSafe>", "<PathSafe>" + CyberArk("CI3User20", "Safe20") + "</PathSafe>");
+        string remote = Sftpd("ci3user20:Secret20");
+        string received = Chex();
+        SftpXml(Bank(20, "no", null, "Secret20"));
+
+        Assert.True(Deposit());
+
+        // Registered first: the bank and the safe's user from the CyberArk ini, no key; then marked and enabled.
+        JObject registration = JObject.Parse(File.ReadAllText(Path.Combine(received, "sftprequest_20.json")));
+        Assert.Equal("/sftprequest/id/7/h/HW7/s/SW7", (string)registration["path"]);
+        Assert.Equal("{\"BankNumber\":20,\"SafeUsername\":\"ci3user20\"}", registration["request"].ToString(Formatting.None));
+        Assert.True(File.Exists(Path.Combine(m_appData, "CI3GS", "mizrachi_ci3gs_version.txt")));
+        FtpConfiguration.Bank saved = ZalleRoAPI.processFtpConfiguration(Path.Combine("Archive", "mSftp.xml"), false).BanksList
+            .Single(b => b.BankNumber == 20 && b.Account == "All");
+        Assert.Equal("yes", saved.Enable);
+        Assert.Equal("ci3user20", saved.Username);
+
+        // The deposit's zip is in the bank's folder and in SentFiles, no longer beside the deposit.
+        string zip = Directory.GetFiles(Path.Combine(remote, "ToBank")).Single();
+        Assert.Matches(@"^00123456##\d{8}_\d{6}##\.L20\.zip$", Path.GetFileName(zip));
+        Assert.Equal(File.ReadAllBytes(zip), File.ReadAllBytes(Path.Combine("Deposits20", "SentFiles", Path.GetFileName(zip))));
+        Assert.False(File.Exists(Path.Combine("Deposits20", Path.GetFileName(zip))));
+        Assert.Contains("SentBy:SFTP", File.ReadAllLines(ArchiveFile()));
+        Assert.True(File.Exists(Path.Combine(m_appData, "CI3GS", "20_All_sftp_success.txt")));
+
+        // The bank's answer comes later: the archive screen fetches it, takes it off the server and shows it.
+        string reply = "1_2_" + Path.GetFileNameWithoutExtension(zip) + ".pdf";
+        File.WriteAllText(Path.Combine(remote, "FromBank", reply), "%PDF-1.4");
+        DataGridViewRow row = ArchiveRow(holder => FeedbackFound(holder, 0));
+        Assert.IsAssignableFrom<Image>(row.Cells["FirstFeedback"].FormattedValue);
+        Assert.True(File.Exists(Path.Combine("Archive", reply)));
+        Assert.Empty(Directory.GetFiles(Path.Combine(remote, "FromBank")));
+    }
+
+    [Fact]
+    public void Deposit_Pelronia_RegistersANewKeyPairThenSendsWithIt_BothFeedbackColumns()
+    {
+        ZalleRoDepositTests.Setup("send31");
+        File.WriteAllText("In/cheques.txt", ZalleRoDepositTests.ChequeLines);
+        ZalleRoDepositTests.Config("ByCol", "31", "123456", "409", "Deposits31");
+        PatchConfig("<PathSafe></PathSafe>", "<PathSafe>" + CyberArk("CI3Pel", "Safe31") + "</PathSafe>");
+        string remote = Sftpd("ci3pel:NoPassword");
+        string received = Chex();
+        SftpXml(Bank(31, "no", null, null));
+
+        Assert.True(Deposit());
+
+        // The key pair made by ssh-keygen and WinSCP's /keygen stands in the archive; its public half was registered.
+        JObject request = (JObject)JObject.Parse(File.ReadAllText(Path.Combine(received, "sftprequest_31.json")))["request"];
+        Assert.Equal(31, (int)request["BankNumber"]);
+        Assert.Equal("ci3pel", (string)request["SafeUsername"]);
+        Assert.Equal(File.ReadAllText(Path.Combine("Archive", "ci3pel.pub")), (string)request["pubkey"]);
+        Assert.StartsWith("PuTTY-User-Key-File-", File.ReadAllText(Path.Combine("Archive", "ci3pel.ppk")));
+        Assert.True(File.Exists(Path.Combine(m_appData, "CI3GS", "pelronia_ci3gs_version.txt")));
+
+        // Sent with the key: the zip of the records and the signed cabinets.
+        string zip = Directory.GetFiles(Path.Combine(remote, "ToBank")).Single();
+        Assert.Matches(@"^MZUMAN##\d{8}_\d{6}##\.ZIP$", Path.GetFileName(zip));
+        Assert.Equal(File.ReadAllBytes(zip), File.ReadAllBytes(Path.Combine("Deposits31", "SentFiles", Path.GetFileName(zip))));
+
+        // The bank's reception and check reports (first feedback) and its answer (second) are fetched and shown.
+        string depositId = File.ReadAllLines(ArchiveFile()).Single(l => l.StartsWith("DepositID:")).Substring(10);
+        foreach (string report in new[] { "TAKIN_1.", "SHGUY_1.", "Mashov_1." })
+        {
+            File.WriteAllText(Path.Combine(remote, "FromBank", report + depositId + ".TXT"), "3 cheques\n");
+        }
+        DataGridViewRow row = ArchiveRow(holder => FeedbackFound(holder, 0) && FeedbackFound(holder, 1));
+        Assert.IsAssignableFrom<Image>(row.Cells["FirstFeedback"].FormattedValue);
+        Assert.IsAssignableFrom<Image>(row.Cells["SecondFeedback"].FormattedValue);
+        Assert.Empty(Directory.GetFiles(Path.Combine(remote, "FromBank")));
+    }
+}
