@@ -112,7 +112,8 @@ public class ZalleRoSendingTests : IDisposable
     FtpConfiguration.Bank Bank(int number, string enable, string user, string password) => new FtpConfiguration.Bank
     {
         BankNumber = number, Enable = enable, Account = "All", Ftpsite = "127.0.0.1", Port = m_sftpPort, Username = user,
-        Password = password == null ? null : Crypto.Encrypt(password, true), FTPToBankFolder = "ToBank", FTPFromBankFolder = "FromBank",
+        Password = password == null ? null : Crypto.Encrypt(password, true), OldPassword = Crypto.Encrypt("", true),
+        FTPToBankFolder = "ToBank", FTPFromBankFolder = "FromBank",
     };
 
     static void SftpXml(params FtpConfiguration.Bank[] banks) =>
@@ -142,9 +143,10 @@ public class ZalleRoSendingTests : IDisposable
     static T Answering<T>(List<string> shown, Func<T> call, Func<Form, bool> answer = null)
     {
         var timer = new System.Windows.Forms.Timer { Interval = 500 };
+        var answered = new HashSet<Form>();
         timer.Tick += (s, e) =>
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && answered.Add(f)).ToList())
             {
                 shown.Add(form.GetType().Name + ": " + form.Text);
                 if (answer == null || !answer(form))
@@ -168,6 +170,8 @@ public class ZalleRoSendingTests : IDisposable
     static DataGridViewRow ArchiveRow(Func<ArchiveDataHolder, bool> ready)
     {
         DataGridViewRow row = null;
+        // As in a new run of the program: the screen fetches an account's files over SFTP once a run.
+        ArchiveForm.SftpConnectionsDataSet.Clear();
         ZalleRoTests.DriveUi(() => ZalleRoAPI.processArchive(".\\CI3GS_Config.xml", "sftp.xml", true, new List<int> { -1 }), () =>
         {
             DataGridView grid = TestUtil.Get<DataGridView>(Application.OpenForms.OfType<ArchiveForm>().Single(), "archivesDataGridView");
@@ -264,5 +268,166 @@ public class ZalleRoSendingTests : IDisposable
         Assert.IsAssignableFrom<Image>(row.Cells["FirstFeedback"].FormattedValue);
         Assert.IsAssignableFrom<Image>(row.Cells["SecondFeedback"].FormattedValue);
         Assert.Empty(Directory.GetFiles(Path.Combine(remote, "FromBank")));
+    }
+
+    /// <summary>A local file to send and the bank's answer waiting in the server's folder; returns the local file.</summary>
+    static string FileAndAnswer(string remoteFrom, string name)
+    {
+        File.WriteAllText(Path.Combine(remoteFrom, "ANS_" + name), "answer " + name);
+        Directory.CreateDirectory("Out");
+        File.WriteAllText(Path.Combine("Out", name), "deposit " + name);
+        return Path.GetFullPath(Path.Combine("Out", name));
+    }
+
+    static void Keygen(string arguments) =>
+        Process.Start(new ProcessStartInfo("ssh-keygen", "-q -N \"\" " + arguments) { UseShellExecute = false }).WaitForExit();
+
+    [Fact]
+    public void RunTransferBoth_LeumiOldPassword_HapoalimAndDiscountKeysWithFoldersFromCyberArk()
+    {
+        ZalleRoDepositTests.Setup("sendboth");
+        ZalleRoDepositTests.Config("ByCol", "20", "123456", "NA", "Out");
+        string cyberArk = CyberArk("CI3Other", "Safe777");
+        string remote = Sftpd("ci3leumi:Current10", "ci3hap@bank12:unused", "ci3disc@bank11:unused");
+        // The bank's keys for Hapoalim (an old PEM key) and Discount, in the archive; the server knows their public halves.
+        Keygen("-m PEM -t rsa -b 2048 -f Archive/ci3hap@bank12.txt");
+        Keygen("-t ed25519 -f Archive/11.ci3disc@bank11.txt");
+        File.WriteAllText(Path.Combine(m_sftpDir, "authorized_keys"),
+            File.ReadAllText("Archive/ci3hap@bank12.txt.pub") + File.ReadAllText("Archive/11.ci3disc@bank11.txt.pub"));
+        // Leumi's folders stand under its user's name; Hapoalim's are the CyberArk safes; Discount's are named from the safe's number.
+        foreach (string folder in new[] { "ci3leumi/ToBank", "ci3leumi/FromBank", "ToSafe777", "FromSafe777", "ToDisc_KesPic_777", "FromDisc_KesMes_777" })
+        {
+            Directory.CreateDirectory(Path.Combine(remote, folder));
+        }
+        FtpConfiguration.Bank leumi = Bank(10, "yes", "ci3leumi", "NotYetActive10");
+        leumi.OldPassword = Crypto.Encrypt("Current10", true);
+        SftpXml(leumi, Bank(12, "yes", null, "unused"), Bank(11, "yes", null, "unused"));
+        Configuration configuration = Configuration.reloadConfiguration("CI3GS_Config.xml");
+        Assert.True(configuration.processFtpConfiguration("sftp.xml", true));
+
+        foreach (var bank in new[] { new[] { "10", "ci3leumi/ToBank", "ci3leumi/FromBank" }, new[] { "12", "ToSafe777", "FromSafe777" }, new[] { "11", "ToDisc_KesPic_777", "FromDisc_KesMes_777" } })
+        {
+            string file = FileAndAnswer(Path.Combine(remote, bank[2]), "DEP" + bank[0] + ".txt");
+            var account = new AcceptorAccountData(int.Parse(bank[0]), 461, 123456, 110, "Out", 500000, new List<int>(), bank[0] == "10" ? "" : cyberArk, "", "Account", false);
+            var manager = new SFTPFilesManager(null, configuration, account, "Archive");
+
+            Assert.True(manager.runTransfer(SFTPFilesManager.Transfer.Both, file), "bank " + bank[0]);
+            Assert.Equal("deposit DEP" + bank[0] + ".txt", File.ReadAllText(Path.Combine(remote, bank[1], "DEP" + bank[0] + ".txt")));
+            Assert.Equal("answer DEP" + bank[0] + ".txt", File.ReadAllText(Path.Combine("Archive", "ANS_DEP" + bank[0] + ".txt")));
+            Assert.Empty(Directory.GetFiles(Path.Combine(remote, bank[2])));
+        }
+
+        // Leumi's first login starts its password's lifetime; Hapoalim's PEM key became a PuTTY key; the folders were kept.
+        FtpConfiguration saved = ZalleRoAPI.processFtpConfiguration(Path.Combine("Archive", "mSftp.xml"), false);
+        Assert.NotNull(saved.BanksList.Single(b => b.BankNumber == 10 && b.Account == "All").PasswordUpdate);
+        Assert.StartsWith("PuTTY-User-Key-File-", File.ReadAllText("Archive/ci3hap@bank12.txt"));
+        Assert.Equal("FromSafe777", saved.BanksList.Single(b => b.BankNumber == 12 && b.Account == "All").FTPFromBankFolder);
+        Assert.Equal("ci3disc@bank11", saved.BanksList.Single(b => b.BankNumber == 11 && b.Account == "All").Username);
+    }
+
+    [Fact]
+    public void RunTransferErrors_WrongPasswordAsksForIt_ADroppedServerTimesOut()
+    {
+        ZalleRoDepositTests.Setup("senderrors");
+        ZalleRoDepositTests.Config("ByCol", "20", "123456", "NA", "Out");
+        string remote = Sftpd("ci3user20:Changed20");
+        SftpXml(Bank(20, "yes", "ci3user20", "Old20"));
+        Configuration configuration = Configuration.reloadConfiguration("CI3GS_Config.xml");
+        configuration.processFtpConfiguration("sftp.xml", true);
+        var account = new AcceptorAccountData(20, 461, 123456, 0, "Out", 500000, new List<int>(), "", "", "Account", false);
+        string file = FileAndAnswer(Path.Combine(remote, "FromBank"), "DEP20.txt");
+        // Sent before: a refused password is asked for again, a time-out is told.
+        Directory.CreateDirectory(Path.Combine(m_appData, "CI3GS"));
+        File.WriteAllText(Path.Combine(m_appData, "CI3GS", "20_All_sftp_success.txt"), "1");
+
+        var shown = new List<string>();
+        Assert.True(Answering(shown, () => new SFTPFilesManager(null, configuration, account, "Archive").runTransfer(SFTPFilesManager.Transfer.Upload, file), form =>
+        {
+            if (!(form is SftpPasswordInputDialog))
+            {
+                return false;
+            }
+            TestUtil.Get<TextBox>(form, "passwordTextBox").Text = "Changed20";
+            TestUtil.Get<Button>(form, "okBtn").PerformClick();
+            return true;
+        }));
+        Assert.Equal(new[] { "MessageBoxForm: הזדהות נכשלה", "SftpPasswordInputDialog" }, shown.Select(s => s.StartsWith("Sftp") ? s.Split(':')[0] : s));
+        Assert.True(File.Exists(Path.Combine(remote, "ToBank", "DEP20.txt")));
+        Assert.Equal("Changed20", Crypto.Decrypt(ZalleRoAPI.processFtpConfiguration(Path.Combine("Archive", "mSftp.xml"), false).BanksList
+            .Single(b => b.BankNumber == 20 && b.Account == "All").Password, true));
+
+        // A server that takes the connection and no longer answers: after 20 seconds the time-out dialog, twice, then given up.
+        Process.Start("kill", "-STOP " + m_servers[0].Id).WaitForExit();
+        shown.Clear();
+        Exception error = Record.Exception(() => Answering(shown, () => new SFTPFilesManager(null, configuration, account, "Archive").runTransfer(SFTPFilesManager.Transfer.Upload, file)));
+        Assert.Equal("transfer cancelled", error?.Message);
+        Assert.Equal(2, shown.Count(s => s.StartsWith("TimeOutErrorDlg")));
+    }
+
+    [Fact]
+    public void Deposit_WithoutSftp_GoesThroughTheCyberArkClient_ItsAnswerInTheArchive_SentShownFromItsLog()
+    {
+        ZalleRoDepositTests.Setup("cyberark");
+        File.WriteAllText("In/cheques.txt", ZalleRoDepositTests.ChequeLines);
+        ZalleRoDepositTests.Config("ByCol", "20", "123456", "NA", "Deposits20");
+        string client = CyberArk("CI3User20", "Safe20");
+        PatchConfig("<PathSafe></PathSafe>", "<PathSafe>" + client + "</PathSafe>");
+
+        Assert.True(Deposit());
+
+        // The client was given the upload ini, set to take every file of the deposit folder.
+        string services = Path.Combine(Path.GetDirectoryName(client), "services");
+        string[] ini = File.ReadAllLines(Path.Combine(services, "upload.ini"), Encoding.GetEncoding(1255));
+        Assert.Contains("FolderName=" + Path.GetFullPath("Deposits20"), ini);
+        Assert.Contains("FilePattern=*.*", ini);
+        Assert.Contains("AddTimeStamp=NO", ini);
+        string zip = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(client), "Vault", "ToSafe20"), "*.zip").Single();
+        Assert.Matches(@"^00123456##\d{8}_\d{6}##\.L20\.zip$", Path.GetFileName(zip));
+        Assert.Empty(Directory.GetFiles("Deposits20"));
+        // The bank's answer, left by the client in its download folder, is copied into the archive.
+        Assert.Contains("received " + Path.GetFileName(zip), File.ReadAllText(Path.Combine("Archive", Path.GetFileName(zip) + ".HTM")));
+
+        // The archive screen reads the client's log: the deposit counts as sent, with the time it was.
+        var holder = (ArchiveDataHolder)ArchiveRow(h => h.DepositSucceeded).Cells["ArchiveDataHolder"].Value;
+        Assert.Matches(@"^\d{2}/\d{2}/\d{4} \d{2}:\d{2}:\d{2} ", holder.Tooltip);
+        Assert.Contains("Distributing file from " + Path.GetFullPath("Deposits20"), File.ReadAllText(Path.Combine(Path.GetDirectoryName(client), "logs", "upload.log")));
+    }
+
+    [Fact]
+    public void Chex_DepositUploadsEachImageAndTheCheques_MicrLookupAndTransactionChecks()
+    {
+        ZalleRoDepositTests.Setup("chex");
+        File.WriteAllText("In/cheques.txt", ZalleRoDepositTests.ChequeLines);
+        ZalleRoDepositTests.Config("ByCol", "20", "123456", "NA", "Deposits20");
+        string received = Chex();
+        PatchConfig("<DepositTo>CI3GS</DepositTo>", "<DepositTo>Chex</DepositTo>");
+        PatchConfig("<MobileScan>OFF</MobileScan>", "<MobileScan>OFF</MobileScan><MobileUrl>http://127.0.0.1:" + m_chexPort +
+            "</MobileUrl><ApiKey>key7</ApiKey><WorkspaceId>ws7</WorkspaceId><TerminalId>term7</TerminalId>");
+
+        Assert.True(Deposit());
+
+        // Each cheque's four images went up to their pre-signed addresses; the cheques came with their keys.
+        Assert.Contains("SentBy:Chex", File.ReadAllLines(ArchiveFile()));
+        JArray checks = JArray.Parse(File.ReadAllText(Path.Combine(received, "checks.json")));
+        Assert.Equal(new[] { 77L, 555L, 1234L }, checks.Select(c => (long)c["checkNumber"]).OrderBy(n => n));
+        JObject first = (JObject)checks.Single(c => (long)c["checkNumber"] == 1234);
+        Assert.Equal(new object[] { "100.50", 12L, 345L, 567890L, "01-03-2024" }, new object[] { (string)first["amount"], (long)first["bank"], (long)first["branch"], (long)first["account"], (string)first["checkDate"] });
+        string images = Path.Combine("Archive", "12", "345", "0000567890", "CHQ_12_345_00_0000567890_0000001234_");
+        Assert.Equal(File.ReadAllBytes(images + "F11.jpg"), File.ReadAllBytes(Path.Combine(received, "s3", (string)first["frontJpeg200"])));
+        Assert.Equal(File.ReadAllBytes(images + "R1G.tif"), File.ReadAllBytes(Path.Combine(received, "s3", (string)first["rearTiff200"])));
+        Assert.Equal(12, Directory.GetFiles(Path.Combine(received, "s3")).Length);
+
+        // The service knows the cheque by its MICR, and not one it never got.
+        Configuration configuration = Configuration.reloadConfiguration("CI3GS_Config.xml");
+        var known = new InputCheckData { CheckNumber = 1234, BankNumber = 12, BranchNumber = 345, AccountNumber = 567890, Amount = 100.50m, Date = new DateTime(2024, 3, 1) };
+        Assert.True(new ChexDeposit(configuration).getCheckByMicr(known));
+        Assert.Equal((string)first["checkID"], known.CheckId);
+        Assert.False(new ChexDeposit(configuration).getCheckByMicr(new InputCheckData { CheckNumber = 99, BankNumber = 12, BranchNumber = 345, AccountNumber = 567890 }));
+
+        // A transaction's cheques go as one form with their images; each gets its id back.
+        Assert.True(known.fetchImages());
+        Assert.True(new ChexDeposit(configuration).createTransactionChecks(new List<InputCheckData> { known }));
+        Assert.Equal("CHK4", known.CheckId);
+        Assert.Equal(File.ReadAllBytes(images + "F1G.tif"), File.ReadAllBytes(Path.Combine(received, "images", "CHK4.frontTiff200")));
     }
 }

@@ -4,7 +4,8 @@
 //   POST .../sftprequest/id/{id}/h/{hw}/s/{sw}[/{folder}]  {"BankNumber","SafeUsername"[,"pubkey"]}
 //        -> kept as sftprequest_{bank}.json (with the path); a public key is added to DATADIR/authorized_keys, the file
 //           the SFTP stand-in (stubs/sshd) reads when it is given the same folder: the bank lets the key in.
-// The CheX calls need a non-empty api-key header (else 401); repeated slashes in a path count as one:
+// The CheX calls need a non-empty api-key header (else 401); repeated slashes in a path count as one; an error's
+// answer is {"error": ...}:
 //   GET  .../workspace/{ws}/in/checks/images/s3  -> {"putUrl","objKey"}: a pre-signed URL on this server
 //   PUT  /s3/{objKey}                            -> the body kept as s3/{objKey}
 //   POST .../workspace/{ws}/in/terminal/{t}/checks  {"checks":[{...}]}  (JSON)
@@ -87,6 +88,8 @@ static class Program
         else
             status = 404;
 
+        if (status != 200)
+            answer = new JObject { ["error"] = status == 401 ? "no api-key" : "not found" };
         Console.WriteLine(request.HttpMethod + " " + path + " -> " + status);
         byte[] reply = Encoding.UTF8.GetBytes(answer?.ToString() ?? "");
         ctx.Response.StatusCode = status;
