@@ -1,5 +1,4 @@
 using System;
-using Ci3fx;
 using WellaRia.Utils.DebugViewer;
 using System.Drawing;
 using System.ComponentModel;

@@ -102,19 +102,19 @@ namespace WellaRia
                     // as String.
                     switch (opt.eFieldType)
                     {
-                        case FileConfig.GUIOptionFieldType.FIELD_INT:
+                        case FileConfig.GUIOptionFieldType.Long:
                             {
                                 optDataTypeComboBox.SelectedIndex = 0;
                             }
                             break;
 
-                        case FileConfig.GUIOptionFieldType.FIELD_DOUBLE:
+                        case FileConfig.GUIOptionFieldType.Double:
                             {
                                 optDataTypeComboBox.SelectedIndex = 1;
                             }
                             break;
 
-                        case FileConfig.GUIOptionFieldType.FIELD_STRING:
+                        case FileConfig.GUIOptionFieldType.String:
                         default:
                             {
                                 optDataTypeComboBox.SelectedIndex = 2;
@@ -131,8 +131,8 @@ namespace WellaRia
 
         private void saveBtn_Click(object sender, EventArgs e)
         {
-            // No selection (-1) and index 2 both map to FIELD_STRING.
-            FileConfig.GUIOptionFieldType gui = FileConfig.GUIOptionFieldType.FIELD_STRING;
+            // No selection (-1) and index 2 both map to String.
+            FileConfig.GUIOptionFieldType gui = FileConfig.GUIOptionFieldType.String;
 
             int selIdx = optDataTypeComboBox.SelectedIndex;
 
@@ -140,13 +140,13 @@ namespace WellaRia
             {
                 case 0:
                     {
-                        gui = FileConfig.GUIOptionFieldType.FIELD_INT;
+                        gui = FileConfig.GUIOptionFieldType.Long;
                     }
                     break;
 
                 case 1:
                     {
-                        gui = FileConfig.GUIOptionFieldType.FIELD_DOUBLE;
+                        gui = FileConfig.GUIOptionFieldType.Double;
                     }
                     break;
             }

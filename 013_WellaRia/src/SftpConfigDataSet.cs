@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Xml.Serialization;
 using ZalleRo;
-using Ci3fx;
 using WellaRia;
 using ZalnoNex;
 using System.Xml.XPath;

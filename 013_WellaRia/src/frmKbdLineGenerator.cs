@@ -3644,7 +3644,7 @@ namespace WellaRia
 
                     // ----------
                     WellaRia.Utils.Sounds.Sounds.bSound(
-                      WellaRia.Utils.Sounds.Sounds.SoundTypes.Insert);
+                      WellaRia.Utils.Sounds.Sounds.SoundTypes.Success_high);
                 }
                 // ---------------------
                 strFuncMsg = c_CmdParamGUI_Arrows_End;

@@ -6,67 +6,16 @@ using System.Windows.Forms;
 
 using WellaRia.Utils;
 using DV = WellaRia.Utils.DebugViewer.DebugView;
-using DalriNia.FileConfig;
+using static DalriNia.FileConfig;
 using WellaRia.Utils.Sounds;
 
-using WellaRia.Utils.AppConfig;
+using PRIRENIX.Utils.AppConfig;
 
 namespace WellaRia
 {
     public partial class frmMain : Form
     {
-        /// <summary>
-        /// These four structs share one shape, a validity flag plus a temporary FileConfig. The
-        /// dummy parameter exists only because C# in this framework version does not allow a
-        /// parameterless struct constructor.
-        /// </summary>
-        private struct KbdPrgToEdit
-        {
-            public bool bValid;
-            public FileConfig cfg_Tmp;
-
-            public KbdPrgToEdit( int dummy )
-            {
-                this.bValid = false;
-                this.cfg_Tmp = null;
-            }
-        }
-
-        private struct INFileToEdit
-        {
-            public bool bValid;
-            public FileConfig cfg_Tmp;
-
-            public INFileToEdit( int dummy )
-            {
-                this.bValid = false;
-                this.cfg_Tmp = null;
-            }
-        }
-
-        private struct OUTFileToEdit
-        {
-            public bool bValid;
-            public FileConfig cfg_Tmp;
-
-            public OUTFileToEdit( int dummy )
-            {
-                this.bValid = false;
-                this.cfg_Tmp = null;
-            }
-        }
-
-        private struct CertificatesToEdit
-        {
-            public bool bValid;
-            public FileConfig cfg_Tmp;
-
-            public CertificatesToEdit( int dummy )
-            {
-                this.bValid = false;
-                this.cfg_Tmp = null;
-            }
-        }
+        // The four older ...ToEdit structs (bValid + FileConfig cfg_Tmp) stood here; the code uses the ones in frmMain.13.cs.
 
         /* ============================================ */
 
@@ -122,7 +71,7 @@ namespace WellaRia
                 // Init-Vars...
                 InitVars();
 
-                Sounds.bSound(Sounds.SoundTypes.Info);
+                Sounds.bSound(Sounds.SoundTypes.Success_low);
 
                 strDebugMsgEnd = "End.";
                 DV.Write(DV.MsgTypes.Info, DV.MsgSubTypes.None, "frmMain", "frmMain(Constructor)", strDebugMsgEnd);
@@ -557,7 +506,7 @@ namespace WellaRia
                 if (bCopy2Clip)
                 {
                     Clipboard.SetText(lblPrgsInfo_KbdTemplate.Text);
-                    Sounds.bSound(Sounds.SoundTypes.Info);
+                    Sounds.bSound(Sounds.SoundTypes.Success_low);
                 }
                 else
                 {

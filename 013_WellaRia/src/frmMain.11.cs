@@ -10,7 +10,7 @@ namespace WellaRia
 {
   public partial class frmMain : Form
   {
-    private DataGridView dgvINFiles_ChqFields;
+    // dgvINFiles_ChqFields is declared with the other controls in frmMain.cs.
     /// <summary>
     /// Fills rows 0..6 of the cheque-field grid in a fixed order: cheque no, bank, branch, opcode,
     /// account, sum, date. The grid must already hold at least seven rows. When bEnable is false,
@@ -29,7 +29,7 @@ namespace WellaRia
 
         bool bRes = true;
         string strVal = "", strPosStart = "", strPosEnd = "";
-        DalriNia.FileConfig.IOFiles_ParsingMode eParseMode = DalriNia.FileConfig.IOFiles_ParsingMode.FixLocation;
+        DalriNia.FileConfig.IOFiles_ParsingMode eParseMode = DalriNia.FileConfig.IOFiles_ParsingMode.ByPos;
 
         // The mode is read from the grid itself, not from sChqFields. So the grid's mode setting
         // must be set before this is called, or values land in the wrong columns.
@@ -44,7 +44,7 @@ namespace WellaRia
         {
           // Fixed-location values are stored as one "start:end" string. A value that fails to
           // split leaves both cells of that row empty rather than stale.
-          if (eParseMode == DalriNia.FileConfig.IOFiles_ParsingMode.FixLocation)
+          if (eParseMode == DalriNia.FileConfig.IOFiles_ParsingMode.ByPos)
           {
             strVal = sChqFields.strChequeNo;
             // bRes is overwritten by each split, so the result logged and returned at the end
@@ -173,7 +173,7 @@ namespace WellaRia
         bool bRes = true;
         object objVal;
         string strVal = "", strPosStart_Out = "", strPosEnd_Out = "";
-        DalriNia.FileConfig.IOFiles_ParsingMode eParseMode = DalriNia.FileConfig.IOFiles_ParsingMode.FixLocation;
+        DalriNia.FileConfig.IOFiles_ParsingMode eParseMode = DalriNia.FileConfig.IOFiles_ParsingMode.ByPos;
 
         bRes = DgvChqFlds_bGetParsingModeFromDgv(ref eParseMode);
         if (!bRes)
@@ -184,7 +184,7 @@ namespace WellaRia
 
         if (bRes)
         {
-          if (eParseMode == DalriNia.FileConfig.IOFiles_ParsingMode.FixLocation)
+          if (eParseMode == DalriNia.FileConfig.IOFiles_ParsingMode.ByPos)
           {
             // The cell values are cast straight to string. An empty cell stays null and is turned
             // into "" by the merge. A non-string cell value throws and drops into the outer catch,
@@ -269,12 +269,7 @@ namespace WellaRia
 
 
 
-    private const string c_Certificate_strBankName_Discount = "Discount";
-    private const string c_Certificate_strBankName_BLL = "Pelronia";
-    private TextBox tbxCertificate_Discount_Path, tbxCertificate_Discount_Password;
-    private CheckBox cbxCertificate_Discount_En, cbxCertificate_BLL_En;
-    private TextBox tbxCertificate_BLL_Password, tbxCertificate_BLL_Path;
-    private CertificatesToEdit m_sCertificatesToEdit;
+    // The certificate names, controls and m_sCertificatesToEdit are declared in frmMain.cs and frmMain.10.cs.
 
     /// <summary>
     /// Copies both certificate panels into m_sCertificatesToEdit. Both entries are always replaced,

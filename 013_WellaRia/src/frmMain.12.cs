@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
-using System.Ext;
 using System.Windows.Forms;
 using System.Data;
 using DalriNia;
@@ -30,7 +29,7 @@ namespace WellaRia
                 MessageBox.Show("OK=" + b1.ToString() + " , Mode="+ d1.ToString());
 
                 // Success.
-                WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Default);
+                WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Success);
                 strMsg = "End.";
                 DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, "frmMain", "btnDebug1_Click", strMsg);
             }
@@ -53,7 +52,7 @@ namespace WellaRia
                 DgvChqFlds_Data_bGetFromView(ref m_sINFileToEdit.sINFile.ChequeFields);
 
                 // Success.
-                WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Default);
+                WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Success);
                 strMsg = "End.";
                 DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, "frmMain", "btnDebug2_Click", strMsg);
             }
@@ -106,22 +105,22 @@ namespace WellaRia
             string strValue = (String)((ComboBox)sender).SelectedItem;
 
             // Only these two combo texts are recognised. Any other item, including no selection,
-            // falls through to DoNotCheck.
+            // falls through to OFF.
             if (strValue == "ללא")
             {
                 m_sKbdPrgToEdit.sKbdPrg.eDocCheck =
-                    DalriNia.FileConfig.DocCheckEnTypes.DoNotCheck;
+                    DalriNia.FileConfig.DocCheckEnTypes.OFF;
                 return;
             }
             if (strValue == "לפי בנק ישראל")
             {
                 m_sKbdPrgToEdit.sKbdPrg.eDocCheck =
-                    DalriNia.FileConfig.DocCheckEnTypes.MakingManeurav;
+                    DalriNia.FileConfig.DocCheckEnTypes.ON_BOI;
                 return;
             }
             // Default value.
             m_sKbdPrgToEdit.sKbdPrg.eDocCheck =
-                DalriNia.FileConfig.DocCheckEnTypes.DoNotCheck;
+                DalriNia.FileConfig.DocCheckEnTypes.OFF;
         }
 
         private void generalAddOptionButton_Click(object sender, EventArgs e)
@@ -181,6 +180,8 @@ namespace WellaRia
         {
             OptionFields2Edit = FileConfig.cfg.val.gui.OptionFields;
             updateButtonsEnableStatus();
+            // Called again for each file shown, so the previous file's options go first.
+            generalOptionsComboBox.Items.Clear();
             generalOptionsComboBox.Items.AddRange(OptionFields2Edit.Keys.ToArray());
             // With no keys the combo is disabled, since there is nothing to select.
             if (OptionFields2Edit.Keys.Any())

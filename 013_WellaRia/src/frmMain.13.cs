@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DalriNia;
 using WellaRia.Utils.DebugViewer;
 using System.Xml.Serialization;
-using Ci3fx;
 
 namespace WellaRia
 {

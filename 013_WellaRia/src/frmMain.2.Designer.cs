@@ -129,7 +129,7 @@ namespace WellaRia
                 bChar = false;
 
                 //check if CTRL key was pressed
-                bIsCtrlKeyDown = ((System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.LeftCtrl) || (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.RightCtrl))) ? true : false);
+                bIsCtrlKeyDown = ((Control.ModifierKeys & Keys.Control) == Keys.Control);
 
                 bChar = bIsCtrlKeyDown;
 
@@ -432,7 +432,7 @@ namespace WellaRia
                 bChar = false;
 
                 //check if CTRL key was pressed
-                bIsCtrlKeyDown = ((System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.LeftCtrl) || (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.RightCtrl))) ? true : false);
+                bIsCtrlKeyDown = ((Control.ModifierKeys & Keys.Control) == Keys.Control);
 
                 bChar = bIsCtrlKeyDown;
 

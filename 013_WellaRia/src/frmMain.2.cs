@@ -39,7 +39,7 @@ namespace WellaRia
                 FileConfig.cfg = new Cfg(0);
 
                 // General stuff
-                cfgTemp.val.General.eScannerType = ScannerTypes.CI3; 
+                cfgTemp.val.General.eScannerType = ScannerTypes.None; 
                 cfgTemp.val.General.MobileScanEnabled = true; 
                 cfgTemp.val.General.Upload_ChexEnabled = false;
                 // This marks the scanner type as loaded in the map section, in addition to setting
@@ -57,7 +57,7 @@ namespace WellaRia
 
                 // Device stuff
                 cfgTemp.val.Device.bAutoFeed = false;
-                cfgTemp.val.Device.eDocEndPos = DocEndPosTypes.Preset;
+                cfgTemp.val.Device.eDocEndPos = DocEndPosTypes.Output;
 
                 // DB_CheckInput stuff
                 cfgTemp.val.DB_CheckInput.SubsCode = -1;
@@ -68,13 +68,13 @@ namespace WellaRia
                 //****************************************
                 // Printer
                 //****************************************
-                cfgTemp.val.Printer.eEnable = PrinterEnTypes.Check;
+                cfgTemp.val.Printer.eEnable = PrinterEnTypes.off;
                 cfgTemp.val.Printer.bEnableSmart = false;
 
                 //****************************************
                 // Micr
                 //****************************************
-                cfgTemp.val.Micr.eFont = MicrFontTypes.American;
+                cfgTemp.val.Micr.eFont = MicrFontTypes.E13B;
                 cfgTemp.val.Micr.bSaveSamples = false;
 
                 // Scan stuff - General:
@@ -83,16 +83,16 @@ namespace WellaRia
                 // working directory.
                 cfgTemp.val.Scan.strPath = ".";
                 // Scan stuff - Images specific:
-                cfgTemp.val.Scan.Imgs.F1.eFormat = ImageFormat.Tif;
+                cfgTemp.val.Scan.Imgs.F1.eFormat = ImageFormat.tiff;
                 cfgTemp.val.Scan.Imgs.F1.ePaging = ImagePaging.Single;
                 cfgTemp.val.Scan.Imgs.F1.iResolution = 200;
-                cfgTemp.val.Scan.Imgs.F2.eFormat = ImageFormat.Bmp;
+                cfgTemp.val.Scan.Imgs.F2.eFormat = ImageFormat.bmp;
                 cfgTemp.val.Scan.Imgs.F2.ePaging = ImagePaging.Single;
                 cfgTemp.val.Scan.Imgs.F2.iResolution = 200;
-                cfgTemp.val.Scan.Imgs.R1.eFormat = ImageFormat.Tif;
+                cfgTemp.val.Scan.Imgs.R1.eFormat = ImageFormat.tiff;
                 cfgTemp.val.Scan.Imgs.R1.ePaging = ImagePaging.Single;
                 cfgTemp.val.Scan.Imgs.R1.iResolution = 200;
-                cfgTemp.val.Scan.Imgs.R2.eFormat = ImageFormat.Bmp;
+                cfgTemp.val.Scan.Imgs.R2.eFormat = ImageFormat.bmp;
                 cfgTemp.val.Scan.Imgs.R2.ePaging = ImagePaging.Single;
                 cfgTemp.val.Scan.Imgs.R2.iResolution = 200;
 
@@ -101,33 +101,33 @@ namespace WellaRia
                 cfgTemp.val.Archive.strPath = ".\\Archive\\";
                 // Archive stuff - SubDirs specific:
                 cfgTemp.val.Archive.SubDirs.bEnable = false;
-                cfgTemp.val.Archive.SubDirs.eNameType = ArchSubDirNameTypes.strDateTime;
+                cfgTemp.val.Archive.SubDirs.eNameType = ArchSubDirNameTypes.ByDate;
                 // Archive stuff - Images specific:
                 cfgTemp.val.Archive.Imgs.F1.bEnable = true;
-                cfgTemp.val.Archive.Imgs.F1.eNameType = ArchImageNameTypes.Default;
+                cfgTemp.val.Archive.Imgs.F1.eNameType = ArchImageNameTypes.Fixed;
                 cfgTemp.val.Archive.Imgs.F1.strName = "Fimg1";
                 cfgTemp.val.Archive.Imgs.F2.bEnable = true;
-                cfgTemp.val.Archive.Imgs.F2.eNameType = ArchImageNameTypes.Default;
+                cfgTemp.val.Archive.Imgs.F2.eNameType = ArchImageNameTypes.Fixed;
                 cfgTemp.val.Archive.Imgs.F2.strName = "Fimg2";
                 cfgTemp.val.Archive.Imgs.R1.bEnable = true;
-                cfgTemp.val.Archive.Imgs.R1.eNameType = ArchImageNameTypes.Default;
+                cfgTemp.val.Archive.Imgs.R1.eNameType = ArchImageNameTypes.Fixed;
                 cfgTemp.val.Archive.Imgs.R1.strName = "Rimg1";
                 cfgTemp.val.Archive.Imgs.R2.bEnable = true;
-                cfgTemp.val.Archive.Imgs.R2.eNameType = ArchImageNameTypes.Default;
+                cfgTemp.val.Archive.Imgs.R2.eNameType = ArchImageNameTypes.Fixed;
                 cfgTemp.val.Archive.Imgs.R2.strName = "Rimg2";
                 cfgTemp.val.Archive.Imgs.M.bEnable = true;
-                cfgTemp.val.Archive.Imgs.M.eNameType = ArchImageNameTypes.Default;
+                cfgTemp.val.Archive.Imgs.M.eNameType = ArchImageNameTypes.Fixed;
                 cfgTemp.val.Archive.Imgs.M.strName = "Mimg";
 
                 // KbdPrgs stuff
                 cfgTemp.val.KbdPrgs = new System.Collections.ArrayList();
                 tKbdPrg.strID = "1";
-                tKbdPrg.eWndType = KbdPrgWinAppearTypes.Focus;
-                tKbdPrg.ePrintType = KbdPrgPrintTypes.Line;
+                tKbdPrg.eWndType = KbdPrgWinAppearTypes.On;
+                tKbdPrg.ePrintType = KbdPrgPrintTypes.On_String;
                 tKbdPrg.strPrintLine = "Abcd1234";
                 tKbdPrg.bImgF = true;
                 tKbdPrg.bImgR = true;
-                tKbdPrg.eDocCheck = DocCheckEnTypes.AllMandatory;
+                tKbdPrg.eDocCheck = DocCheckEnTypes.ON_BOI;
                 tKbdPrg.iKbdSpeed = 5;
 
                 // The keyboard template is stored verbatim. The backslash-escaped quotes become
@@ -139,7 +139,7 @@ namespace WellaRia
                 cfgTemp.val.KbdPrgs.Add(tKbdPrg);
 
                 // IOFiles stuff - General:
-                cfgTemp.val.IOFiles.eVisualMode = IOFiles_VisualMode.Table;
+                cfgTemp.val.IOFiles.eVisualMode = IOFiles_VisualMode.GUI_ON;
                 // This archive path has no trailing separator, while Archive.strPath above ends
                 // with one.
                 cfgTemp.val.IOFiles.strArchivePath = ".\\Archive";
@@ -156,14 +156,14 @@ namespace WellaRia
                 // present but have bEnable set to false.
                 tIOFiles_INFile.bEnable = true;
                 tIOFiles_INFile.strPath = ".\\CI3DF\\IN_Files";
-                tIOFiles_INFile.eOprMode = IOFiles_INFile_OprMode.Auto;
-                tIOFiles_INFile.eFileType = IOFiles_FileType.Txt;
+                tIOFiles_INFile.eOprMode = IOFiles_INFile_OprMode.Listen;
+                tIOFiles_INFile.eFileType = IOFiles_FileType.TXT;
                 tIOFiles_INFile.bFileDeleteAtEnd = false;
-                tIOFiles_INFile.eParsingMode = IOFiles_ParsingMode.Separator;
+                tIOFiles_INFile.eParsingMode = IOFiles_ParsingMode.ByCol;
                 // The number of header lines differs from file to file: 2 here, 0 and 1 in the
                 // others.
                 tIOFiles_INFile.iHeaderNofLines = 2;
-                tIOFiles_INFile.eParsingDir = IOFiles_ParsingDir.Vertical;
+                tIOFiles_INFile.eParsingDir = IOFiles_ParsingDir.L2R;
                 // Each input file uses its own date pattern: dd/MM/yyyy here, MM/dd/yy and
                 // MM/dd/yyyy in the others.
                 tIOFiles_INFile.strDateFormat = "dd/MM/yyyy";
@@ -199,12 +199,12 @@ namespace WellaRia
                 tIOFiles_INFile.strName = "INFile_2";
                 tIOFiles_INFile.bEnable = false;
                 tIOFiles_INFile.strPath = ".\\CI3DF\\IN_Files2";
-                tIOFiles_INFile.eOprMode = IOFiles_INFile_OprMode.Manual;
-                tIOFiles_INFile.eFileType = IOFiles_FileType.Xml;
+                tIOFiles_INFile.eOprMode = IOFiles_INFile_OprMode.ByCmd;
+                tIOFiles_INFile.eFileType = IOFiles_FileType.XLS;
                 tIOFiles_INFile.bFileDeleteAtEnd = true;
-                tIOFiles_INFile.eParsingMode = IOFiles_ParsingMode.StartPos;
+                tIOFiles_INFile.eParsingMode = IOFiles_ParsingMode.ByPos;
                 tIOFiles_INFile.iHeaderNofLines = 0;
-                tIOFiles_INFile.eParsingDir = IOFiles_ParsingDir.Horizontal;
+                tIOFiles_INFile.eParsingDir = IOFiles_ParsingDir.R2L;
                 tIOFiles_INFile.strDateFormat = "MM/dd/yy";
                 tIOFiles_INFile.bSumDotEn = false;
                 // Cheque fields:
@@ -234,12 +234,12 @@ namespace WellaRia
                 tIOFiles_INFile.strName = "INFile_3";
                 tIOFiles_INFile.bEnable = false;
                 tIOFiles_INFile.strPath = ".\\CI3DF\\IN_Files3";
-                tIOFiles_INFile.eOprMode = IOFiles_INFile_OprMode.Auto;
-                tIOFiles_INFile.eFileType = IOFiles_FileType.Json;
+                tIOFiles_INFile.eOprMode = IOFiles_INFile_OprMode.Listen;
+                tIOFiles_INFile.eFileType = IOFiles_FileType.PDF;
                 tIOFiles_INFile.bFileDeleteAtEnd = true;
-                tIOFiles_INFile.eParsingMode = IOFiles_ParsingMode.StartPos;
+                tIOFiles_INFile.eParsingMode = IOFiles_ParsingMode.ByPos;
                 tIOFiles_INFile.iHeaderNofLines = 1;
-                tIOFiles_INFile.eParsingDir = IOFiles_ParsingDir.Vertical;
+                tIOFiles_INFile.eParsingDir = IOFiles_ParsingDir.L2R;
                 tIOFiles_INFile.strDateFormat = "MM/dd/yyyy";
                 tIOFiles_INFile.bSumDotEn = true;
                 // Cheque fields:

@@ -17,7 +17,7 @@ namespace WellaRia
 		/// <summary>
 		/// Collects every field on screen into the configuration, makes it the global configuration
 		/// and writes it to the XML file. Returns the status from FileConfig.XML_eSave, or
-		/// E_SAVE_XML_FILE if anything throws along the way.
+		/// Err_File_SaveError if anything throws along the way.
 		/// </summary>
 		private FileConfig.XMLFileStatus XML_eSave()
 		{
@@ -34,10 +34,10 @@ namespace WellaRia
 				DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, "frmMain", "XML_eSave", tmp_string);
 
 				FileConfig.Cfg sConfigVars2Save = new FileConfig.Cfg(0);
-				FileConfig.XMLFileStatus _eStatus = FileConfig.XMLFileStatus.PARAMETER_VALIDITY_OK;
+				FileConfig.XMLFileStatus _eStatus = FileConfig.XMLFileStatus.OK;
 
 				#region Get values from GUI
-				_eStatus = FileConfig.XMLFileStatus.PARAMETER_VALIDITY_OK;
+				_eStatus = FileConfig.XMLFileStatus.OK;
 				// Starts from the current global configuration, so members this method never
 				// touches keep their loaded values in the saved file.
 				sConfigVars2Save = FileConfig.cfg;
@@ -55,10 +55,10 @@ namespace WellaRia
 				// Other fields
 				_tmpComboboxVal = new object();
 				// Cmb_bGetVal returns false when no usable item is selected. Each such read then
-				// falls back to a fixed default (SCANTYPE_NONE here, e13B, eNullign, NONE or 100
+				// falls back to a fixed default (None here, E13B, Blank, None or 100
 				// below).
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.DeviceType, ref _tmpComboboxVal);
-				sConfigVars2Save.val.General.eScannerType	= _tmpComboboxLogic ? (FileConfig.ScannerTypes)_tmpComboboxVal : FileConfig.ScannerTypes.SCANTYPE_NONE;
+				sConfigVars2Save.val.General.eScannerType	= _tmpComboboxLogic ? (FileConfig.ScannerTypes)_tmpComboboxVal : FileConfig.ScannerTypes.None;
 				sConfigVars2Save.val.General.MobileScanEnabled = mobileCheckBox.Checked;
 				sConfigVars2Save.val.General.Upload_ChexEnabled = uploadToChexCheckBox.Checked;
 				sConfigVars2Save.val.General.FetchFromChex = downloadImgFromChexCheckBox.Checked;
@@ -70,14 +70,14 @@ namespace WellaRia
 				sConfigVars2Save.val.DoubleFeed.bEnable = cbxDoubleFeedEn.Checked;
 				sConfigVars2Save.val.DoubleFeed.iPower = ((int)nudDF_Power.Value);
 				sConfigVars2Save.val.Printer.bEnableSmart = smartJetCheckBox.Checked;
-				sConfigVars2Save.val.Printer.eEnable = smartJetCheckBox.Checked ? FileConfig.PrinterEnTypes.SMART_JET
-					: FileConfig.PrinterEnTypes.NONE;
+				sConfigVars2Save.val.Printer.eEnable = smartJetCheckBox.Checked ? FileConfig.PrinterEnTypes.on_lines_4
+					: FileConfig.PrinterEnTypes.off;
 				{
 					sDB_CheckInput2Edit.Enable = enableBdCheckBox.Checked ? 1 : 0;
 					if (enableBdCheckBox.Checked)
 					{
 						// int.Parse throws on an empty or non-numeric code. The outer catch then
-						// returns E_SAVE_XML_FILE before the global configuration is reassigned or
+						// returns Err_File_SaveError before the global configuration is reassigned or
 						// the file is written.
 						sDB_CheckInput2Edit.SubsCode = int.Parse(SubsCodeText.Text);
 						sDB_CheckInput2Edit.PrmtCode = int.Parse(PrmtCodeText.Text);
@@ -100,24 +100,24 @@ namespace WellaRia
 
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.MicrFontType, ref _tmpComboboxVal);
-				sConfigVars2Save.val.Micr.eFont				= _tmpComboboxLogic ? (FileConfig.MicrFontTypes)_tmpComboboxVal : FileConfig.MicrFontTypes.e13B;
+				sConfigVars2Save.val.Micr.eFont				= _tmpComboboxLogic ? (FileConfig.MicrFontTypes)_tmpComboboxVal : FileConfig.MicrFontTypes.E13B;
 
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.DateFieldInitType, ref _tmpComboboxVal);
-				sConfigVars2Save.val.gui.eDateFieldInitTyp	= _tmpComboboxLogic ? (FileConfig.GUIDateFieldInitTypes)_tmpComboboxVal : FileConfig.GUIDateFieldInitTypes.eNullign;
+				sConfigVars2Save.val.gui.eDateFieldInitTyp	= _tmpComboboxLogic ? (FileConfig.GUIDateFieldInitTypes)_tmpComboboxVal : FileConfig.GUIDateFieldInitTypes.Blank;
 
 				sConfigVars2Save.val.Scan.strPath	= tmpFilespathTextBox.Text;
-				// Only index 0 maps to MsAccess. Any other index, including -1 when nothing is
-				// selected, maps to the SQL service target.
+				// Only index 0 maps to the file target (DalriNia's TextFile). Any other index,
+				// including -1 when nothing is selected, keeps the target type of the loaded file.
 				sConfigVars2Save.val.Data.eTargetType	= cmbDbType.SelectedIndex == 0
-					? FileConfig.DataTargetTypes.eTargetType_MsAccess
-					: FileConfig.DataTargetTypes.eTargetType_MsSqlService;
+					? FileConfig.DataTargetTypes.TextFile
+					: sConfigVars2Save.val.Data.eTargetType;
 				sConfigVars2Save.val.Data.strTargetPath	= dbPathTextBox.Text;
 				sConfigVars2Save.val.Data.bEnable		= enableCheckBox.Checked;
 
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.ScanFileType_Fimg, ref _tmpComboboxVal);
-				sConfigVars2Save.val.Scan.Imgs.F1.eFormat	= _tmpComboboxLogic ? (FileConfig.ImageFormat)_tmpComboboxVal : FileConfig.ImageFormat.NONE;
+				sConfigVars2Save.val.Scan.Imgs.F1.eFormat	= _tmpComboboxLogic ? (FileConfig.ImageFormat)_tmpComboboxVal : FileConfig.ImageFormat.None;
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.ScanResolution_Fimg, ref _tmpComboboxVal);
 				// The cast unboxes, so the combo value must be a boxed int. Any other type throws
@@ -125,22 +125,21 @@ namespace WellaRia
 				sConfigVars2Save.val.Scan.Imgs.F1.iResolution= _tmpComboboxLogic ? (int)_tmpComboboxVal : 100;
 
 				#region Set default values for no combobox
-				// The checkbox chooses only between MERGE and NONE. SPLIT_TIFF_TYPE, which the
+				// The checkbox chooses only between Multi and Single. Single_and_Multi, which the
 				// archive checks below also accept, is never produced from the screen.
 				sConfigVars2Save.val.Scan.Imgs.F1.ePaging= (cbxScanAddToMimg_Fimg.Checked
-					? FileConfig.ImagePaging.MERGE_TIFF_TYPE
-					: FileConfig.ImagePaging.NONE);
+					? FileConfig.ImagePaging.Multi
+					: FileConfig.ImagePaging.Single);
 				sConfigVars2Save.val.Scan.Imgs.F1.bIQAEn = cbxScanIQAEn_Fimg.Checked ? true : false;
 				#endregion
 
-				// BMP, TIF and PDF get a threshold of 50. NONE and every other format get 5. The
+				// bmp and tiff get a threshold of 50. None and every other format get 5. The
 				// same table is repeated for F2, R1 and R2.
 				switch (sConfigVars2Save.val.Scan.Imgs.F1.eFormat)
 				{
-					case FileConfig.ImageFormat.NONE: sConfigVars2Save.val.Scan.Imgs.F1.iThr = 5; break;
-					case FileConfig.ImageFormat.BMP:
-					case FileConfig.ImageFormat.TIF:
-					case FileConfig.ImageFormat.PDF:
+					case FileConfig.ImageFormat.None: sConfigVars2Save.val.Scan.Imgs.F1.iThr = 5; break;
+					case FileConfig.ImageFormat.bmp:
+					case FileConfig.ImageFormat.tiff:
 						sConfigVars2Save.val.Scan.Imgs.F1.iThr = 50;
 						break;
 					default: sConfigVars2Save.val.Scan.Imgs.F1.iThr = 5; break;
@@ -148,24 +147,23 @@ namespace WellaRia
 
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.ScanFileType_Fimg2, ref _tmpComboboxVal);
-				sConfigVars2Save.val.Scan.Imgs.F2.eFormat = _tmpComboboxLogic ? (FileConfig.ImageFormat)_tmpComboboxVal : FileConfig.ImageFormat.NONE;
+				sConfigVars2Save.val.Scan.Imgs.F2.eFormat = _tmpComboboxLogic ? (FileConfig.ImageFormat)_tmpComboboxVal : FileConfig.ImageFormat.None;
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.ScanResolution_Fimg2, ref _tmpComboboxVal);
 				sConfigVars2Save.val.Scan.Imgs.F2.iResolution = _tmpComboboxLogic ? (int)_tmpComboboxVal : 100;
 
 				#region Set default values for no combobox
 				sConfigVars2Save.val.Scan.Imgs.F2.ePaging = (cbxScanAddToMimg_Fimg2.Checked
-					? FileConfig.ImagePaging.MERGE_TIFF_TYPE
-					: FileConfig.ImagePaging.NONE);
+					? FileConfig.ImagePaging.Multi
+					: FileConfig.ImagePaging.Single);
 				sConfigVars2Save.val.Scan.Imgs.F2.bIQAEn = cbxScanIQAEn_Fimg2.Checked ? true : false;
 				#endregion
 
 				switch (sConfigVars2Save.val.Scan.Imgs.F2.eFormat)
 				{
-					case FileConfig.ImageFormat.NONE: sConfigVars2Save.val.Scan.Imgs.F2.iThr = 5; break;
-					case FileConfig.ImageFormat.BMP:
-					case FileConfig.ImageFormat.TIF:
-					case FileConfig.ImageFormat.PDF:
+					case FileConfig.ImageFormat.None: sConfigVars2Save.val.Scan.Imgs.F2.iThr = 5; break;
+					case FileConfig.ImageFormat.bmp:
+					case FileConfig.ImageFormat.tiff:
 						sConfigVars2Save.val.Scan.Imgs.F2.iThr = 50;
 						break;
 					default: sConfigVars2Save.val.Scan.Imgs.F2.iThr = 5; break;
@@ -173,24 +171,23 @@ namespace WellaRia
 
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.ScanFileType_Rimg, ref _tmpComboboxVal);
-				sConfigVars2Save.val.Scan.Imgs.R1.eFormat = _tmpComboboxLogic ? (FileConfig.ImageFormat)_tmpComboboxVal : FileConfig.ImageFormat.NONE;
+				sConfigVars2Save.val.Scan.Imgs.R1.eFormat = _tmpComboboxLogic ? (FileConfig.ImageFormat)_tmpComboboxVal : FileConfig.ImageFormat.None;
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.ScanResolution_Rimg, ref _tmpComboboxVal);
 				sConfigVars2Save.val.Scan.Imgs.R1.iResolution = _tmpComboboxLogic ? (int)_tmpComboboxVal : 100;
 
 				#region Set default values for no combobox
 				sConfigVars2Save.val.Scan.Imgs.R1.ePaging = (cbxScanAddToMimg_Rimg.Checked
-					? FileConfig.ImagePaging.MERGE_TIFF_TYPE
-					: FileConfig.ImagePaging.NONE);
+					? FileConfig.ImagePaging.Multi
+					: FileConfig.ImagePaging.Single);
 				sConfigVars2Save.val.Scan.Imgs.R1.bIQAEn = cbxScanIQAEn_Rimg.Checked ? true : false;
 				#endregion
 
 				switch (sConfigVars2Save.val.Scan.Imgs.R1.eFormat)
 				{
-					case FileConfig.ImageFormat.NONE: sConfigVars2Save.val.Scan.Imgs.R1.iThr = 5; break;
-					case FileConfig.ImageFormat.BMP:
-					case FileConfig.ImageFormat.TIF:
-					case FileConfig.ImageFormat.PDF:
+					case FileConfig.ImageFormat.None: sConfigVars2Save.val.Scan.Imgs.R1.iThr = 5; break;
+					case FileConfig.ImageFormat.bmp:
+					case FileConfig.ImageFormat.tiff:
 						sConfigVars2Save.val.Scan.Imgs.R1.iThr = 50;
 						break;
 					default:
@@ -200,24 +197,23 @@ namespace WellaRia
 
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.ScanFileType_Rimg2, ref _tmpComboboxVal);
-				sConfigVars2Save.val.Scan.Imgs.R2.eFormat = _tmpComboboxLogic ? (FileConfig.ImageFormat)_tmpComboboxVal : FileConfig.ImageFormat.NONE;
+				sConfigVars2Save.val.Scan.Imgs.R2.eFormat = _tmpComboboxLogic ? (FileConfig.ImageFormat)_tmpComboboxVal : FileConfig.ImageFormat.None;
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.ScanResolution_Rimg2, ref _tmpComboboxVal);
 				sConfigVars2Save.val.Scan.Imgs.R2.iResolution = _tmpComboboxLogic ? (int)_tmpComboboxVal : 100;
 
 				#region Set default values for no combobox
 				sConfigVars2Save.val.Scan.Imgs.R2.ePaging = (cbxScanAddToMimg_Rimg2.Checked
-					? FileConfig.ImagePaging.MERGE_TIFF_TYPE
-					: FileConfig.ImagePaging.NONE);
+					? FileConfig.ImagePaging.Multi
+					: FileConfig.ImagePaging.Single);
 				sConfigVars2Save.val.Scan.Imgs.R2.bIQAEn = cbxScanIQAEn_Rimg2.Checked ? true : false;
 				#endregion
 
 				switch (sConfigVars2Save.val.Scan.Imgs.R2.eFormat)
 				{
-					case FileConfig.ImageFormat.NONE: sConfigVars2Save.val.Scan.Imgs.R2.iThr = 5; break;
-					case FileConfig.ImageFormat.BMP:
-					case FileConfig.ImageFormat.TIF:
-					case FileConfig.ImageFormat.PDF:
+					case FileConfig.ImageFormat.None: sConfigVars2Save.val.Scan.Imgs.R2.iThr = 5; break;
+					case FileConfig.ImageFormat.bmp:
+					case FileConfig.ImageFormat.tiff:
 						sConfigVars2Save.val.Scan.Imgs.R2.iThr = 50;
 						break;
 					default:
@@ -241,23 +237,23 @@ namespace WellaRia
 				
 				// Archiving of each image follows only whether that image has a scan format. No
 				// separate screen choice is read for it.
-				_logicF1 = sConfigVars2Save.val.Scan.Imgs.F1.eFormat != FileConfig.ImageFormat.NONE ? true : false;
-				_logicF2 = sConfigVars2Save.val.Scan.Imgs.F2.eFormat != FileConfig.ImageFormat.NONE ? true : false;
-				_logicR1 = sConfigVars2Save.val.Scan.Imgs.R1.eFormat != FileConfig.ImageFormat.NONE ? true : false;
-				_logicR2 = sConfigVars2Save.val.Scan.Imgs.R2.eFormat != FileConfig.ImageFormat.NONE ? true : false;
+				_logicF1 = sConfigVars2Save.val.Scan.Imgs.F1.eFormat != FileConfig.ImageFormat.None ? true : false;
+				_logicF2 = sConfigVars2Save.val.Scan.Imgs.F2.eFormat != FileConfig.ImageFormat.None ? true : false;
+				_logicR1 = sConfigVars2Save.val.Scan.Imgs.R1.eFormat != FileConfig.ImageFormat.None ? true : false;
+				_logicR2 = sConfigVars2Save.val.Scan.Imgs.R2.eFormat != FileConfig.ImageFormat.None ? true : false;
 				
-				_logicF1m = (FileConfig.ImagePaging.SPLIT_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.F1.ePaging)
-					|| (FileConfig.ImagePaging.MERGE_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.F1.ePaging);
-				_logicF2m = (FileConfig.ImagePaging.SPLIT_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.F2.ePaging)
-					|| (FileConfig.ImagePaging.MERGE_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.F2.ePaging);
-				_logicR1m = (FileConfig.ImagePaging.SPLIT_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.R1.ePaging)
-					|| (FileConfig.ImagePaging.MERGE_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.R1.ePaging);
-				_logicR2m = (FileConfig.ImagePaging.SPLIT_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.R2.ePaging)
-					|| (FileConfig.ImagePaging.MERGE_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.R2.ePaging);
+				_logicF1m = (FileConfig.ImagePaging.Single_and_Multi == sConfigVars2Save.val.Scan.Imgs.F1.ePaging)
+					|| (FileConfig.ImagePaging.Multi == sConfigVars2Save.val.Scan.Imgs.F1.ePaging);
+				_logicF2m = (FileConfig.ImagePaging.Single_and_Multi == sConfigVars2Save.val.Scan.Imgs.F2.ePaging)
+					|| (FileConfig.ImagePaging.Multi == sConfigVars2Save.val.Scan.Imgs.F2.ePaging);
+				_logicR1m = (FileConfig.ImagePaging.Single_and_Multi == sConfigVars2Save.val.Scan.Imgs.R1.ePaging)
+					|| (FileConfig.ImagePaging.Multi == sConfigVars2Save.val.Scan.Imgs.R1.ePaging);
+				_logicR2m = (FileConfig.ImagePaging.Single_and_Multi == sConfigVars2Save.val.Scan.Imgs.R2.ePaging)
+					|| (FileConfig.ImagePaging.Multi == sConfigVars2Save.val.Scan.Imgs.R2.ePaging);
 
 				// The merged image M is archived when at least one image both has a format and is
 				// paged. Example: F1 as TIF with the merge box ticked turns M on. F2 with the box
-				// ticked but format NONE does not count.
+				// ticked but format None does not count.
 				_logicM =   ((_logicF1 & _logicF1m) || (_logicF2 & _logicF2m) || (_logicR1 & _logicR1m) || (_logicR2 & _logicR2m)) ? true : false;
 
 
@@ -284,7 +280,7 @@ namespace WellaRia
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.ArchiveFileNameType, ref _tmpComboboxVal);
 				// One name type is read and copied to all five images, so F2, R1, R2 and M always
 				// match F1.
-				sConfigVars2Save.val.Archive.Imgs.F1.eNameType = _tmpComboboxLogic ? (FileConfig.ArchImageNameTypes)_tmpComboboxVal : FileConfig.ArchImageNameTypes.eSingleIDBImg;
+				sConfigVars2Save.val.Archive.Imgs.F1.eNameType = _tmpComboboxLogic ? (FileConfig.ArchImageNameTypes)_tmpComboboxVal : FileConfig.ArchImageNameTypes.Fixed;
 				sConfigVars2Save.val.Archive.Imgs.F2.eNameType = sConfigVars2Save.val.Archive.Imgs.F1.eNameType;
 				sConfigVars2Save.val.Archive.Imgs.R1.eNameType = sConfigVars2Save.val.Archive.Imgs.F1.eNameType;
 				sConfigVars2Save.val.Archive.Imgs.R2.eNameType = sConfigVars2Save.val.Archive.Imgs.F1.eNameType;
@@ -295,7 +291,7 @@ namespace WellaRia
 				if (_tmpComboboxLogic)
 				{
 					_tmpIntVal = 0;
-					FileConfig.ArchSubDirNameTypes _eArchSubDirNameTypes_tmp = FileConfig.ArchSubDirNameTypes.eNoNullignFromClaim;
+					FileConfig.ArchSubDirNameTypes _eArchSubDirNameTypes_tmp = FileConfig.ArchSubDirNameTypes.ByDate;
 					// Unboxing to the enum throws if the combo value has a different type. The
 					// catch marks this with -1, and sub-directories are then turned off instead of
 					// the save failing.
@@ -310,13 +306,13 @@ namespace WellaRia
 					else
 					{
 						sConfigVars2Save.val.Archive.SubDirs.bEnable = false;
-						sConfigVars2Save.val.Archive.SubDirs.eNameType = FileConfig.ArchSubDirNameTypes.eNoNullignFromClaim;
+						sConfigVars2Save.val.Archive.SubDirs.eNameType = FileConfig.ArchSubDirNameTypes.ByDate;
 					}
 				}
 				else
 				{
 					sConfigVars2Save.val.Archive.SubDirs.bEnable = false;
-					sConfigVars2Save.val.Archive.SubDirs.eNameType = FileConfig.ArchSubDirNameTypes.eNoNullignFromClaim;
+					sConfigVars2Save.val.Archive.SubDirs.eNameType = FileConfig.ArchSubDirNameTypes.ByDate;
 				}
 
 
@@ -363,19 +359,19 @@ namespace WellaRia
 				// ArchiveEx uses the same per-image rules as Archive, both based on the scan
 				// settings. Only its path, enable flag, name type and sub-directory type come from
 				// its own controls.
-				_logicF1_Ex = sConfigVars2Save.val.Scan.Imgs.F1.eFormat != FileConfig.ImageFormat.NONE ? true : false;
-				_logicF2_Ex = sConfigVars2Save.val.Scan.Imgs.F2.eFormat != FileConfig.ImageFormat.NONE ? true : false;
-				_logicR1_Ex = sConfigVars2Save.val.Scan.Imgs.R1.eFormat != FileConfig.ImageFormat.NONE ? true : false;
-				_logicR2_Ex = sConfigVars2Save.val.Scan.Imgs.R2.eFormat != FileConfig.ImageFormat.NONE ? true : false;
+				_logicF1_Ex = sConfigVars2Save.val.Scan.Imgs.F1.eFormat != FileConfig.ImageFormat.None ? true : false;
+				_logicF2_Ex = sConfigVars2Save.val.Scan.Imgs.F2.eFormat != FileConfig.ImageFormat.None ? true : false;
+				_logicR1_Ex = sConfigVars2Save.val.Scan.Imgs.R1.eFormat != FileConfig.ImageFormat.None ? true : false;
+				_logicR2_Ex = sConfigVars2Save.val.Scan.Imgs.R2.eFormat != FileConfig.ImageFormat.None ? true : false;
 
-				_logicF1m_Ex = (FileConfig.ImagePaging.SPLIT_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.F1.ePaging)
-					|| (FileConfig.ImagePaging.MERGE_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.F1.ePaging);
-				_logicF2m_Ex = (FileConfig.ImagePaging.SPLIT_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.F2.ePaging)
-					|| (FileConfig.ImagePaging.MERGE_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.F2.ePaging);
-				_logicR1m_Ex = (FileConfig.ImagePaging.SPLIT_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.R1.ePaging)
-					|| (FileConfig.ImagePaging.MERGE_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.R1.ePaging);
-				_logicR2m_Ex = (FileConfig.ImagePaging.SPLIT_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.R2.ePaging)
-					|| (FileConfig.ImagePaging.MERGE_TIFF_TYPE == sConfigVars2Save.val.Scan.Imgs.R2.ePaging);
+				_logicF1m_Ex = (FileConfig.ImagePaging.Single_and_Multi == sConfigVars2Save.val.Scan.Imgs.F1.ePaging)
+					|| (FileConfig.ImagePaging.Multi == sConfigVars2Save.val.Scan.Imgs.F1.ePaging);
+				_logicF2m_Ex = (FileConfig.ImagePaging.Single_and_Multi == sConfigVars2Save.val.Scan.Imgs.F2.ePaging)
+					|| (FileConfig.ImagePaging.Multi == sConfigVars2Save.val.Scan.Imgs.F2.ePaging);
+				_logicR1m_Ex = (FileConfig.ImagePaging.Single_and_Multi == sConfigVars2Save.val.Scan.Imgs.R1.ePaging)
+					|| (FileConfig.ImagePaging.Multi == sConfigVars2Save.val.Scan.Imgs.R1.ePaging);
+				_logicR2m_Ex = (FileConfig.ImagePaging.Single_and_Multi == sConfigVars2Save.val.Scan.Imgs.R2.ePaging)
+					|| (FileConfig.ImagePaging.Multi == sConfigVars2Save.val.Scan.Imgs.R2.ePaging);
 
 				_logicM_Ex = ((_logicF1_Ex & _logicF1m_Ex) || (_logicF2_Ex & _logicF2m_Ex) || (_logicR1_Ex & _logicR1m_Ex) || (_logicR2_Ex & _logicR2m_Ex)) ? true : false;
 
@@ -398,7 +394,7 @@ namespace WellaRia
 
 				_tmpComboboxVal = new object();
 				_tmpComboboxLogic = Cmb_bGetVal(FormComboboxTypes.ArchiveExFileNameType, ref _tmpComboboxVal);
-				sConfigVars2Save.val.ArchiveEx.Imgs.F1.eNameType = _tmpComboboxLogic ? (FileConfig.ArchImageNameTypes)_tmpComboboxVal : FileConfig.ArchImageNameTypes.eSingleIDBImg;
+				sConfigVars2Save.val.ArchiveEx.Imgs.F1.eNameType = _tmpComboboxLogic ? (FileConfig.ArchImageNameTypes)_tmpComboboxVal : FileConfig.ArchImageNameTypes.Fixed;
 				sConfigVars2Save.val.ArchiveEx.Imgs.F2.eNameType = sConfigVars2Save.val.ArchiveEx.Imgs.F1.eNameType;
 				sConfigVars2Save.val.ArchiveEx.Imgs.R1.eNameType = sConfigVars2Save.val.ArchiveEx.Imgs.F1.eNameType;
 				sConfigVars2Save.val.ArchiveEx.Imgs.R2.eNameType = sConfigVars2Save.val.ArchiveEx.Imgs.F1.eNameType;
@@ -409,7 +405,7 @@ namespace WellaRia
 				if (_tmpComboboxLogic)
 				{
 					_tmpIntVal = 0;
-					FileConfig.ArchSubDirNameTypes _eArchSubDirNameTypes_tmp = FileConfig.ArchSubDirNameTypes.eNoNullignFromClaim;
+					FileConfig.ArchSubDirNameTypes _eArchSubDirNameTypes_tmp = FileConfig.ArchSubDirNameTypes.ByDate;
 					// Same guarded unboxing as for Archive. A type mismatch turns ArchiveEx
 					// sub-directories off.
 					try { _eArchSubDirNameTypes_tmp = (FileConfig.ArchSubDirNameTypes)_tmpComboboxVal; }
@@ -423,13 +419,13 @@ namespace WellaRia
 					else
 					{
 						sConfigVars2Save.val.ArchiveEx.SubDirs.bEnable = false;
-						sConfigVars2Save.val.ArchiveEx.SubDirs.eNameType = FileConfig.ArchSubDirNameTypes.eNoNullignFromClaim;
+						sConfigVars2Save.val.ArchiveEx.SubDirs.eNameType = FileConfig.ArchSubDirNameTypes.ByDate;
 					}
 				}
 				else
 				{
 					sConfigVars2Save.val.ArchiveEx.SubDirs.bEnable = false;
-					sConfigVars2Save.val.ArchiveEx.SubDirs.eNameType = FileConfig.ArchSubDirNameTypes.eNoNullignFromClaim;
+					sConfigVars2Save.val.ArchiveEx.SubDirs.eNameType = FileConfig.ArchSubDirNameTypes.ByDate;
 				}
 
 
@@ -459,10 +455,10 @@ namespace WellaRia
 			catch (Exception _ex)
 			{
 				// Every failure in gathering or saving is reported the same way: it is logged and
-				// returned as E_SAVE_XML_FILE.
+				// returned as Err_File_SaveError.
 				string _strErrMsg = "Fatal error..." + _ex.Message;
 				DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, "frmMain", "XML_eSave", _strErrMsg);
-				return FileConfig.XMLFileStatus.E_SAVE_XML_FILE;
+				return FileConfig.XMLFileStatus.Err_File_SaveError;
 			}
 		}
 

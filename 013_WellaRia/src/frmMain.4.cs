@@ -125,9 +125,9 @@ namespace WellaRia
                 {
                     this.tbxINFiles_FileName.Text = this.m_sINFileToEdit.sINFile.strName;
                     this.cbxINFiles_Enable.Checked = this.m_sINFileToEdit.sINFile.bEnable;
-                    // Any operating mode other than MENU counts as auto-run, so the check box
-                    // cannot tell apart several modes that are not MENU.
-                    this.cbxINFiles_AutoRunEn.Checked = (this.m_sINFileToEdit.sINFile.eOprMode == FileConfig.IOFiles_INFile_OprMode.MENU) ? false : true;
+                    // Any operating mode other than ByCmd counts as auto-run, so the check box
+                    // cannot tell apart several modes that are not ByCmd.
+                    this.cbxINFiles_AutoRunEn.Checked = (this.m_sINFileToEdit.sINFile.eOprMode == FileConfig.IOFiles_INFile_OprMode.ByCmd) ? false : true;
                     this.cbxINFiles_DelAtEnd.Checked = this.m_sINFileToEdit.sINFile.bFileDeleteAtEnd;
                     this.tbxINFiles_FilePath.Text = this.m_sINFileToEdit.sINFile.strPath;
 
@@ -257,15 +257,15 @@ namespace WellaRia
                 
                 switch (sKbdPrg.eWndType)
                 {
-                    case FileConfig.KbdPrgWinAppearTypes.HIDE:
+                    case FileConfig.KbdPrgWinAppearTypes.Off:
                         sRes += "\n  - ללא חלון.";
                         break;
 
-                    case FileConfig.KbdPrgWinAppearTypes.SHOW:
+                    case FileConfig.KbdPrgWinAppearTypes.On:
                         sRes += "\n  - עם חלון.";
                         break;
 
-                    case FileConfig.KbdPrgWinAppearTypes.ERROR_WND:
+                    case FileConfig.KbdPrgWinAppearTypes.On_Reject:
                         sRes += "\n  - חלון בשגיאה.";
                         break;
 
@@ -277,19 +277,19 @@ namespace WellaRia
 
                 switch (sKbdPrg.ePrintType)
                 {
-                    case FileConfig.KbdPrgPrintTypes.NO_PRINT:
+                    case FileConfig.KbdPrgPrintTypes.Off:
                         sRes += "\n  - ללא הדפסה.";
                         break;
 
-                    case FileConfig.KbdPrgPrintTypes.PRINT_FILE:
+                    case FileConfig.KbdPrgPrintTypes.On_File:
                         sRes += "\n  - הדפסת קובץ.";
                         break;
 
-                    case FileConfig.KbdPrgPrintTypes.PRINT_HARDCODED:
+                    case FileConfig.KbdPrgPrintTypes.On_String:
                         sRes += "\n  - הדפסת מחרוזת.";
                         break;
 
-                    case FileConfig.KbdPrgPrintTypes.PRINT_STREAM:
+                    case FileConfig.KbdPrgPrintTypes.On_Clipboard:
                         sRes += "\n  - הדפסה מהלוח.";
                         break;
 
@@ -299,11 +299,11 @@ namespace WellaRia
                 }
 
                 sRes += "\n  - שורת הדפסה ";
-                // The print line is used only by PRINT_FILE and PRINT_HARDCODED. For every other
+                // The print line is used only by On_File and On_String. For every other
                 // print type it is marked inactive but still shown. The & operator works here
                 // because both sides are plain bool checks.
-                if (sKbdPrg.ePrintType != FileConfig.KbdPrgPrintTypes.PRINT_FILE &
-                    sKbdPrg.ePrintType != FileConfig.KbdPrgPrintTypes.PRINT_HARDCODED)
+                if (sKbdPrg.ePrintType != FileConfig.KbdPrgPrintTypes.On_File &
+                    sKbdPrg.ePrintType != FileConfig.KbdPrgPrintTypes.On_String)
                 {
                     sRes += " (לא פעילה) ";
                 }
@@ -329,11 +329,11 @@ namespace WellaRia
 
                 switch (sKbdPrg.eDocCheck)
                 {
-                    case FileConfig.DocCheckEnTypes.DISABLE:
+                    case FileConfig.DocCheckEnTypes.OFF:
                         sRes += "\n  - ללא בדיקת שיק.";
                         break;
 
-                    case FileConfig.DocCheckEnTypes.ENABLE_BANK_ISRAEL:
+                    case FileConfig.DocCheckEnTypes.ON_BOI:
                         sRes += "\n  - בדיקת שיק פעילה - בנק ישראל.";
                         break;
                     
@@ -348,11 +348,11 @@ namespace WellaRia
 
                 switch (sKbdPrg.eDocEndPos)
                 {
-                    case FileConfig.DocEndPosTypes.TO_INBIN:
+                    case FileConfig.DocEndPosTypes.Feeder:
                         sRes += "\n  - מסמך יצא בסיום לתא הכניסה.";
                         break;
 
-                    case FileConfig.DocEndPosTypes.TO_OUTBIN:
+                    case FileConfig.DocEndPosTypes.Output:
                         sRes += "\n  - מסמך יצא בסיום לתא היציאה.";
                         break;
 
@@ -477,22 +477,22 @@ namespace WellaRia
                     // Show window by default
                     Object oRes = new Object();
                     Boolean bRes = this.Cmb_bGetVal(FormComboboxTypes.PrgWindow, ref oRes);
-                    // When the combo has no valid choice the defaults are SHOW, TO_OUTBIN,
-                    // NO_PRINT and DISABLE, so a program can be saved with these combos left
+                    // When the combo has no valid choice the defaults are On, Output,
+                    // Off and OFF, so a program can be saved with these combos left
                     // empty.
-                    this.m_sKbdPrgToEdit.sKbdPrg.eWndType = (bRes) ? (FileConfig.KbdPrgWinAppearTypes)oRes : FileConfig.KbdPrgWinAppearTypes.SHOW;
+                    this.m_sKbdPrgToEdit.sKbdPrg.eWndType = (bRes) ? (FileConfig.KbdPrgWinAppearTypes)oRes : FileConfig.KbdPrgWinAppearTypes.On;
 
                     oRes = new Object();
                     bRes = this.Cmb_bGetVal(FormComboboxTypes.PrgDocEndPos, ref oRes);
-                    this.m_sKbdPrgToEdit.sKbdPrg.eDocEndPos = (bRes) ? (FileConfig.DocEndPosTypes)oRes : FileConfig.DocEndPosTypes.TO_OUTBIN;
+                    this.m_sKbdPrgToEdit.sKbdPrg.eDocEndPos = (bRes) ? (FileConfig.DocEndPosTypes)oRes : FileConfig.DocEndPosTypes.Output;
 
                     oRes = new Object();
                     bRes = this.Cmb_bGetVal(FormComboboxTypes.PrgPrintEn, ref oRes);
-                    this.m_sKbdPrgToEdit.sKbdPrg.ePrintType = (bRes) ? (FileConfig.KbdPrgPrintTypes)oRes : FileConfig.KbdPrgPrintTypes.NO_PRINT;
+                    this.m_sKbdPrgToEdit.sKbdPrg.ePrintType = (bRes) ? (FileConfig.KbdPrgPrintTypes)oRes : FileConfig.KbdPrgPrintTypes.Off;
 
                     oRes = new Object();
                     bRes = this.Cmb_bGetVal(FormComboboxTypes.PrgDocCheckEn, ref oRes);
-                    this.m_sKbdPrgToEdit.sKbdPrg.eDocCheck = (bRes) ? (FileConfig.DocCheckEnTypes)oRes : FileConfig.DocCheckEnTypes.DISABLE;
+                    this.m_sKbdPrgToEdit.sKbdPrg.eDocCheck = (bRes) ? (FileConfig.DocCheckEnTypes)oRes : FileConfig.DocCheckEnTypes.OFF;
 
                     // The database check settings are written to sDB_CheckInput2Edit, not to the
                     // KbdPrg, so they are not stored with this program's entry in KbdPrgs.
@@ -567,15 +567,15 @@ namespace WellaRia
                 sRes = "\r\nמידע על תבנית קובץ קלט \"" + sINFile.strName + "\"\r\n------------------------------------\r\n";
                 sRes += ((sINFile.bEnable) ? "  - תבנית פעילה.\r\n" : "  - תבנית כבויה.\r\n");
                 sRes += "  - מיקום קובץ \r\n    \"" + sINFile.strPath + "\".\r\n";
-                sRes += ((sINFile.eOprMode == FileConfig.IOFiles_INFile_OprMode.MENU) ? "  - הפעלה לפי פקודה.\r\n" : "  - הפעלה שקטה ברקע.\r\n");
+                sRes += ((sINFile.eOprMode == FileConfig.IOFiles_INFile_OprMode.ByCmd) ? "  - הפעלה לפי פקודה.\r\n" : "  - הפעלה שקטה ברקע.\r\n");
                 sRes += "  - סוג קובץ \"" + sINFile.eFileType.ToString() + "\".\r\n";
                 sRes += ((sINFile.bFileDeleteAtEnd) ? "  - קובץ ימחק בסיום הטיפול.\r\n" : "  - קובץ ישאר בסיום הטיפול.\r\n");
                 sRes += "\r\n";
-                // Any parsing mode other than POSITION is described as column based, and any
-                // direction other than FROM_RIGHT as left to right.
-                sRes += ((sINFile.eParsingMode == FileConfig.IOFiles_ParsingMode.POSITION) ? "  - איתור נתונים בקובץ לפי פוזיציות.\r\n" : "  - איתור נתונים בקובץ לפי עמודות.\r\n");
+                // Any parsing mode other than ByPos is described as column based, and any
+                // direction other than R2L as left to right.
+                sRes += ((sINFile.eParsingMode == FileConfig.IOFiles_ParsingMode.ByPos) ? "  - איתור נתונים בקובץ לפי פוזיציות.\r\n" : "  - איתור נתונים בקובץ לפי עמודות.\r\n");
                 sRes += "  - גודל כותרת קובץ " + sINFile.iHeaderNofLines.ToString() + " שורות.\r\n";
-                sRes += ((sINFile.eParsingDir == FileConfig.IOFiles_ParsingDir.FROM_RIGHT) ? "  - כיוון פיענוח מימין לשמאל.\r\n" : "  - כיוון פיענוח משמאל לימין.\r\n");
+                sRes += ((sINFile.eParsingDir == FileConfig.IOFiles_ParsingDir.R2L) ? "  - כיוון פיענוח מימין לשמאל.\r\n" : "  - כיוון פיענוח משמאל לימין.\r\n");
                 sRes += "  - מבנה תאריך \"" + sINFile.strDateFormat + "\".\r\n";
                 sRes += ((sINFile.bSumDotEn) ? "  - סכום מציג נקודה עשרונית.\r\n" : "  - סכום ללא נקודה עשרונית.\r\n");
                 sRes += "\r\n";

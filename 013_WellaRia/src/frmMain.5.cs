@@ -5,15 +5,8 @@ using System.Windows;
 
 using WellaRia;
 using WellaRia.Properties;
-using WellaRia.frmMain_Declarations;
-using WellaRia.frmMain_Functions;
 using WellaRia.Utils.DebugViewer;
-using WellaRia.Utils.Setup;
-using DalriNia.GeneralConfig;
-using DalriNia.Protocol;
-using DalriNia.FileConfig;
-using DalriNia.ProtocolConfig;
-using ci3fx;
+using static DalriNia.FileConfig;
 
 namespace WellaRia
 {
@@ -110,7 +103,7 @@ namespace WellaRia
 
                     m_sINFileToEdit.sINFile.strName = tbxINFiles_FileName.Text;
                     m_sINFileToEdit.sINFile.bEnable = cbxINFiles_Enable.Checked;
-                    m_sINFileToEdit.sINFile.eOprMode = cbxINFiles_AutoRunEn.Checked ? IOFiles_INFile_OprMode.eOnlineSvr : IOFiles_INFile_OprMode.eOffline;
+                    m_sINFileToEdit.sINFile.eOprMode = cbxINFiles_AutoRunEn.Checked ? IOFiles_INFile_OprMode.Listen : IOFiles_INFile_OprMode.ByCmd;
                     m_sINFileToEdit.sINFile.bFileDeleteAtEnd = cbxINFiles_DelAtEnd.Checked;
 
                     m_sINFileToEdit.sINFile.strPath = tbxINFiles_FilePath.Text;
@@ -119,16 +112,16 @@ namespace WellaRia
                     object objTmp = new object();
                     bool bCbxVal = Cmb_bGetVal(FormComboboxTypes.INFile_FileType, ref objTmp);
                     // When a combo box gives no value, each field falls back to a fixed default:
-                    // Txt, no parsing, left to right, zero header lines, "dd.MM.yyyy".
-                    m_sINFileToEdit.sINFile.eFileType = bCbxVal ? ((IOFiles_FileType)objTmp) : IOFiles_FileType.Txt;
+                    // TXT, by positions, left to right, zero header lines, "dd.MM.yyyy".
+                    m_sINFileToEdit.sINFile.eFileType = bCbxVal ? ((IOFiles_FileType)objTmp) : IOFiles_FileType.TXT;
 
                     objTmp = new object();
                     bCbxVal = Cmb_bGetVal(FormComboboxTypes.INFile_ParsingMode, ref objTmp);
-                    m_sINFileToEdit.sINFile.eParsingMode = bCbxVal ? ((IOFiles_ParsingMode)objTmp) : IOFiles_ParsingMode.Parse_No;
+                    m_sINFileToEdit.sINFile.eParsingMode = bCbxVal ? ((IOFiles_ParsingMode)objTmp) : IOFiles_ParsingMode.ByPos;
 
                     objTmp = new object();
                     bCbxVal = Cmb_bGetVal(FormComboboxTypes.INFile_ParsingDir, ref objTmp);
-                    m_sINFileToEdit.sINFile.eParsingDir = bCbxVal ? ((IOFiles_ParsingDir)objTmp) : IOFiles_ParsingDir.Left_to_Right;
+                    m_sINFileToEdit.sINFile.eParsingDir = bCbxVal ? ((IOFiles_ParsingDir)objTmp) : IOFiles_ParsingDir.L2R;
 
                     objTmp = new object();
                     bCbxVal = Cmb_bGetVal(FormComboboxTypes.INFile_HeaderSize, ref objTmp);

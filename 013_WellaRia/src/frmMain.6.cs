@@ -50,16 +50,16 @@ namespace WellaRia
                             // Scanner Types -
                             switch ((DalriNia.FileConfig.ScannerTypes)oCmbVal)
                             {
-                                case DalriNia.FileConfig.ScannerTypes.AutoDetect:
+                                case DalriNia.FileConfig.ScannerTypes.None:
                                     sCmbText = "Auto-Detect";
                                     break;
                                 case DalriNia.FileConfig.ScannerTypes.VisionX:
                                     sCmbText = "VisionX";
                                     break;
-                                case DalriNia.FileConfig.ScannerTypes.I_Deal:
+                                case DalriNia.FileConfig.ScannerTypes.IDeal:
                                     sCmbText = "I-Deal";
                                     break;
-                                case DalriNia.FileConfig.ScannerTypes.ChequeMate:
+                                case DalriNia.FileConfig.ScannerTypes.CM:
                                     sCmbText = "ChequeMate";
                                     break;
                                 case DalriNia.FileConfig.ScannerTypes.VisionNext:
@@ -84,25 +84,25 @@ namespace WellaRia
                                 case DalriNia.FileConfig.MicrFontTypes.AUTO:
                                     sCmbText = "AUTO";
                                     break;
-                                case DalriNia.FileConfig.MicrFontTypes.AUTO_PLUS_OCR:
+                                case DalriNia.FileConfig.MicrFontTypes.AUTO_N_OCR:
                                     sCmbText = "AUTO+OCR";
                                     break;
                                 case DalriNia.FileConfig.MicrFontTypes.CMC7:
                                     sCmbText = "CMC7";
                                     break;
-                                case DalriNia.FileConfig.MicrFontTypes.CMC7_OR_OCR_1LINE:
+                                case DalriNia.FileConfig.MicrFontTypes.CMC7_OR_OCRLINE:
                                     sCmbText = "CMC7 OR OCRLINE";
                                     break;
-                                case DalriNia.FileConfig.MicrFontTypes.CMC7_PLUS_OCR:
+                                case DalriNia.FileConfig.MicrFontTypes.CMC7_N_OCR:
                                     sCmbText = "CMC7+OCR";
                                     break;
-                                case DalriNia.FileConfig.MicrFontTypes.CMC7_PLUS_OCR_OR_OCR_1LINE:
+                                case DalriNia.FileConfig.MicrFontTypes.CMC7_N_OCR_OR_OCRLINE:
                                     sCmbText = "CMC7+OCR OR OCRLINE";
                                     break;
-                                case DalriNia.FileConfig.MicrFontTypes.E13B_N:
+                                case DalriNia.FileConfig.MicrFontTypes.E13B:
                                     sCmbText = "E13B";
                                     break;
-                                case DalriNia.FileConfig.MicrFontTypes.E13B_N_PLUS_OCR:
+                                case DalriNia.FileConfig.MicrFontTypes.E13B_N_OCR:
                                     sCmbText = "E13B+OCR";
                                     break;
                             }
@@ -119,13 +119,13 @@ namespace WellaRia
                             // Date-Field Init Types -
                             switch ((DalriNia.FileConfig.GUIDateFieldInitTypes)oCmbVal)
                             {
-                                case DalriNia.FileConfig.GUIDateFieldInitTypes.Empty:
+                                case DalriNia.FileConfig.GUIDateFieldInitTypes.Blank:
                                     sCmbText = "ריק";
                                     break;
                                 case DalriNia.FileConfig.GUIDateFieldInitTypes.Today:
                                     sCmbText = "תאריך נוכחי";
                                     break;
-                                case DalriNia.FileConfig.GUIDateFieldInitTypes.Following:
+                                case DalriNia.FileConfig.GUIDateFieldInitTypes.Auto:
                                     sCmbText = "תאריך עוקב";
                                     break;
                             }
@@ -151,16 +151,16 @@ namespace WellaRia
                                 case DalriNia.FileConfig.ImageFormat.None:
                                     sCmbText = "None";
                                     break;
-                                case DalriNia.FileConfig.ImageFormat.TIFF:
+                                case DalriNia.FileConfig.ImageFormat.tiff:
                                     sCmbText = "TIFF";
                                     break;
                                 // The grayscale format is shown as plain "JPEG", and only the
                                 // colour format carries a suffix. Cmb_bGetVal maps "jpeg" back to
-                                // JPEG_GRAYSCALE.
-                                case DalriNia.FileConfig.ImageFormat.JPEG_GRAYSCALE:
+                                // jpg.
+                                case DalriNia.FileConfig.ImageFormat.jpg:
                                     sCmbText = "JPEG";
                                     break;
-                                case DalriNia.FileConfig.ImageFormat.JPEG_COLOR:
+                                case DalriNia.FileConfig.ImageFormat.jpg_color:
                                     sCmbText = "JPEG_COLOR";
                                     break;
                             }
@@ -236,16 +236,16 @@ namespace WellaRia
                             // Archive File-Name Types -
                             switch ((DalriNia.FileConfig.ArchImageNameTypes)oCmbVal)
                             {
-                                case DalriNia.FileConfig.ArchImageNameTypes.Constant:
+                                case DalriNia.FileConfig.ArchImageNameTypes.Fixed:
                                     sCmbText = "קבוע.";
                                     break;
-                                case DalriNia.FileConfig.ArchImageNameTypes.CheckDetails:
+                                case DalriNia.FileConfig.ArchImageNameTypes.ByChequeDetails:
                                     sCmbText = "פרטי שיק.";
                                     break;
-                                case DalriNia.FileConfig.ArchImageNameTypes.DateAndTime:
+                                case DalriNia.FileConfig.ArchImageNameTypes.ByTime:
                                     sCmbText = "תאריך ושעה.";
                                     break;
-                                case DalriNia.FileConfig.ArchImageNameTypes.UserCustom:
+                                case DalriNia.FileConfig.ArchImageNameTypes.Custom:
                                     sCmbText = "מותאם אישית.";
                                     break;
                             }
@@ -300,10 +300,10 @@ namespace WellaRia
                             {
                                 switch (eArchSubDirNameType)
                                 {
-                                    case DalriNia.FileConfig.ArchSubDirNameTypes.Date:
+                                    case DalriNia.FileConfig.ArchSubDirNameTypes.ByDate:
                                         sCmbText = "תאריך.";
                                         break;
-                                    case DalriNia.FileConfig.ArchSubDirNameTypes.CheckDetails:
+                                    case DalriNia.FileConfig.ArchSubDirNameTypes.ByChequeDetails:
                                         sCmbText = "פרטי שיק.";
                                         break;
                                     // Catches -1 and any other unnamed number, so the dropdown is
@@ -333,13 +333,13 @@ namespace WellaRia
                             // Program-Window Types -
                             switch ((DalriNia.FileConfig.KbdPrgWinAppearTypes)oCmbVal)
                             {
-                                case DalriNia.FileConfig.KbdPrgWinAppearTypes.Always:
+                                case DalriNia.FileConfig.KbdPrgWinAppearTypes.On:
                                     sCmbText = "תמיד";
                                     break;
-                                case DalriNia.FileConfig.KbdPrgWinAppearTypes.Never:
+                                case DalriNia.FileConfig.KbdPrgWinAppearTypes.Off:
                                     sCmbText = "ללא";
                                     break;
-                                case DalriNia.FileConfig.KbdPrgWinAppearTypes.IfError:
+                                case DalriNia.FileConfig.KbdPrgWinAppearTypes.On_Reject:
                                     sCmbText = "בשגיאה";
                                     break;
                             }
@@ -356,10 +356,10 @@ namespace WellaRia
                             // Doc-End-Position Types -
                             switch ((DalriNia.FileConfig.DocEndPosTypes)oCmbVal)
                             {
-                                case DalriNia.FileConfig.DocEndPosTypes.InputBin:
+                                case DalriNia.FileConfig.DocEndPosTypes.Feeder:
                                     sCmbText = "בתא כניסה";
                                     break;
-                                case DalriNia.FileConfig.DocEndPosTypes.OutputBin:
+                                case DalriNia.FileConfig.DocEndPosTypes.Output:
                                     sCmbText = "בתא יציאה";
                                     break;
                             }
@@ -379,16 +379,16 @@ namespace WellaRia
                             // Print Types -
                             switch ((DalriNia.FileConfig.KbdPrgPrintTypes)oCmbVal)
                             {
-                                case DalriNia.FileConfig.KbdPrgPrintTypes.Never:
+                                case DalriNia.FileConfig.KbdPrgPrintTypes.Off:
                                     sCmbText = "ללא";
                                     break;
-                                case DalriNia.FileConfig.KbdPrgPrintTypes.ByString:
+                                case DalriNia.FileConfig.KbdPrgPrintTypes.On_String:
                                     sCmbText = "לפי מחרוזת";
                                     break;
-                                case DalriNia.FileConfig.KbdPrgPrintTypes.ByConfigFile:
+                                case DalriNia.FileConfig.KbdPrgPrintTypes.On_File:
                                     sCmbText = "לפי קובץ";
                                     break;
-                                case DalriNia.FileConfig.KbdPrgPrintTypes.ByKeyboard:
+                                case DalriNia.FileConfig.KbdPrgPrintTypes.On_Clipboard:
                                     sCmbText = "לפי לוח";
                                     break;
                             }
@@ -405,10 +405,10 @@ namespace WellaRia
                             // Doc-Check Types -
                             switch ((DalriNia.FileConfig.DocCheckEnTypes)oCmbVal)
                             {
-                                case DalriNia.FileConfig.DocCheckEnTypes.Disabled:
+                                case DalriNia.FileConfig.DocCheckEnTypes.OFF:
                                     sCmbText = "ללא";
                                     break;
-                                case DalriNia.FileConfig.DocCheckEnTypes.CheckByBOI:
+                                case DalriNia.FileConfig.DocCheckEnTypes.ON_BOI:
                                     sCmbText = "לפי בנק ישראל";
                                     break;
                             }
@@ -446,10 +446,10 @@ namespace WellaRia
                             // Files-In-FileParsing-Mode Types -
                             switch ((DalriNia.FileConfig.IOFiles_ParsingMode)oCmbVal)
                             {
-                                case DalriNia.FileConfig.IOFiles_ParsingMode.ByPositions:
+                                case DalriNia.FileConfig.IOFiles_ParsingMode.ByPos:
                                     sCmbText = "לפי פוזיציות";
                                     break;
-                                case DalriNia.FileConfig.IOFiles_ParsingMode.ByColumns:
+                                case DalriNia.FileConfig.IOFiles_ParsingMode.ByCol:
                                     sCmbText = "לפי עמודות";
                                     break;
                             }
@@ -618,7 +618,7 @@ namespace WellaRia
                             // Scanner Types -
                             if (sCmbText == "auto-detect")
                             {
-                                oCfgVal = DalriNia.FileConfig.ScannerTypes.AutoDetect;
+                                oCfgVal = DalriNia.FileConfig.ScannerTypes.None;
                             }
                             else if (sCmbText == "visionx")
                             {
@@ -626,11 +626,11 @@ namespace WellaRia
                             }
                             else if(sCmbText == "i-deal")
                             {
-                                oCfgVal = DalriNia.FileConfig.ScannerTypes.I_Deal;
+                                oCfgVal = DalriNia.FileConfig.ScannerTypes.IDeal;
                             }
                             else if(sCmbText == "chequemate")
                             {
-                                oCfgVal = DalriNia.FileConfig.ScannerTypes.ChequeMate;
+                                oCfgVal = DalriNia.FileConfig.ScannerTypes.CM;
                             }
                             else if(sCmbText == "visionnext")
                             {
@@ -639,7 +639,7 @@ namespace WellaRia
                             else
                             {
                                 // by default -
-                                oCfgVal = DalriNia.FileConfig.ScannerTypes.AutoDetect;
+                                oCfgVal = DalriNia.FileConfig.ScannerTypes.None;
                             }
                         }
                         break;
@@ -657,7 +657,7 @@ namespace WellaRia
                             }
                             else if (sCmbText == "auto+ocr")
                             {
-                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.AUTO_PLUS_OCR;
+                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.AUTO_N_OCR;
                             }
                             else if(sCmbText == "cmc7")
                             {
@@ -665,23 +665,23 @@ namespace WellaRia
                             }
                             else if(sCmbText == "cmc7 or ocrline")
                             {
-                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.CMC7_OR_OCR_1LINE;
+                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.CMC7_OR_OCRLINE;
                             }
                             else if(sCmbText == "cmc7+ocr")
                             {
-                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.CMC7_PLUS_OCR;
+                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.CMC7_N_OCR;
                             }
                             else if(sCmbText == "cmc7+ocr or ocrline")
                             {
-                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.CMC7_PLUS_OCR_OR_OCR_1LINE;
+                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.CMC7_N_OCR_OR_OCRLINE;
                             }
                             else if(sCmbText == "e13b")
                             {
-                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.E13B_N;
+                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.E13B;
                             }
                             else if(sCmbText == "e13b+ocr")
                             {
-                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.E13B_N_PLUS_OCR;
+                                oCfgVal = DalriNia.FileConfig.MicrFontTypes.E13B_N_OCR;
                             }
                             else
                             {
@@ -702,7 +702,7 @@ namespace WellaRia
                             // Date-Field Init Types -
                             if (sCmbText == "ריק")
                             {
-                                oCfgVal = DalriNia.FileConfig.GUIDateFieldInitTypes.Empty;
+                                oCfgVal = DalriNia.FileConfig.GUIDateFieldInitTypes.Blank;
                             }
                             else if (sCmbText == "תאריך נוכחי")
                             {
@@ -710,12 +710,12 @@ namespace WellaRia
                             }
                             else if (sCmbText == "תאריך עוקב")
                             {
-                                oCfgVal = DalriNia.FileConfig.GUIDateFieldInitTypes.Following;
+                                oCfgVal = DalriNia.FileConfig.GUIDateFieldInitTypes.Auto;
                             }
                             else
                             {
                                 // by default -
-                                oCfgVal = DalriNia.FileConfig.GUIDateFieldInitTypes.Empty;
+                                oCfgVal = DalriNia.FileConfig.GUIDateFieldInitTypes.Blank;
                             }
                         }
                         break;
@@ -755,15 +755,15 @@ namespace WellaRia
                             // Check Box-Image-File-Type -
                             if (sCmbText == "jpeg")
                             {
-                                oCfgVal = DalriNia.FileConfig.ImageFormat.JPEG_GRAYSCALE;
+                                oCfgVal = DalriNia.FileConfig.ImageFormat.jpg;
                             }
                             else if (sCmbText == "jpeg_color")
                             {
-                                oCfgVal = DalriNia.FileConfig.ImageFormat.JPEG_COLOR;
+                                oCfgVal = DalriNia.FileConfig.ImageFormat.jpg_color;
                             }
                             else if (sCmbText == "tiff")
                             {
-                                oCfgVal = DalriNia.FileConfig.ImageFormat.TIFF;
+                                oCfgVal = DalriNia.FileConfig.ImageFormat.tiff;
                             }
                             else
                             {
@@ -843,24 +843,24 @@ namespace WellaRia
                             // Archive File-Name Types -
                             if (sCmbText == "פרטי שיק.")
                             {
-                                oCfgVal = DalriNia.FileConfig.ArchImageNameTypes.CheckDetails;
+                                oCfgVal = DalriNia.FileConfig.ArchImageNameTypes.ByChequeDetails;
                             }
                             else if (sCmbText == "תאריך ושעה.")
                             {
-                                oCfgVal = DalriNia.FileConfig.ArchImageNameTypes.DateAndTime;
+                                oCfgVal = DalriNia.FileConfig.ArchImageNameTypes.ByTime;
                             }
                             else if (sCmbText == "מותאם אישית.")
                             {
-                                oCfgVal = DalriNia.FileConfig.ArchImageNameTypes.UserCustom;
+                                oCfgVal = DalriNia.FileConfig.ArchImageNameTypes.Custom;
                             }
                             else if (sCmbText == "קבוע.")
                             {
-                                oCfgVal = DalriNia.FileConfig.ArchImageNameTypes.Constant;
+                                oCfgVal = DalriNia.FileConfig.ArchImageNameTypes.Fixed;
                             }
                             else
                             {
                                 // by default -
-                                oCfgVal = DalriNia.FileConfig.ArchImageNameTypes.Constant;
+                                oCfgVal = DalriNia.FileConfig.ArchImageNameTypes.Fixed;
                             }
                         }
                         break;
@@ -889,11 +889,11 @@ namespace WellaRia
                             // Archive Sub-Dir Types -
                             if (sCmbText == "פרטי שיק.")
                             {
-                                oCfgVal = DalriNia.FileConfig.ArchSubDirNameTypes.CheckDetails;
+                                oCfgVal = DalriNia.FileConfig.ArchSubDirNameTypes.ByChequeDetails;
                             }
                             else if (sCmbText == "תאריך.")
                             {
-                                oCfgVal = DalriNia.FileConfig.ArchSubDirNameTypes.Date;
+                                oCfgVal = DalriNia.FileConfig.ArchSubDirNameTypes.ByDate;
                             }
                             else
                             {
@@ -912,22 +912,22 @@ namespace WellaRia
                             // Program-Window Types -
                             if (sCmbText == "תמיד")
                             {
-                                oCfgVal = DalriNia.FileConfig.KbdPrgWinAppearTypes.Always;
+                                oCfgVal = DalriNia.FileConfig.KbdPrgWinAppearTypes.On;
                             }
                             else
                             if (sCmbText == "ללא")
                             {
-                                oCfgVal = DalriNia.FileConfig.KbdPrgWinAppearTypes.Never;
+                                oCfgVal = DalriNia.FileConfig.KbdPrgWinAppearTypes.Off;
                             }
                             else
                             if (sCmbText == "בשגיאה")
                             {
-                                oCfgVal = DalriNia.FileConfig.KbdPrgWinAppearTypes.IfError;
+                                oCfgVal = DalriNia.FileConfig.KbdPrgWinAppearTypes.On_Reject;
                             }
                             else
                             {
                                 // by default -
-                                oCfgVal = DalriNia.FileConfig.KbdPrgWinAppearTypes.Never;
+                                oCfgVal = DalriNia.FileConfig.KbdPrgWinAppearTypes.Off;
                             }
                         }
                         break;
@@ -941,17 +941,17 @@ namespace WellaRia
                             // Doc-End-Position Types -
                             if (sCmbText == "בתא כניסה")
                             {
-                                oCfgVal = DalriNia.FileConfig.DocEndPosTypes.InputBin;
+                                oCfgVal = DalriNia.FileConfig.DocEndPosTypes.Feeder;
                             }
                             else
                             if (sCmbText == "בתא יציאה")
                             {
-                                oCfgVal = DalriNia.FileConfig.DocEndPosTypes.OutputBin;
+                                oCfgVal = DalriNia.FileConfig.DocEndPosTypes.Output;
                             }
                             else
                             {
                                 // by default -
-                                oCfgVal = DalriNia.FileConfig.DocEndPosTypes.OutputBin;
+                                oCfgVal = DalriNia.FileConfig.DocEndPosTypes.Output;
                             }
                         }
                         break;
@@ -965,22 +965,22 @@ namespace WellaRia
                             // Print Types -
                             if (sCmbText == "לפי מחרוזת")
                             {
-                                oCfgVal = DalriNia.FileConfig.KbdPrgPrintTypes.ByString;
+                                oCfgVal = DalriNia.FileConfig.KbdPrgPrintTypes.On_String;
                             }
                             else
                             if (sCmbText == "לפי קובץ")
                             {
-                                oCfgVal = DalriNia.FileConfig.KbdPrgPrintTypes.ByConfigFile;
+                                oCfgVal = DalriNia.FileConfig.KbdPrgPrintTypes.On_File;
                             }
                             else
                             if (sCmbText == "לפי לוח")
                             {
-                                oCfgVal = DalriNia.FileConfig.KbdPrgPrintTypes.ByKeyboard;
+                                oCfgVal = DalriNia.FileConfig.KbdPrgPrintTypes.On_Clipboard;
                             }
                             else
                             {
                                 // by default -
-                                oCfgVal = DalriNia.FileConfig.KbdPrgPrintTypes.Never;
+                                oCfgVal = DalriNia.FileConfig.KbdPrgPrintTypes.Off;
                             }
                         }
                         break;
@@ -996,17 +996,17 @@ namespace WellaRia
                             // Doc-Check Types -
                             if (sCmbText == "ללא")
                             {
-                                oCfgVal = DalriNia.FileConfig.DocCheckEnTypes.Disabled;
+                                oCfgVal = DalriNia.FileConfig.DocCheckEnTypes.OFF;
                             }
                             else
                             if (sCmbText == "לפי בנק ישראל")
                             {
-                                oCfgVal = DalriNia.FileConfig.DocCheckEnTypes.CheckByBOI;
+                                oCfgVal = DalriNia.FileConfig.DocCheckEnTypes.ON_BOI;
                             }
                             else
                             {
                                 // by default -
-                                oCfgVal = DalriNia.FileConfig.DocCheckEnTypes.Disabled;
+                                oCfgVal = DalriNia.FileConfig.DocCheckEnTypes.OFF;
                             }
                         }
                         break;
@@ -1047,16 +1047,16 @@ namespace WellaRia
                             // Files-In-FileParsing-Mode Types -
                             if (sCmbText == "לפי פוזיציות")
                             {
-                                oCfgVal = DalriNia.FileConfig.IOFiles_ParsingMode.ByPositions;
+                                oCfgVal = DalriNia.FileConfig.IOFiles_ParsingMode.ByPos;
                             }
                             else if (sCmbText == "לפי עמודות")
                             {
-                                oCfgVal = DalriNia.FileConfig.IOFiles_ParsingMode.ByColumns;
+                                oCfgVal = DalriNia.FileConfig.IOFiles_ParsingMode.ByCol;
                             }
                             else
                             {
                                 // by default -
-                                oCfgVal = DalriNia.FileConfig.IOFiles_ParsingMode.ByPositions;
+                                oCfgVal = DalriNia.FileConfig.IOFiles_ParsingMode.ByPos;
                             }
                         }
                         break;

@@ -92,7 +92,7 @@ namespace WellaRia
 
 				Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.InfoEx, Utils.DebugViewer.DebugView.MsgSubTypes.None, "frmMain", "btnOpen_Click", strText);
 
-				DalriNia.FileConfig.XMLFileStatus xmlLoadStatus = DalriNia.FileConfig.XMLFileStatus.Ok;
+				DalriNia.FileConfig.XMLFileStatus xmlLoadStatus = DalriNia.FileConfig.XMLFileStatus.OK;
 
 				// The configuration is reset before loading, so a failed load leaves empty values
 				// rather than the previous file's values.
@@ -108,7 +108,7 @@ namespace WellaRia
 
 				xmlLoadStatus = DalriNia.FileConfig.XML_eLoad();
 
-				if (xmlLoadStatus == DalriNia.FileConfig.XMLFileStatus.Ok)
+				if (xmlLoadStatus == DalriNia.FileConfig.XMLFileStatus.OK)
 				{
 					strText = "XML-File Loaded OK.";
 					Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.InfoEx, Utils.DebugViewer.DebugView.MsgSubTypes.None, "frmMain", "btnOpen_Click", strText);
@@ -120,29 +120,29 @@ namespace WellaRia
 				}
 
 				// Load status values are compared by order, so Ok and every warning must sort at
-				// or below WarningEqLesserIDReceiptFormat and every error above it. Reordering the
+				// or below Wrn_End and every error above it. Reordering the
 				// enum would change which results fill and enable the screen.
-				if ( xmlLoadStatus <= DalriNia.FileConfig.XMLFileStatus.WarningEqLesserIDReceiptFormat )
+				if ( xmlLoadStatus <= DalriNia.FileConfig.XMLFileStatus.Wrn_End )
 				{
 					Screen_SetVals();
 					Screen_SetState(true);
 				}
 
-				if (xmlLoadStatus == DalriNia.FileConfig.XMLFileStatus.Ok)
+				if (xmlLoadStatus == DalriNia.FileConfig.XMLFileStatus.OK)
 					stsMain_lblStatus.Text = "קובץ תצורה נקרא בהצלחה.";
-				else if ((xmlLoadStatus >= DalriNia.FileConfig.XMLFileStatus.WarningMissingInfoAutoCreation) && (xmlLoadStatus <= DalriNia.FileConfig.XMLFileStatus.WarningEqLesserIDReceiptFormat))
+				else if ((xmlLoadStatus >= DalriNia.FileConfig.XMLFileStatus.Wrn_Start) && (xmlLoadStatus <= DalriNia.FileConfig.XMLFileStatus.Wrn_End))
 					stsMain_lblStatus.Text = "אזהרה בקריאת קובץ תצורה..." + xmlLoadStatus.ToString();
 				else
 					stsMain_lblStatus.Text = "שגיאה בקריאת קובץ תצורה..." + xmlLoadStatus.ToString();
 
-				if (xmlLoadStatus == DalriNia.FileConfig.XMLFileStatus.Ok)
+				if (xmlLoadStatus == DalriNia.FileConfig.XMLFileStatus.OK)
 					Utils.Sounds.Sounds.bSound(Utils.Sounds.Sounds.SoundTypes.Success);
 				else
 					Utils.Sounds.Sounds.bSound(Utils.Sounds.Sounds.SoundTypes.Warning);
 
 				// The message box appears only for warnings. Errors are reported in the status bar
 				// alone.
-				if ((xmlLoadStatus >= DalriNia.FileConfig.XMLFileStatus.WarningMissingInfoAutoCreation) && (xmlLoadStatus <= DalriNia.FileConfig.XMLFileStatus.WarningEqLesserIDReceiptFormat))
+				if ((xmlLoadStatus >= DalriNia.FileConfig.XMLFileStatus.Wrn_Start) && (xmlLoadStatus <= DalriNia.FileConfig.XMLFileStatus.Wrn_End))
 				{
 					MessageBox.Show("מידע חסר או שגוי בקובץ תצורה...\n\n" + xmlLoadStatus.ToString() + "\n\n",
 							"\"WellaRia\" Message...",
@@ -180,7 +180,7 @@ namespace WellaRia
 				Screen_SetState(true);
 
 				// Any result other than Ok counts as a failed save.
-				bOp = (XML_eSave() == DalriNia.FileConfig.XMLFileStatus.Ok);
+				bOp = (XML_eSave() == DalriNia.FileConfig.XMLFileStatus.OK);
 
 				if (bOp)
 				{

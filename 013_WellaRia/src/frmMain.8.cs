@@ -820,8 +820,8 @@ namespace WellaRia
 
                 stsMain_lblStatus.Text = strMsg;
                 // The sound follows bOK: OK on success, Critical when the program was not found.
-                if (bOK) WellaRia.Utils.Sounds.Sounds.bSound(Sounds.SoundTypes.OK);
-                else WellaRia.Utils.Sounds.Sounds.bSound(Sounds.SoundTypes.Critical);
+                if (bOK) WellaRia.Utils.Sounds.Sounds.bSound(Sounds.SoundTypes.Success);
+                else WellaRia.Utils.Sounds.Sounds.bSound(Sounds.SoundTypes.Error);
 
                 strDebugTestDescription = "End (bOK=" + bOK + ").";
                 DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, strDebugTestDescription);

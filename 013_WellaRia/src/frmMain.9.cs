@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ZalleRo;
-using ExceptionManager;
 using Microsoft.Win32;
 
 using WellaRia.Utils.DebugViewer;
 using WellaRia.Utils.Sounds;
-using SysCmd = WellaRia.Utils.SysCmd.SysCmd;
 
 using CI3FXCfgFile = DalriNia.FileConfig;
-using GSModConsts = WellaRia.Utils.ModConsts;
-using Strct = WellaRia.Utils.Structs.Structs;
 
 
 
@@ -84,11 +80,11 @@ namespace WellaRia
 
                 if (bToDo)
                 {
-                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.OK);
+                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Success);
                 }
                 else
                 {
-                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.ERR);
+                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Error);
                 }
 
                 strDbgMsg = "End (";
@@ -196,11 +192,11 @@ namespace WellaRia
 
                 if (bToDo)
                 {
-                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.OK);
+                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Success);
                 }
                 else
                 {
-                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.ERR);
+                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Error);
                 }
 
                 strDbgMsg = "End (";
@@ -279,11 +275,11 @@ namespace WellaRia
 
                 if (bToDo)
                 {
-                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.OK);
+                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Success);
                 }
                 else
                 {
-                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.ERR);
+                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Error);
                 }
 
                 strDbgMsg = "End (";
@@ -316,7 +312,7 @@ namespace WellaRia
 
                 Screen_Update_OUTFile(false);
 
-                WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.OK);
+                WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Success);
                 this.stsMain_lblStatus.Text = "תבנית חדשה מוכנה.";
 
                 strDbgMsg = "End.";
@@ -431,11 +427,11 @@ namespace WellaRia
 
                 if (iRes == 0)
                 {
-                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.OK);
+                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Success);
                 }
                 else
                 {
-                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.ERR);
+                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Error);
                 }
 
                 strDbgMsg = "End(Res=" + iRes + ").";
@@ -498,10 +494,10 @@ namespace WellaRia
                     strDbgMsg = "Overwriting approved by the user.";
                     DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, "frmMain", "frmMain_FormClosing", strDbgMsg);
 
-                    // XML_eSave reports success only as XMLFileStatus.Null; any other status
+                    // XML_eSave reports success only as XMLFileStatus.OK; any other status
                     // counts as a failed save and keeps the form open so the user can retry
                     // instead of losing the edits.
-                    if (XML_eSave() != CI3FXCfgFile.XMLFileStatus.Null)
+                    if (XML_eSave() != CI3FXCfgFile.XMLFileStatus.OK)
                     {
                         strDbgMsg = "Overwriting failed...";
                         DebugView.Write(DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "frmMain", "frmMain_FormClosing", strDbgMsg);
@@ -510,7 +506,7 @@ namespace WellaRia
                         stsMain_lblStatus.Text = "טעות בשמירת קובץ תצורה...";
                         this.stsMain.Refresh();
 
-                        WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.ERR);
+                        WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.Error);
                     }
                     else
                     {
@@ -530,7 +526,7 @@ namespace WellaRia
                     // DebugView is disposed only on the exiting path, so no DebugView.Write may
                     // run after this point except the closing log line below.
                     DebugView.Dispose();
-                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.BYE);
+                    WellaRia.Utils.Sounds.Sounds.bSound(WellaRia.Utils.Sounds.Sounds.SoundTypes.ExitApp);
                 }
                 else
                 {
@@ -672,9 +668,9 @@ namespace WellaRia
                 string strDbgMsg = "Start.";
                 DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.Event, "frmMain", "cmbINFiles_ParsingMode_SelectedIndexChanged", strDbgMsg);
 
-                // ABC is only the default passed by reference; whether the combo text was
+                // ByPos is only the default passed by reference; whether the combo text was
                 // recognised is carried in bGotParsingMode to the grid init.
-                CI3FXCfgFile.IOFiles_ParsingMode eParsingMode = CI3FXCfgFile.IOFiles_ParsingMode.ABC;
+                CI3FXCfgFile.IOFiles_ParsingMode eParsingMode = CI3FXCfgFile.IOFiles_ParsingMode.ByPos;
                 ComboBox cmb = (ComboBox)sender;
                 // A null sender cast or no selection yields an empty string, which the parser is
                 // expected to reject rather than throw on.

@@ -113,7 +113,7 @@ namespace WellaRia
                 // Plays OK sound ? Or error sound ?
                 if ( bOK ) {
 
-                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.OK ) ;
+                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.Success ) ;
                 }
                 else {
 
@@ -212,7 +212,7 @@ namespace WellaRia
                 // Plays OK sound ? Or error sound ?
                 if ( bOK ) {
 
-                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.OK ) ;
+                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.Success ) ;
                 }
                 else {
                     Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.Error ) ;
@@ -263,7 +263,7 @@ namespace WellaRia
                 Screen_Update_Prg(false);
 
                 // Plays OK sound.
-                Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.OK ) ;
+                Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.Success ) ;
 
                 // Enable Screen feedback. 
                 stsMain_lblStatus.Text = "תוכנית חדשה מוכנה.";
@@ -415,7 +415,7 @@ namespace WellaRia
                 // Plays OK sound ? Or error sound ?
                 if ( iRes == 0 ) {
 
-                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.OK ) ;
+                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.Success ) ;
                 }
                 else {
 
@@ -516,7 +516,7 @@ namespace WellaRia
                 // Plays OK sound ? Or error sound ?
                 if ( bOK ) {
 
-                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.OK ) ;
+                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.Success ) ;
                 }
                 else {
 
@@ -638,7 +638,7 @@ namespace WellaRia
                 // Plays OK sound ? Or error sound ?
                 if ( bOK ) {
 
-                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.OK ) ;
+                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.Success ) ;
                 }
                 else {
 
@@ -734,7 +734,7 @@ namespace WellaRia
                 // Plays OK sound ? Or error sound ?
                 if ( bOK ) {
 
-                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.OK ) ;
+                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.Success ) ;
                 }
                 else {
 
@@ -787,7 +787,7 @@ namespace WellaRia
                 Screen_Update_INFile(false);
 
                 // Plays OK sound.
-                Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.OK ) ;
+                Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.Success ) ;
 
                 // Enable Screen feedback. 
                 stsMain_lblStatus.Text = "תבנית חדשה מוכנה.";
@@ -938,7 +938,7 @@ namespace WellaRia
                 // Plays OK sound ? Or error sound ?
                 if ( iRes == 0 ) {
 
-                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.OK ) ;
+                    Utils.Sounds.Sounds.bSound ( Utils.Sounds.Sounds.SoundTypes.Success ) ;
                 }
                 else {
 

@@ -1,31 +1,16 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using CI3fx.Debug;
-using Ci3Sys;
 
-using WellaRia.Utils.AppConfig;
+using PRIRENIX.Utils.AppConfig;
 using WellaRia.Utils.DebugViewer;
-using WellaRia.Utils.DebugViewer.Local;
-using WellaRia.Utils.ParseSimpleXML;
-using WellaRia.Utils.GenDataUtils;
-using WellaRia.Panels.GeneralSettings;
-using WellaRia.Panels.INTargetsPanel;
 
 using DalriNia;
-using WellaRia.Panels.OUTTargetsPanel;
 
 // dll...
-using CI3GS_DllDefinitions;
-using CI3GS_Constants;
 
-using DPPforSTIMPAS.dllParsingCfg;
-using Utils.dllParsingCfg;
-using Panels.SpesificGenPanel;
-using WellaRia.Panels.SpesificGenPanel;
 using WellaRia.Utils.Sounds;
 using static DalriNia.FileConfig;
-using WellaRia.Utils.GenDataUtils.SFTP;
 
 namespace WellaRia
 {
