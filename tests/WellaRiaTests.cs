@@ -38,7 +38,9 @@ public class WellaRiaTests
     static void WhileModal(Action act, Func<Form[], bool> onIdle)
     {
         bool bDone = false;
-        EventHandler h = (s, e) => { if (!bDone) bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray()); };
+        // Mono raises Application.Idle for every thread's message loop: only this thread's counts.
+        var thread = System.Threading.Thread.CurrentThread;
+        EventHandler h = (s, e) => { if (!bDone && System.Threading.Thread.CurrentThread == thread) bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray()); };
         Application.Idle += h;
         try { act(); } finally { Application.Idle -= h; }
     }

@@ -175,8 +175,8 @@ public class ZalleRoSendingTests : IDisposable
         ZalleRoTests.DriveUi(() => ZalleRoAPI.processArchive(".\\CI3GS_Config.xml", "sftp.xml", true, new List<int> { -1 }), () =>
         {
             DataGridView grid = TestUtil.Get<DataGridView>(Application.OpenForms.OfType<ArchiveForm>().Single(), "archivesDataGridView");
-            row = grid.Rows.Cast<DataGridViewRow>().SingleOrDefault();
-            if (row == null || !ready((ArchiveDataHolder)row.Cells["ArchiveDataHolder"].Value))
+            row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Cells["ArchiveDataHolder"].Value is ArchiveDataHolder holder && ready(holder));
+            if (row == null)
             {
                 throw new ZalleRoTests.NotYet();
             }
