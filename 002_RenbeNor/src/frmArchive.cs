@@ -205,7 +205,7 @@ namespace RenbeNor
                     // A fixed default under Program Files. A caller can override it through
                     // archive_strFilePathOnly_Default, but only after construction, since this
                     // full reset runs from the constructor.
-                    m_archive_strFilePathOnly_Default = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\CallaVio\\CI3GS\\Archive";
+                    m_archive_strFilePathOnly_Default = frmMain.strGetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\CallaVio\\CI3GS\\Archive";
                     }
 
 
@@ -1026,7 +1026,7 @@ namespace RenbeNor
                     //-------------
                     // Load File:
                     //-------------
-                    DalriNia.FileConfig.cfg = new DalriNia.FileConfig.Cfg(true);
+                    DalriNia.FileConfig.cfg = new DalriNia.FileConfig.Cfg(0);
                     // The shared FileConfig.cfg was replaced with a new Cfg(true) just before
                     // this. The file name set here is the target of both the load and the save
                     // below.
@@ -1055,7 +1055,7 @@ namespace RenbeNor
                         //-----------------------
                         // Copy Params To File:
                         //-----------------------
-                        DalriNia.FileConfig.Cfg cfgTemp = new DalriNia.FileConfig.Cfg(true);
+                        DalriNia.FileConfig.Cfg cfgTemp = new DalriNia.FileConfig.Cfg(0);
                         lock (m_lockGenAccess)
                             {
                             // The path is read back from the field, not from the text box, because

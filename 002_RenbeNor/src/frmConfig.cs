@@ -189,7 +189,7 @@ namespace RenbeNor
                     // In a 32-bit process on 64-bit Windows, SpecialFolder.ProgramFiles resolves
                     // to the x86 Program Files folder, so this default follows the process
                     // bitness.
-                    m_app_strFilePathOnly = System.Environment.GetFolderPath (System.Environment.SpecialFolder.ProgramFiles) + "\\CallaVio\\CI3GS";
+                    m_app_strFilePathOnly = frmMain.strGetFolderPath (System.Environment.SpecialFolder.ProgramFiles) + "\\CallaVio\\CI3GS";
                     m_app_strFileNameFull = frmMain.strPathFix (m_app_strFilePathOnly, true) + m_app_strFileNameOnly;
                 }
 
@@ -1183,7 +1183,7 @@ namespace RenbeNor
                 DebugViewer.DebugView.Write (DebugViewer.DebugView.MsgTypes.InfoEx, DebugViewer.DebugView.MsgSubTypes.None, "frmConfig", "btnLocation_App_Click", strMsg);
 
                 strInitialDirectory = "";
-                strDefaultDirectory = System.Environment.GetFolderPath (System.Environment.SpecialFolder.ProgramFiles) + "\\CallaVio\\CI3GS";
+                strDefaultDirectory = frmMain.strGetFolderPath (System.Environment.SpecialFolder.ProgramFiles) + "\\CallaVio\\CI3GS";
                 string strUserMsg = "...";
                 System.Drawing.Color eBackColor;
 

@@ -307,9 +307,9 @@ namespace RenbeNor
                     // as sources for the startup copy. The startup ones are what this method adds
                     // or removes.
                     strFileDesktopCurrentUser = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\" + "CI3GS.lnk";
-                    strFileDesktopAllUsers = Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) + "\\" + "CI3GS.lnk";
-                    strFileStartupCurrentUser = Environment.GetFolderPath(Environment.SpecialFolder.Startup) + "\\" + "CI3GS.lnk";
-                    strFileStartupAllUsers = Environment.GetFolderPath(Environment.SpecialFolder.CommonStartup) + "\\" + "CI3GS.lnk";
+                    strFileDesktopAllUsers = frmMain.strGetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) + "\\" + "CI3GS.lnk";
+                    strFileStartupCurrentUser = frmMain.strGetFolderPath(Environment.SpecialFolder.Startup) + "\\" + "CI3GS.lnk";
+                    strFileStartupAllUsers = frmMain.strGetFolderPath(Environment.SpecialFolder.CommonStartup) + "\\" + "CI3GS.lnk";
 
                     // Existence is sampled once here, and every later branch acts on these
                     // snapshots rather than checking the files again.

@@ -306,10 +306,16 @@ namespace RenbeNor
         // Tools.
         // ------
         // DLL imports.
-        [System.Runtime.InteropServices.DllImport("kernel32")]
-        private static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
-        [System.Runtime.InteropServices.DllImport("kernel32")]
-        private static extern int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
+        [System.Runtime.InteropServices.DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
+        private static extern long WritePrivateProfileString_Win32(string section, string key, string val, string filePath);
+        [System.Runtime.InteropServices.DllImport("kernel32", EntryPoint = "GetPrivateProfileString")]
+        private static extern int GetPrivateProfileString_Win32(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
+        // Off Windows kernel32 is not there: its INI calls are the managed stand-in's (stubs/Kernel32Ini).
+        private static readonly bool c_bWin32 = (Environment.OSVersion.Platform == PlatformID.Win32NT);
+        private static long WritePrivateProfileString(string section, string key, string val, string filePath)
+        { return c_bWin32 ? WritePrivateProfileString_Win32(section, key, val, filePath) : Kernel32Ini.Kernel32.WritePrivateProfileString(section, key, val, filePath); }
+        private static int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath)
+        { return c_bWin32 ? GetPrivateProfileString_Win32(section, key, def, retVal, size, filePath) : Kernel32Ini.Kernel32.GetPrivateProfileString(section, key, def, retVal, size, filePath); }
         //-------------------
         //==================
         // Controls.
@@ -2148,8 +2154,9 @@ namespace RenbeNor
                 }
                 if (bOperationOK)
                 {
-                    // WScript.Shell COM object.
-                    dynamic shell = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("72C24DD5-D70A-438B-8A42-98424B88AFB8")));
+                    // WScript.Shell COM object; where COM is not there (off Windows), its shortcut
+                    // writer in stubs/WshShell.
+                    dynamic shell = c_bWin32 ? Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("72C24DD5-D70A-438B-8A42-98424B88AFB8"))) : new IWshRuntimeLibrary.WshShell();
                     try
                     {
                         dynamic shortcut = shell.CreateShortcut(strTemp);
@@ -2172,7 +2179,7 @@ namespace RenbeNor
                         {
                             // Released in finally, so the shortcut object is freed whether or not
                             // Save succeeds.
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(shortcut);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(shortcut)) System.Runtime.InteropServices.Marshal.FinalReleaseComObject(shortcut);
                         }
                     }
                     catch (Exception exc)
@@ -2187,7 +2194,7 @@ namespace RenbeNor
                         // The shell object is freed even when creating or saving the shortcut
                         // threw. Exceptions from either level end as a false return with a trace
                         // line, never as a thrown error.
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(shell);
+                        if (System.Runtime.InteropServices.Marshal.IsComObject(shell)) System.Runtime.InteropServices.Marshal.FinalReleaseComObject(shell);
                     }
                 }
                 // Termination.

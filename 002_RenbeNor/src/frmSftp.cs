@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using RenbeNor.Consts;
-using DalriNia.Utils.DebugViewer;
+using RenbeNor.Utils.DebugViewer;
 
 namespace RenbeNor
 {
@@ -34,7 +34,7 @@ namespace RenbeNor
             {
                 const string FUNC_SIGN = "btnBack_Click";
                 const string DEBUG_STR1 = "Start.";
-                DebugView.Write(DebugView.MsgTypes.Entry, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, DEBUG_STR1);
+                DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, DEBUG_STR1);
 
                 // The exit code is set before Close so the caller sees it once the form is gone.
                 m_eFormExitCode = FormExitCodes.Back;
@@ -42,7 +42,7 @@ namespace RenbeNor
                 Utils.Sounds.Sounds.bSound(Utils.Sounds.Sounds.SoundTypes.Warning);
 
                 const string DEBUG_STR2 = "End.";
-                DebugView.Write(DebugView.MsgTypes.Exit, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, DEBUG_STR2);
+                DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, DEBUG_STR2);
                 Close();
             }
             catch (Exception exp)
@@ -52,7 +52,7 @@ namespace RenbeNor
                 m_eFormExitCode = FormExitCodes.Unknown;
                 string strErr = "Fatal Error..." + exp.Message;
                 const string FUNC_SIGN = "btnBack_Click";
-                DebugView.Write(DebugView.MsgTypes.BasicError, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, strErr);
+                DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, strErr);
             }
 
         }
@@ -84,18 +84,18 @@ namespace RenbeNor
             {
                 const string FUNC_SIGN = "GUI_SetUserMsg";
                 const string DEBUG_STR1 = "Start.";
-                DebugView.Write(DebugView.MsgTypes.Entry, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, DEBUG_STR1);
+                DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, DEBUG_STR1);
                 this.lblMsg.ForeColor = eForeColor;
                 this.lblMsg.BackColor = eBackColor;
                 this.lblMsg.Text = strText;
                 const string DEBUG_STR2 = "End.";
-                DebugView.Write(DebugView.MsgTypes.Exit, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, DEBUG_STR2);
+                DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, DEBUG_STR2);
             }
             catch (Exception exp)
             {
                 string strErr = "Fatal Error..." + exp.Message;
                 const string FUNC_SIGN = "GUI_SetUserMsg";
-                DebugView.Write(DebugView.MsgTypes.BasicError, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, strErr);
+                DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, strErr);
             }
         }
 
@@ -105,7 +105,7 @@ namespace RenbeNor
             {
                 const string FUNC_SIGN = "btnSkip_Click";
                 const string DEBUG_STR1 = "Start.";
-                DebugView.Write(DebugView.MsgTypes.Entry, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, DEBUG_STR1);
+                DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, DEBUG_STR1);
 
                 // Skip and Abort differ from Back only in the exit code and the red background.
                 m_eFormExitCode = FormExitCodes.Skip;
@@ -113,7 +113,7 @@ namespace RenbeNor
                 Utils.Sounds.Sounds.bSound(Utils.Sounds.Sounds.SoundTypes.Warning);
 
                 const string DEBUG_STR2 = "End.";
-                DebugView.Write(DebugView.MsgTypes.Exit, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, DEBUG_STR2);
+                DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, DEBUG_STR2);
                 Close();
             }
             catch (Exception exp)
@@ -121,7 +121,7 @@ namespace RenbeNor
                 m_eFormExitCode = FormExitCodes.Unknown;
                 string strErr = "Fatal Error..." + exp.Message;
                 const string FUNC_SIGN = "btnSkip_Click";
-                DebugView.Write(DebugView.MsgTypes.BasicError, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, strErr);
+                DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, strErr);
             }
         }
 
@@ -131,14 +131,14 @@ namespace RenbeNor
             {
                 const string FUNC_SIGN = "btnCancel_Click";
                 const string DEBUG_STR1 = "Start.";
-                DebugView.Write(DebugView.MsgTypes.Entry, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, DEBUG_STR1);
+                DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, DEBUG_STR1);
 
                 m_eFormExitCode = FormExitCodes.Abort;
                 GUI_SetUserMsg("פעולה בוטלה...", Color.Black, Color.Red);
                 Utils.Sounds.Sounds.bSound(Utils.Sounds.Sounds.SoundTypes.Warning);
 
                 const string DEBUG_STR2 = "End.";
-                DebugView.Write(DebugView.MsgTypes.Exit, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, DEBUG_STR2);
+                DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, DEBUG_STR2);
                 Close();
             }
             catch (Exception exp)
@@ -146,7 +146,7 @@ namespace RenbeNor
                 m_eFormExitCode = FormExitCodes.Unknown;
                 string strErr = "Fatal Error..." + exp.Message;
                 const string FUNC_SIGN = "btnCancel_Click";
-                DebugView.Write(DebugView.MsgTypes.BasicError, DebugView.MsgSubTypes.NoSubType, this.GetType().Name, FUNC_SIGN, strErr);
+                DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, this.GetType().Name, FUNC_SIGN, strErr);
             }
         }
 

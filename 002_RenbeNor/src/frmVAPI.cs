@@ -11,6 +11,8 @@ namespace RenbeNor
     using RenbeNor.Utils.DebugViewer;
     using RenbeNor.Utils.Sounds;
     using DV = RenbeNor.Utils.DebugViewer.DebugView;
+    // frmVAPIUtils.bExecuteBatch/bExecuteExe are this form's own two (static) helpers.
+    using frmVAPIUtils = RenbeNor.frmVAPI;
 
     public class frmVAPI : Form
     {
@@ -269,7 +271,7 @@ namespace RenbeNor
         /// When it returns false iExitCode stays 0, so callers must check the return value before
         /// reading 0 as success.
         /// </summary>
-        Boolean bExecuteBatch(String strFilePath, String strFileNameOnly, ref Int32 iExitCode)
+        static Boolean bExecuteBatch(String strFilePath, String strFileNameOnly, ref Int32 iExitCode)
         {
             try
             {
@@ -304,7 +306,9 @@ namespace RenbeNor
                     // The full path is quoted so that names with spaces reach cmd as one argument.
                     // /c makes cmd exit once the script ends, and cmd's exit code becomes the
                     // process exit code read below.
-                    ProcessStartInfo cmdsi = new ProcessStartInfo("Cmd.exe", "/c \"" + strFileNameFull + "\"");
+                    // Off Windows, cmd.exe is the stand-in beside this program (stubs/Cmd).
+                    String strCmd = (Environment.OSVersion.Platform == PlatformID.Win32NT) ? "Cmd.exe" : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Cmd.exe");
+                    ProcessStartInfo cmdsi = new ProcessStartInfo(strCmd, "/c \"" + strFileNameFull + "\"");
                     cmdsi.CreateNoWindow = true;
                     // UseShellExecute must be false for the stream redirection below. The working
                     // directory is the script's folder, so relative paths inside the script
@@ -374,7 +378,7 @@ namespace RenbeNor
         /// Same contract as bExecuteBatch, but starts the program directly with no arguments
         /// instead of going through cmd.exe.
         /// </summary>
-        Boolean bExecuteExe(String strFilePath, String strFileNameOnly, ref Int32 iExitCode)
+        static Boolean bExecuteExe(String strFilePath, String strFileNameOnly, ref Int32 iExitCode)
         {
             try
             {
@@ -406,7 +410,7 @@ namespace RenbeNor
 
                 if (bOK)
                 {
-                    ProcessStartInfo cmdsi = new ProcessStartInfo(strFileNameOnly, "");
+                    ProcessStartInfo cmdsi = new ProcessStartInfo(strFileNameFull, "");
                     cmdsi.CreateNoWindow = true;
                     cmdsi.UseShellExecute = false;
                     cmdsi.WorkingDirectory = strFilePath;
@@ -962,7 +966,7 @@ namespace RenbeNor
                 // otherwise in a folder under Program Files. If neither exists it stays empty,
                 // which leaves the choice to the dialog.
                 String strInitDir = "";
-                String strInitDir1 = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\CallaVio\\CI3GS";
+                String strInitDir1 = frmMain.strGetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\CallaVio\\CI3GS";
                 String strBitUsr = "...";
                 Color eBackColor = Color.LightSkyBlue;
                 // Trimmed in place, so a padded stored path is normalised even if the user cancels
@@ -1068,8 +1072,8 @@ namespace RenbeNor
 
         /// <summary>
         /// Runs on a thread-pool thread, so it must not touch any control; all UI updates wait for
-        /// RunWorkerCompleted. It calls the static helpers in frmVAPIUtils, not this form's own
-        /// bExecuteBatch and bExecuteExe.
+        /// RunWorkerCompleted. It calls the static helpers bExecuteBatch and bExecuteExe, through
+        /// the name frmVAPIUtils.
         /// </summary>
         private void backgroundWorker_VAPI_DoWork(object sender, DoWorkEventArgs e)
         {
