@@ -131,22 +131,27 @@ public class RenbeNorTests
     public void Archive_MatchToData_CreatesFolder_DalriNiaSavesArchiveInInstalledConfig()
     {
         string dir = Station("arch", out string cfg, out string app);
-        Wizard(f =>
+        string strCfgBefore = FileConfig.Gen_strFileName;    // frmArchive points DalriNia at the installed config
+        try
         {
-            if (IsBox(f)) return Answer(f, "Yes");    // "create the archive folder?"
-            if (f is frmConfig) return ConfigActivate(f, cfg, app);
-            if (f is frmData) { Get<TextBox>(f, "tbxLocation").Text = dir; return Click(f, "btnActivate"); }
-            if (!(f is frmArchive)) return Click(f, "btnCancel");
-            Get<CheckBox>(f, "cbxArchiveEn").Checked = true;
-            Click(f, "btnLocation_MatchToData");
-            return Click(f, "btnActivate");
-        });
-        string archive = Path.Combine(dir, "CI3DATA", "Archive");
-        Assert.True(Directory.Exists(archive));
-        FileConfig.Gen_strFileName = Path.Combine(app, "CI3GS_Config.xml");
-        Assert.True((int)FileConfig.XML_eLoad() < 200);
-        Assert.True(FileConfig.cfg.val.Archive.bEnable);
-        Assert.Equal(archive, FileConfig.cfg.val.Archive.strPath);
+            Wizard(f =>
+            {
+                if (IsBox(f)) return Answer(f, "Yes");    // "create the archive folder?"
+                if (f is frmConfig) return ConfigActivate(f, cfg, app);
+                if (f is frmData) { Get<TextBox>(f, "tbxLocation").Text = dir; return Click(f, "btnActivate"); }
+                if (!(f is frmArchive)) return Click(f, "btnCancel");
+                Get<CheckBox>(f, "cbxArchiveEn").Checked = true;
+                Click(f, "btnLocation_MatchToData");
+                return Click(f, "btnActivate");
+            });
+            string archive = Path.Combine(dir, "CI3DATA", "Archive");
+            Assert.True(Directory.Exists(archive));
+            FileConfig.Gen_strFileName = Path.Combine(app, "CI3GS_Config.xml");
+            Assert.True((int)FileConfig.XML_eLoad() < 200);
+            Assert.True(FileConfig.cfg.val.Archive.bEnable);
+            Assert.Equal(archive, FileConfig.cfg.val.Archive.strPath);
+        }
+        finally { FileConfig.Gen_strFileName = strCfgBefore; }
     }
 
     [Fact]
@@ -184,19 +189,30 @@ public class RenbeNorTests
         Func<int, string> installer = code => "mono \"" + Path.Combine(TestUtil.BinDir, "VAPISetup.exe") + "\" " + code + " 0\r\n";
         File.WriteAllText(bat, installer(3));
         var msgs = new List<string>();
+        // Mono posts every BackgroundWorker callback to one control, made by the first thread that made
+        // a control (in a test run, another test's): for this test it is one of this thread.
+        var invoke = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        object before = invoke?.GetValue(null);
+        using (var ui = new Control())
         using (var page = new frmVAPI())
         {
-            Assert.True(page.bSetClassLocationProps_Batch(bat));
-            Drive(() => page.ShowDialog(), f =>
+            ui.CreateControl();
+            invoke?.SetValue(null, ui);
+            try
             {
-                // Once at the start and once after the failed run: note the message, then Activate
-                // (the second time with the installer told to end with 0).
-                if (!Get<Button>(f, "btnActivate").Enabled || msgs.Count == 2) return false;
-                msgs.Add(Get<Label>(f, "lblMsg").Text);
-                if (msgs.Count == 2) File.WriteAllText(bat, installer(0));
-                return !Click(f, "btnActivate");
-            });
-            msgs.Add(Get<Label>(page, "lblMsg").Text);
+                Assert.True(page.bSetClassLocationProps_Batch(bat));
+                Drive(() => page.ShowDialog(), f =>
+                {
+                    // Once at the start and once after the failed run: note the message, then Activate
+                    // (the second time with the installer told to end with 0).
+                    if (!Get<Button>(f, "btnActivate").Enabled || msgs.Count == 2) return false;
+                    msgs.Add(Get<Label>(f, "lblMsg").Text);
+                    if (msgs.Count == 2) File.WriteAllText(bat, installer(0));
+                    return !Click(f, "btnActivate");
+                });
+                msgs.Add(Get<Label>(page, "lblMsg").Text);
+            }
+            finally { invoke?.SetValue(null, before); }
         }
         Assert.Equal("שגיאה במהלך ההתקנה... 3", msgs[1]);
         Assert.Equal("ההתקנה בוצעה בהצלחה.", msgs.Last());
@@ -241,5 +257,127 @@ public class RenbeNorTests
         string started = Path.Combine(app, "started");
         for (int i = 0; i < 50 && !File.Exists(started); i++) Thread.Sleep(100);
         Assert.Equal(app, File.ReadAllText(started).Trim());
+    }
+    // frmSafe (issue 22): the banks' file-transfer client packages.
+
+    const string c_iniIn_PL = "משיכת קבצים מבנק פועלים.ini", c_iniOut_PL = "שליחת קבצים לבנק פועלים.ini";
+    const string c_iniIn_LM = "משיכת קבצים מבנק לאומי.ini", c_iniOut_LM = "שליחת קבצים לבנק לאומי.ini";
+
+    /// <summary>
+    /// A source root with Poalim's and Leumi's packages (client, To/From Bank folders, the two INI files
+    /// with "%%" values), an empty destination root, and a desktop folder (XDG_DESKTOP_DIR).
+    /// </summary>
+    static string SafePackages(out string src, out string dst, out string desktop)
+    {
+        string dir = TestUtil.NewDir("renbenor_safe");
+        src = Path.Combine(dir, "allsafes");
+        dst = Directory.CreateDirectory(Path.Combine(dir, "dst")).FullName;
+        desktop = Directory.CreateDirectory(Path.Combine(dir, "desktop")).FullName;
+        Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", desktop);
+        foreach (var pkg in new[] { new[] { "P.Cyber-Ark", c_iniIn_PL, c_iniOut_PL }, new[] { "L.Cyber-Ark", c_iniIn_LM, c_iniOut_LM } })
+        {
+            string root = Path.Combine(src, pkg[0]);
+            Directory.CreateDirectory(Path.Combine(root, "To Bank"));
+            Directory.CreateDirectory(Path.Combine(root, "From Bank"));
+            Directory.CreateDirectory(Path.Combine(root, "Services"));
+            File.WriteAllText(Path.Combine(root, "DCClient.exe"), "client");
+            foreach (string ini in new[] { pkg[1], pkg[2] })
+                File.WriteAllText(Path.Combine(root, "Services", ini), "[MAIN]\r\nUserName=%%\r\nSafeName=%%\r\nFolderName=%%\\" + pkg[0] + "\\To Bank\r\nArchiveFolderName=%%\\Archive\r\n[OTHER]\r\nKeep=%%\r\n");
+        }
+        return dir;
+    }
+
+    /// <summary>
+    /// frmSafe on the given roots; for each of the banks (e.g. "Poalim,Leumi") user "u_" + bank and safe
+    /// "s_" + bank, each followed by tag; Activate. msg is the message Activate left.
+    /// </summary>
+    static frmSafe SafeActivate(out string msg, string src, string dst, string banks, string tag = "")
+    {
+        var page = new frmSafe();
+        string strMsg = null;
+        Drive(() => page.ShowDialog(), f =>
+        {
+            if (Get<Label>(f, "lblMsg").BackColor == System.Drawing.Color.LightSalmon) return Click(f, "btnCancel");
+            Get<TextBox>(f, "tbxLocationSrc").Text = src;
+            Get<TextBox>(f, "tbxLocationDst").Text = dst;
+            foreach (string bank in banks.Split(','))
+            {
+                Get<CheckBox>(f, "cbx" + bank + "_Enable").Checked = true;
+                Get<TextBox>(f, "tbx" + bank + "_UserName").Text = "u_" + bank + tag;
+                Get<TextBox>(f, "tbx" + bank + "_SafeName").Text = "s_" + bank + tag;
+            }
+            Click(f, "btnActivate");
+            strMsg = Get<Label>(f, "lblMsg").Text;
+            return false;    // a failure keeps the page open: Exit then
+        });
+        msg = strMsg;
+        return page;
+    }
+
+    static string Ini(string dst, string pkg, string ini) => System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(Path.Combine(dst, pkg, "Services", ini)));
+
+    static string Shortcut(string desktop, string name) => File.ReadAllLines(Path.Combine(desktop, name + ".lnk")).Single(l => l.StartsWith("TargetPath="));
+
+    [Fact]
+    public void Safe_OneBank_CopiesPackage_ThreeShortcuts_IniValues_Accept()
+    {
+        SafePackages(out string src, out string dst, out string desktop);
+        using (frmSafe page = SafeActivate(out string msg, src, dst, "Poalim"))
+        {
+            Assert.Equal("כספת הועתקה בהצלחה.", msg);
+            Assert.Equal(FormExitCodes.Accept, page.eFormExitCode);
+            Assert.Equal(frmSafe.CopyResultTypes.OK, page.SafePL_eActionDoneOK);
+        }
+        Assert.True(File.Exists(Path.Combine(dst, "P.Cyber-Ark", "DCClient.exe")));
+        Assert.False(Directory.Exists(Path.Combine(dst, "L.Cyber-Ark")));
+        string pkg = dst + "/P.Cyber-Ark";
+        Assert.Equal("TargetPath=" + pkg + "\\DCClient.exe", Shortcut(desktop, "שידור וקבלת קבצים לבנק פועלים"));
+        Assert.Equal("TargetPath=" + pkg + "\\To Bank", Shortcut(desktop, "קבצים לבנק פועלים"));
+        Assert.Equal("TargetPath=" + pkg + "\\From Bank", Shortcut(desktop, "אישורי הפקדות מבנק פועלים"));
+        foreach (string ini in new[] { c_iniIn_PL, c_iniOut_PL })
+            Assert.Equal("[MAIN]\r\nUserName=u_Poalim\r\nSafeName=s_Poalim\r\nFolderName=" + dst + "\\P.Cyber-Ark\\To Bank\r\nArchiveFolderName=" + dst + "\\Archive\r\n[OTHER]\r\nKeep=%%\r\n",
+                Ini(dst, "P.Cyber-Ark", ini));
+    }
+
+    [Fact]
+    public void Safe_SecondRunOnSameDestination_SkipsCopy_IniUnchanged()
+    {
+        SafePackages(out string src, out string dst, out string desktop);
+        SafeActivate(out _, src, dst, "Poalim").Dispose();
+        string before = Ini(dst, "P.Cyber-Ark", c_iniIn_PL);
+        File.WriteAllText(Path.Combine(src, "P.Cyber-Ark", "DCClient.exe"), "client 2");
+        using (frmSafe page = SafeActivate(out _, src, dst, "Poalim", "2"))
+        {
+            Assert.Equal(FormExitCodes.Accept, page.eFormExitCode);
+            Assert.Equal(frmSafe.CopyResultTypes.Skip, page.SafePL_eActionDoneOK);
+        }
+        Assert.Equal("client", File.ReadAllText(Path.Combine(dst, "P.Cyber-Ark", "DCClient.exe")));
+        Assert.Equal(before, Ini(dst, "P.Cyber-Ark", c_iniIn_PL));
+    }
+
+    [Fact]
+    public void Safe_MissingSourceFolder_SourceNotFoundMessage_PageStaysOpen()
+    {
+        SafePackages(out string src, out string dst, out _);
+        using (frmSafe page = SafeActivate(out string msg, src + "_missing", dst, "Poalim"))
+        {
+            Assert.Equal("ספריית מקור הכספות לא נמצאה...", msg);
+            Assert.Equal(FormExitCodes.Abort, page.eFormExitCode);    // left through Exit
+        }
+        Assert.Empty(Directory.GetFileSystemEntries(dst));
+    }
+
+    [Fact]
+    public void Safe_TwoBanks_BothInstalled()
+    {
+        SafePackages(out string src, out string dst, out string desktop);
+        using (frmSafe page = SafeActivate(out string msg, src, dst, "Poalim,Leumi"))
+        {
+            Assert.Equal("כספות הועתקו בהצלחה.", msg);
+            Assert.Equal(frmSafe.CopyResultTypes.OK, page.SafeLM_eActionDoneOK);
+        }
+        Assert.Contains("UserName=u_Poalim", Ini(dst, "P.Cyber-Ark", c_iniOut_PL));
+        Assert.Contains("SafeName=s_Leumi", Ini(dst, "L.Cyber-Ark", c_iniOut_LM));
+        Assert.True(File.Exists(Path.Combine(desktop, "קבצים לבנק לאומי.lnk")));
     }
 }

@@ -3,7 +3,8 @@
 // is read trimmed and without enclosing quotes, and the read returns the count of characters copied (the default
 // when the key is missing; at most size - 1, a longer value is cut). The write replaces the key's line, or adds
 // the key at the end of its section, or adds the section at the end of the file, keeps every other line, and
-// returns non-zero on success. The file is read and written in the system's default encoding, as the ANSI calls do.
+// returns non-zero on success. The file is read and written in the system's default encoding, as the ANSI calls do,
+// and written without a byte-order mark.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,7 +51,7 @@ namespace Kernel32Ini
                     lstLines.Insert(iSectionEnd, strLine);
                 else
                     lstLines.AddRange(new[] { "[" + section + "]", strLine });
-                File.WriteAllText(filePath, string.Join(strNewLine, lstLines) + strNewLine, Encoding.Default);
+                File.WriteAllBytes(filePath, Encoding.Default.GetBytes(string.Join(strNewLine, lstLines) + strNewLine));
                 return 1;
             }
             catch (Exception)
