@@ -13,21 +13,23 @@ using Xunit;
 public class RenbeNorTests
 {
     /// <summary>
-    /// Runs show; every 100 ms the newest open page or message box that step has not finished with is
-    /// handed to step (not while step still runs for it), until step says it is done with that form.
-    /// After a minute every form is closed, so that a stuck page fails its test instead of hanging.
+    /// Runs show; every 100 ms the newest page or message box it opened that step has not finished with
+    /// is handed to step (not while step still runs for it), until step says it is done with that form.
+    /// After a minute those forms are closed, so that a stuck page fails its test instead of hanging.
     /// </summary>
     static void Drive(Action show, Func<Form, bool> step)
     {
         var done = new HashSet<Form>();
         var busy = new HashSet<Form>();
+        var before = Application.OpenForms.Cast<Form>().ToList();
         DateTime end = DateTime.Now.AddMinutes(1);
         using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
         {
             timer.Tick += (s, e) =>
             {
-                if (DateTime.Now > end) { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); return; }
-                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !(f is frmMain) && !done.Contains(f) && !busy.Contains(f));
+                var opened = Application.OpenForms.Cast<Form>().Except(before).ToList();
+                if (DateTime.Now > end) { opened.ForEach(f => f.Close()); return; }
+                Form form = opened.LastOrDefault(f => f.Visible && !(f is frmMain) && !done.Contains(f) && !busy.Contains(f));
                 if (form == null) return;
                 busy.Add(form);
                 // Posted, so the timer ticks on while step waits in a message box it opened.
