@@ -12,7 +12,7 @@ using Xunit;
 public class WellaRiaTests
 {
     /// <summary>A working folder holding the shipped sample config (or the text cfg makes of it).</summary>
-    static string Station(string name, Func<string, string> cfg = null)
+    internal static string Station(string name, Func<string, string> cfg = null)
     {
         string dir = TestUtil.NewDir(name);
         string strCfg = File.ReadAllText(Path.Combine(TestUtil.BinDir, "CI3GS_Config.xml"));
@@ -23,19 +23,19 @@ public class WellaRiaTests
     }
 
     /// <summary>A shown frmMain: its Load opens the file (btnOpen.PerformClick needs a visible form).</summary>
-    static frmMain Loaded()
+    internal static frmMain Loaded()
     {
         frmMain frm = new frmMain();
         frm.Show();
         return frm;
     }
 
-    static T C<T>(frmMain frm, string name) => TestUtil.Get<T>(frm, name);
-    static void Click(object frm, string handler) => TestUtil.Call(frm, handler, null, EventArgs.Empty);
+    internal static T C<T>(frmMain frm, string name) => TestUtil.Get<T>(frm, name);
+    internal static void Click(object frm, string handler) => TestUtil.Call(frm, handler, null, EventArgs.Empty);
     static string[] Items(frmMain frm, string combo) => C<ComboBox>(frm, combo).Items.Cast<object>().Select(o => o.ToString()).ToArray();
 
     /// <summary>Runs act; each time the message loop it runs goes idle, onIdle gets the open forms until it says done.</summary>
-    static void WhileModal(Action act, Func<Form[], bool> onIdle)
+    internal static void WhileModal(Action act, Func<Form[], bool> onIdle)
     {
         bool bDone = false;
         EventHandler h = (s, e) => { if (!bDone) bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray()); };

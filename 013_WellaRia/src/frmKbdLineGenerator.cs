@@ -3673,6 +3673,16 @@ namespace WellaRia
         // ---------------------
         // ---------------------
         // ---------------------
+        private static void ClearSelected(ListBox lbx)
+        {
+            // Clearing a bound list box sets its data position to -1, which the binding turns into
+            // the first item. .NET keeps the selection cleared; Mono selects that item again,
+            // unless the position is already there. Passing through the first item keeps the
+            // list cleared on both. The list's own handler ignores the change: it has no focus.
+            lbx.SelectedIndex = 0;
+            lbx.ClearSelected();
+        }
+        // ---------------------
         private void lbxCmds_Pre_SelectedValueChanged(object sender, System.EventArgs e)
         {
             try
@@ -3721,8 +3731,8 @@ namespace WellaRia
                         // Clearing the other two lists keeps a single selection, which
                         // CmdUser_bGetCmdType requires. Those lists' own handlers skip the
                         // resulting events because their flags are false while they lack focus.
-                        lbxCmds_Keys.ClearSelected();
-                        lbxCmds_Fields.ClearSelected();
+                        ClearSelected(lbxCmds_Keys);
+                        ClearSelected(lbxCmds_Fields);
                         // ---------------------
                         bDisplayCmdParams(eCmd);
                     }
@@ -3797,8 +3807,8 @@ namespace WellaRia
                     {
                         // Clears the Pre and Fields lists so only the Keys selection counts when
                         // the command is added.
-                        lbxCmds_Pre.ClearSelected();
-                        lbxCmds_Fields.ClearSelected();
+                        ClearSelected(lbxCmds_Pre);
+                        ClearSelected(lbxCmds_Fields);
                         // ---------------------
                         bDisplayCmdParams(eCmd);
                     }
@@ -3874,8 +3884,8 @@ namespace WellaRia
                     {
                         // Clears the Pre and Keys lists so only the Fields selection counts when
                         // the command is added.
-                        lbxCmds_Pre.ClearSelected();
-                        lbxCmds_Keys.ClearSelected();
+                        ClearSelected(lbxCmds_Pre);
+                        ClearSelected(lbxCmds_Keys);
                         // ---------------------
                         bDisplayCmdParams(eCmd);
                     }

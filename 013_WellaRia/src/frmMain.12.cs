@@ -360,11 +360,12 @@ namespace WellaRia
                     new object[]
                     { true, (bankData.Enable == "yes" ? true : false),
                       bankData.BankNumber,
-                      bankData.Account,  bankData.Ftpsite,
+                      bankData.Account,  bankData.Ftpsite, bankData.Port,
                       bankData.HostFingerprint,
                       bankData.Username, (bankData.Password == null ? "" : bankData.Password),
                         (bankData.OldPassword == null ? "" : bankData.OldPassword),
-                      bankData.FTPFromBankFolder, bankData.FTPToBankFolder});
+                      bankData.FTPFromBankFolder, bankData.FTPToBankFolder,
+                      bankData.PasswordLifetimeHours, bankData.PasswordLifetimeDays});
 
                 m_sftpConfigurationWasChanged = true;
             }
