@@ -19,11 +19,10 @@ public class WellaRiaSftpTests
         "<FTPFromBankFolder>From</FTPFromBankFolder><PasswordLifetimeDays>30</PasswordLifetimeDays></Bank>" +
         "<Bank num=\"31\" Enable=\"no\"><Account>All</Account><Ftpsite>sftp.b31</Ftpsite><Port>22</Port></Bank></CI3GS>";
 
-    /// <summary>A station (sample config, shipped Default_sftp.xml, the archive's mSftp.xml unless bDefaultOnly), its editor on the SFTP tab.</summary>
+    /// <summary>A station (sample config and SFTP defaults, the archive's mSftp.xml unless bDefaultOnly), its editor on the SFTP tab.</summary>
     static frmMain SftpTab(string name, out string mSftp, bool bDefaultOnly = false)
     {
         string dir = Path.GetDirectoryName(WellaRiaTests.Station(name));
-        File.Copy(Path.Combine(TestUtil.BinDir, "Default_sftp.xml"), Path.Combine(dir, "Default_sftp.xml"));
         mSftp = Path.Combine(dir, "Archive", "mSftp.xml");
         Directory.CreateDirectory(Path.GetDirectoryName(mSftp));
         if (!bDefaultOnly) File.WriteAllText(mSftp, ArchiveXml());

@@ -11,12 +11,14 @@ using Xunit;
 /// <summary>WellaRia (013), the configuration editor: start, defaults/new, edit and save, close, a failing file, through the real frmMain.</summary>
 public class WellaRiaTests
 {
-    /// <summary>A working folder holding the shipped sample config (or the text cfg makes of it).</summary>
+    /// <summary>A working folder holding the shipped sample config (or the text cfg makes of it) and the SFTP defaults.</summary>
     internal static string Station(string name, Func<string, string> cfg = null)
     {
         string dir = TestUtil.NewDir(name);
         string strCfg = File.ReadAllText(Path.Combine(TestUtil.BinDir, "CI3GS_Config.xml"));
         File.WriteAllText(Path.Combine(dir, "CI3GS_Config.xml"), cfg == null ? strCfg : cfg(strCfg));
+        // The SFTP tab's fallback list, as in bin/ (without it, entering the tab shows 006's error box).
+        File.Copy(Path.Combine(TestUtil.BinDir, "Default_sftp.xml"), Path.Combine(dir, "Default_sftp.xml"));
         Directory.SetCurrentDirectory(dir);
         FileConfig.Gen_strFileName = @".\CI3GS_Config.xml";
         return Path.Combine(dir, "CI3GS_Config.xml");
@@ -38,7 +40,13 @@ public class WellaRiaTests
     internal static void WhileModal(Action act, Func<Form[], bool> onIdle)
     {
         bool bDone = false;
-        EventHandler h = (s, e) => { if (!bDone) bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray()); };
+        // Mono raises Idle for the loop of every UI thread (006's tests keep one running): only this one's count.
+        int iThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+        EventHandler h = (s, e) =>
+        {
+            if (!bDone && System.Threading.Thread.CurrentThread.ManagedThreadId == iThread)
+                bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray());
+        };
         Application.Idle += h;
         try { act(); } finally { Application.Idle -= h; }
     }
