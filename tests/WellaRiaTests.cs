@@ -11,36 +11,42 @@ using Xunit;
 /// <summary>WellaRia (013), the configuration editor: start, defaults/new, edit and save, close, a failing file, through the real frmMain.</summary>
 public class WellaRiaTests
 {
-    /// <summary>A working folder holding the shipped sample config (or the text cfg makes of it).</summary>
-    static string Station(string name, Func<string, string> cfg = null)
+    /// <summary>A working folder holding the shipped sample config (or the text cfg makes of it) and the SFTP defaults.</summary>
+    internal static string Station(string name, Func<string, string> cfg = null)
     {
         string dir = TestUtil.NewDir(name);
         string strCfg = File.ReadAllText(Path.Combine(TestUtil.BinDir, "CI3GS_Config.xml"));
         File.WriteAllText(Path.Combine(dir, "CI3GS_Config.xml"), cfg == null ? strCfg : cfg(strCfg));
+        // The SFTP tab's fallback list, as in bin/ (without it, entering the tab shows 006's error box).
+        File.Copy(Path.Combine(TestUtil.BinDir, "Default_sftp.xml"), Path.Combine(dir, "Default_sftp.xml"));
         Directory.SetCurrentDirectory(dir);
         FileConfig.Gen_strFileName = @".\CI3GS_Config.xml";
         return Path.Combine(dir, "CI3GS_Config.xml");
     }
 
     /// <summary>A shown frmMain: its Load opens the file (btnOpen.PerformClick needs a visible form).</summary>
-    static frmMain Loaded()
+    internal static frmMain Loaded()
     {
         frmMain frm = new frmMain();
         frm.Show();
         return frm;
     }
 
-    static T C<T>(frmMain frm, string name) => TestUtil.Get<T>(frm, name);
-    static void Click(object frm, string handler) => TestUtil.Call(frm, handler, null, EventArgs.Empty);
+    internal static T C<T>(frmMain frm, string name) => TestUtil.Get<T>(frm, name);
+    internal static void Click(object frm, string handler) => TestUtil.Call(frm, handler, null, EventArgs.Empty);
     static string[] Items(frmMain frm, string combo) => C<ComboBox>(frm, combo).Items.Cast<object>().Select(o => o.ToString()).ToArray();
 
     /// <summary>Runs act; each time the message loop it runs goes idle, onIdle gets the open forms until it says done.</summary>
-    static void WhileModal(Action act, Func<Form[], bool> onIdle)
+    internal static void WhileModal(Action act, Func<Form[], bool> onIdle)
     {
         bool bDone = false;
-        // Mono raises Application.Idle for every thread's message loop: only this thread's counts.
-        var thread = System.Threading.Thread.CurrentThread;
-        EventHandler h = (s, e) => { if (!bDone && System.Threading.Thread.CurrentThread == thread) bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray()); };
+        // Mono raises Idle for the loop of every UI thread (006's tests keep one running): only this one's count.
+        int iThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+        EventHandler h = (s, e) =>
+        {
+            if (!bDone && System.Threading.Thread.CurrentThread.ManagedThreadId == iThread)
+                bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray());
+        };
         Application.Idle += h;
         try { act(); } finally { Application.Idle -= h; }
     }
