@@ -115,7 +115,7 @@ public class ZalleRoDepositTests
             "</Images></Scan><MobileScan>OFF</MobileScan><Upload_Chex>OFF</Upload_Chex><FetchFromChex>OFF</FetchFromChex></HW></CI3GS>");
     }
 
-    static bool Deposit()
+    internal static bool Deposit()
     {
         ZalleRoAPI.initApiIgnoreOtherCopies();
         return ZalleRoAPI.processDeposits(".\\CI3GS_Config.xml", "sftp.xml", false, false, false, new List<int> { -1 });
