@@ -1,5 +1,5 @@
-// Declarations the CI3GS build needs before their issues land: the main window's pieces (frmMain.cs,
-// .2, .3, .6, .7) name them. Each block says which issue writes it for real and replaces it there;
+// Declarations the CI3GS build needs before their issues land: the main window's pieces (frmMain*.cs)
+// and the cheque-details dialog name them. Each block says which issue writes it for real and replaces it there;
 // until then each member does nothing and answers "not there" (false, empty, no device) or hands its
 // input back.
 using System;
@@ -23,6 +23,7 @@ namespace PRIRENIX
         private bool SMH_bDoCmd_Connection(bool bConnect, bool bGUI) { return false; }
         private bool SMH_bDoCmd_StartFeeding(bool bGUI) { return false; }
         private bool SMH_bDoCmd_StopFeeding() { return false; }
+        private bool SMH_bDoCmd_IsConnected() { return false; }
         private void TrayIcon_Set(TrayIconTypes eType) { }
         private string strGetUserDesc_CMDevErr_Heb(VXEventArgsErr e) { return e.strErrDesc; }
         private string strGetUserDesc_VXDevErr_Heb(VXEventArgsErr e) { return e.strErrDesc; }
@@ -32,11 +33,6 @@ namespace PRIRENIX
         private bool KbdHook_bStop() { return false; }
         private CM_Interface.CMIfc m_clsCMIfc;
         private uint m_dwCMJamCounter = 0;
-
-        // Issue 14 (cheque flow): the file-line reader mode and the window's top-most call.
-        private void tmrDoc_CFL_Tick(object sender, EventArgs e) { }
-        private void tsmSetOprMode_CFL_Click(object sender, EventArgs e) { }
-        private void SetFormTopMost() { }
 
         // Issue 18 (deposit and archive items).
         private void tsmEject_Click(object sender, EventArgs e) { }
@@ -65,21 +61,36 @@ namespace PRIRENIX
         public void SetScannerDetailsText(string strText) { }
     }
 
-    // Issue 14 (cheque flow).
-    public static class PreCheque
+    // Issue 15 (account checks): the D&B client (frmChequeDetails.DB_CheckAccount.cs) and the Db dialogs.
+    class DB_CheckAccount
     {
-        public static void ChqProps_Clear() { }
+        public class ErrorDescription
+        {
+            public string CompanyName { get; set; }
+            public string CompanyUrl { get; set; }
+            public System.Collections.Generic.List<string> RejectFactorsArray { get; set; }
+            public string RejectFactorDescription { get; set; }
+            public int ErrorCode { get; set; } = -1;
+            public bool NeedSendScan { get; set; }
+            public bool CompanyIdMissing { get; set; }
+        }
+
+        public string RegistrationNumber { get; set; }
+        public DB_CheckAccount(int SubsCode, int PrmtCode, string UserName, string PassWord, string RegisNumber, int BankCode, int BranchCode, long AccountNumber) { }
+        public ErrorDescription sendCheckRequest() { return new ErrorDescription(); }
+        public ErrorDescription sendCheckScan(int SerialCheckNumber, decimal CheckAmount, string strImgPath) { return new ErrorDescription(); }
     }
 
-    public class ChequeArchive
+    public class DbKhetPeyMissingDlg : Form { public string CompanyId { get; set; } }
+
+    public class DbCompanyRejectedReasonsDlg : Form
     {
-        public struct ChequeDetailsType
-        {
-            public string strBankNo, strBranchNo, strActionCode, strAccount, strChequeNo;
-            public DateTime ePaymentDate;
-            public double dAmount;
-        }
+        public System.Collections.Generic.List<string> RejectionReasons { get; set; }
+        public string ErrorMessage { get; set; }
+        public string CompanyUrl { get; set; }
     }
+
+    public class DBCompanyDisabledDlg : Form { public DBCompanyDisabledDlg(string strText) { } }
 
     // Issue 18 (CheX sign-in).
     public class ChexAuthHandler
@@ -93,40 +104,22 @@ namespace PRIRENIX
     public class ChexAuthSuccessForm : Form { }
 }
 
-namespace PRIRENIX.Utils.ChequeDetailsForm
-{
-    // Issue 14: ChequeDetailsFormTools.cs (kept out of the build until then).
-    public static class ChequeDetailsFormTools
-    {
-        public static void Clear(bool bFull) { }
-    }
-}
-
 namespace PRIRENIX.Utils.Web
 {
     // Issue 15 (account checks).
     public static class WebUtils
     {
         public enum TransSafety { NYet, OK, UnSafe, Err_WS_CallFailure, Err_WS_NotEnoughDataForDecision }
+        public static TransSafety WEB_eIsAccountLimited(string strBankNo, string strBranchNo, string strAccountNo, int iTimeoutMs) { return TransSafety.Err_WS_CallFailure; }
     }
 }
 
-namespace PRIRENIX.VX.Docs.DataHandler
+namespace PRIRENIX.VX.API
 {
-    // Issue 14 (the document store).
-    public static class sclsVXData_Docs
+    // Issue 16 (the VX API): the thread or device event a cheque came from, which the cheque flow passes on.
+    public static class clsVXApi
     {
-        public static readonly object m_lockGenAccess = new object();
-        public const uint c_MAX_CHEQUE_LENGTH_MM = 0;
-        public enum DocTypes { Unknown }
-        public enum DocPrintTypes { Unknown, CB_GS }
-        public static bool bFreeAll() { return false; }
-        public static bool bNewDoc(uint dwDocNo, DateTime dtScan) { return false; }
-        public static bool bSetDocLength(uint dwDocNo, uint dwLength) { return false; }
-        public static bool bSetCodeline(uint dwDocNo, System.Text.StringBuilder strbCodeline) { return false; }
-        public static bool bSetDocType(uint dwDocNo, DocTypes eType, bool bVal) { return false; }
-        public static bool bSetLastDDR(uint dwDocNo) { return false; }
-        public static bool bGetDocPrintType(bool bLock, uint dwDocNo, ref DocPrintTypes eType) { return false; }
+        public enum BridgeThread { MainGUIThread_NtfyIcon, WMPAR_DOC_COMPLETED, WMPAR_SORTER_DISCONNECTED, WMPAR_SORTER_SET_ITEM_OUTPUT }
     }
 }
 
@@ -157,15 +150,5 @@ namespace PRIRENIX.Threads.SMWND
     public static class ThreadCI3_SMWND
     {
         public static void threadDeviceSMWND(object objParam) { }
-    }
-}
-
-namespace Win32Global_App
-{
-    // Issue 14 (the focused window on the X display).
-    public static class W32
-    {
-        public static IntPtr GetForegroundWindow() { return IntPtr.Zero; }
-        public static bool SetForegroundWindow(IntPtr hWnd) { return false; }
     }
 }

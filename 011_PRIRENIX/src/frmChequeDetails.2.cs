@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using DalriNia;
 using PRIRENIX.Utils;
+using DebugViewer = PRIRENIX.Utils.DebugViewer;
 using PRIRENIX.Utils.Web;
 using ZalleRo;
 
@@ -237,7 +238,7 @@ namespace PRIRENIX
                   DebugViewer.DebugView.MsgSubTypes.None, "frmChequeDetails",
                   "IsAccountOK", s32Msg);
 
-                if (m_eDocCheck == FileConfig.DocCheckEnTypes.DOC_BOI)
+                if (m_eDocCheck == FileConfig.DocCheckEnTypes.ON_BOI)
                 {
                     // Cleared before every run so that a "No" from an earlier cheque does not keep
                     // the form open for this one.

@@ -20,7 +20,7 @@ namespace PRIRENIX
             try
             {
                 var logMessage = $"Start.";
-                CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.Non, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
+                CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
                 /*
                 Possible to determine the ways of displaying a form on the same thread
                 or from another background thread is to use some code.
@@ -54,7 +54,7 @@ namespace PRIRENIX
                 if (frmChequeDetails.DlgOprMode_iFormTopMostMethode == 0 || frmChequeDetails.DlgOprMode_iFormTopMostMethode == 100)
                 {
                     logMessage = "Old TopMost Methode.";
-                    CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.Non, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
+                    CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
 
                     // Setting TopMost lifts the form above other windows. In mode 0 it is cleared
                     // straight away, so the form keeps its place without staying pinned over other
@@ -80,7 +80,7 @@ namespace PRIRENIX
                 if (frmChequeDetails.DlgOprMode_iFormTopMostMethode == 1 || frmChequeDetails.DlgOprMode_iFormTopMostMethode == 101)
                 {
                     logMessage = "New TopMost Methode.";
-                    CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.Non, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
+                    CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Info, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
                     System.IntPtr iFormHandle = System.IntPtr.Zero;
                     uint DialogThreadId = 0;
                     uint iForeThread = 0;
@@ -121,7 +121,7 @@ namespace PRIRENIX
                     catch (Exception e)
                     {
                         logMessage = "Error while displaying in new method..." + e.Message;
-                        CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Error, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.Non, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
+                        CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Error, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
                         // An exception while attached must still detach here, or the two threads
                         // would keep sharing input.
                         if (ThreadsAreAttached)
@@ -134,7 +134,7 @@ namespace PRIRENIX
                             catch (Exception e2)
                             {
                                 logMessage = "Detach Failure..." + e2.Message;
-                                CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Error, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.Non, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
+                                CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Error, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
                             }
                         }
                     } //try/catch window process
@@ -145,7 +145,7 @@ namespace PRIRENIX
                         if (ThreadsAreAttached)
                         {
                             logMessage = "Finally Detaching foregroung process...";
-                            CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Error, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.Non, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
+                            CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Error, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
                             try
                             {
                                 Win32Global_App.W32.AttachThreadInput(iForeThread, DialogThreadId, false);
@@ -154,18 +154,18 @@ namespace PRIRENIX
                             catch (Exception e2)
                             {
                                 logMessage = "Detach Failure..." + e2.Message;
-                                CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Error, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.Non, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
+                                CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Error, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
                             }
                         }
                     }
                 }
                 logMessage = $"End.";
-                CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.Non, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
+                CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Warning, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
             }
             catch (Exception e)
             {
                 var logMessage = "Fatal Error..." + e.Message;
-                CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Fatal, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.Non, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
+                CI3CFL_Ifc.Utils.DebugViewer.DebugView.Write(CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgTypes.Error, CI3CFL_Ifc.Utils.DebugViewer.DebugView.MsgSubTypes.None, typeof(frmChequeDetails).Name, System.Reflection.MethodBase.GetCurrentMethod().Name, logMessage);
             } // top level try / catch
             return;
         }

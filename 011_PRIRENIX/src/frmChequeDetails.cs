@@ -1,5 +1,6 @@
 using DalriNia;
 using PRIRENIX.Utils;
+using DebugViewer = PRIRENIX.Utils.DebugViewer;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -578,7 +579,7 @@ namespace PRIRENIX
                         if (m_bPaymentDateInitBlank)
                         {
                             var dateFieldInitType = DalriNia.FileConfig.cfg.val.gui.eDateFieldInitTyp;
-                            if (dateFieldInitType == DalriNia.FileConfig.GUIDateFieldInitTypes.Now)
+                            if (dateFieldInitType == DalriNia.FileConfig.GUIDateFieldInitTypes.Today)
                             {
                                 dateTimeInputHandler.Value = DateTime.Now;
                             }

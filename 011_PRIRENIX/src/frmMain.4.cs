@@ -8,6 +8,7 @@ using CI3CFL_Ifc;
 using CI3DF_Ifc;
 using PRIRENIX.Utils.DebugViewer;
 using PRIRENIX.VX.Docs;
+using DataHandler = PRIRENIX.VX.Docs.DataHandler;
 using DalriNia;
 
 namespace PRIRENIX
@@ -106,14 +107,14 @@ namespace PRIRENIX
                     eResCFL = sclsCI3CFL_Ifc.eIsConnected(ref bIsSMConnected);
 
                     // Checking if CFL is Connected...
-                    if (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_STATUS_BEG)
+                    if (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.ERR_Start)
                     {
                         if (!bIsSMConnected)
                         {
                             bSucc = false;
                             strErr = "מנגנון CFL מנותק...";
                             // if CFL Result type is not OK then log resource message too...
-                            strErr += (eResCFL >= sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_OK) ? "\r\n" + eResCFL.ToString() : "";
+                            strErr += (eResCFL >= sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.WRN_Start) ? "\r\n" + eResCFL.ToString() : "";
                         }
                         // else - CFL is connected
                     }
@@ -123,18 +124,18 @@ namespace PRIRENIX
                         bSucc = false;
                         strErr = "מנגנון CFL, בדיקת חיבור נכשלה...\r\n" + eResCFL.ToString();
                     }
-                    // Severity is Info only for results below cRTI_OK. A connected reader that
-                    // still returned a status at or above cRTI_OK is logged as Nok.
-                    DebugView.MsgTypes sevResTypeCFL = (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_OK) ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Nok;
-                    string strTempCFLConnStatus = "CFL-Connection " + ((eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_STATUS_BEG) ? ((bIsSMConnected ? "ON" : "OFF") + " - ") : "Failure...") + "(Res=" + eResCFL.ToString() + ").";
+                    // Severity is Info only for results below WRN_Start. A connected reader that
+                    // still returned a status at or above WRN_Start is logged as a warning.
+                    DebugView.MsgTypes sevResTypeCFL = (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.WRN_Start) ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning;
+                    string strTempCFLConnStatus = "CFL-Connection " + ((eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.ERR_Start) ? ((bIsSMConnected ? "ON" : "OFF") + " - ") : "Failure...") + "(Res=" + eResCFL.ToString() + ").";
                     DebugView.Write(sevResTypeCFL, DebugView.MsgSubTypes.None, strLogTitle, strLogSubTitle, strTempCFLConnStatus);
                 }
                 if (bSucc)
                 {
                     // Reads the magnetic code line only. The images are read separately, and only
                     // when archiving is enabled.
-                    eResCFL = sclsCI3CFL_Ifc.eRead(sclsCI3CFL_Ifc.CI3CFL_FileLineSrc.Line, true, ref strCodeline);
-                    if (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_STATUS_BEG)
+                    eResCFL = sclsCI3CFL_Ifc.eRead(sclsCI3CFL_Ifc.CI3CFL_FileLineSrc.Queue, true, ref strCodeline);
+                    if (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.ERR_Start)
                     {
                         // A call that completed but returned an empty or whitespace code line is
                         // treated as a failure, because the document cannot be identified without
@@ -144,7 +145,7 @@ namespace PRIRENIX
                             bSucc = false;
                             strErr = "מנגנון CFL, קריאת שורה ריקה...";
                             // if CFL Result type is not OK then log resource message too...
-                            strErr += (eResCFL >= sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_OK) ? "\r\n(Res=" + eResCFL.ToString() + "\")." : "";
+                            strErr += (eResCFL >= sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.WRN_Start) ? "\r\n(Res=" + eResCFL.ToString() + "\")." : "";
                         }
                     }
                     // Or error occured...
@@ -153,7 +154,7 @@ namespace PRIRENIX
                         bSucc = false;
                         strErr = "מנגנון CFL, קריאת שורה נכשלה...\r\n(Res=\"" + eResCFL.ToString() + "\").";
                     }
-                    DebugView.MsgTypes sevResTypeCFL = (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_OK) ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Nok;
+                    DebugView.MsgTypes sevResTypeCFL = (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.WRN_Start) ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning;
                     DebugView.Write(sevResTypeCFL, DebugView.MsgSubTypes.None, strLogTitle, strLogSubTitle, "CFL-CodeLine " + (bSucc ? "OK - \"" + strCodeline + "\"." : "Error...") + "(ResCFL=" + eResCFL.ToString() + "\").");
                 }
 
@@ -225,7 +226,7 @@ namespace PRIRENIX
                     #region [ Read CFL_Ifc imgs.... ]
                     // Read CFL images buffers and properties....
                     // Checking for read images...
-                    eResCFL = sclsCI3CFL_Ifc.eRead(sclsCI3CFL_Ifc.CI3CFL_FileLineSrc.Imgs, true, ref dfProps, ref imgs, ref imgsInfo);
+                    eResCFL = sclsCI3CFL_Ifc.eRead(sclsCI3CFL_Ifc.CI3CFL_FileLineSrc.LastRead, true, ref dfProps, ref imgs, ref imgsInfo);
                     // sLastReadProps is shared state on the reader interface, so it is read under
                     // its lock. eDFResult keeps cRTI_Invalid unless the props are marked valid.
                     lock (sclsCI3CFL_Ifc.m_lockGenAccess)
@@ -239,12 +240,12 @@ namespace PRIRENIX
                     // An image read failure clears only bImagesGood, not bSucc. The document is
                     // still delivered with its code line, just without images, and strErr is
                     // overwritten but never shown on that path.
-                    if (eResCFL >= sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_STATUS_BEG)
+                    if (eResCFL >= sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.ERR_Start)
                     {
                         bImagesGood = false;
                         strErr = "מנגנון CFL, קריאת נתוני תמונה נכשלה...\r\n(ResCFL=\"" + eResCFL.ToString() + "\").\r\n(ResDF=\"" + eDFResult.ToString() + "\").";
                     }
-                    DebugView.MsgTypes sevResTypeCFL = (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_OK) ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Nok;
+                    DebugView.MsgTypes sevResTypeCFL = (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.WRN_Start) ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning;
                     DebugView.Write(sevResTypeCFL, DebugView.MsgSubTypes.None, strLogTitle, strLogSubTitle, "CFL-ImgsBufs&Props " + (bImagesGood ? "OK - \"" + strCodeline + "\"." : "Error...") + "(ResCFL=\"" + eResCFL.ToString() + "\" , ResDF=\"" + eDFResult.ToString() + "\").");
                     #endregion
                 }
@@ -272,7 +273,7 @@ namespace PRIRENIX
                     strTempImgsRes += "[M " + (bIsViewUpdateSucc ? "ON" : "OFF") + "].";
                     // Short pause after the image writes and before the document is handed on.
                     Thread.Sleep(100);
-                    DebugView.MsgTypes sevResTypeCFL = (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_OK) ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Nok;
+                    DebugView.MsgTypes sevResTypeCFL = (eResCFL < sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.WRN_Start) ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning;
                     DebugView.Write(sevResTypeCFL, DebugView.MsgSubTypes.None, strLogTitle, strLogSubTitle, "CFL-ImgsSet " + strTempImgsRes);
                 }
                 #endregion
@@ -312,7 +313,7 @@ namespace PRIRENIX
 
                 // This summary text is built here but is not used anywhere below.
                 strErr = bSucc ? "OK." : "Error.";
-                strErr = strErr + ((eResCFL >= sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_OK) ? ".." + eResCFL.ToString() : "");
+                strErr = strErr + ((eResCFL >= sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.WRN_Start) ? ".." + eResCFL.ToString() : "");
                 strErr = strErr + (bSucc ? " - \"" + strCodeline + "\"." : "");
 
                 #region [ Checking for reload the feeder feeding.... ]
@@ -341,7 +342,7 @@ namespace PRIRENIX
                         bIsViewUpdateSucc = SMH_bDoCmd_StopFeeding();
                         bIsViewUpdateSucc = SMH_bDoCmd_StartFeeding(true);
                         strLogMsg = "Feeding Restarted " + (bIsViewUpdateSucc ? "OK." : "Failure...");
-                        DebugView.MsgTypes sevResTypeFDev = bIsViewUpdateSucc ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Nok;
+                        DebugView.MsgTypes sevResTypeFDev = bIsViewUpdateSucc ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning;
                         DebugView.Write(sevResTypeFDev, DebugView.MsgSubTypes.None, strLogTitle, strLogSubTitle, strLogMsg);
                     }
                 }
@@ -352,7 +353,7 @@ namespace PRIRENIX
                 // code-line read or the image read.
                 strLogMsg = strLogMsg + (eResCFL != sclsCI3CFL_Ifc.CI3CFLIFC_ResultType.cRTI_Invalid ? ".." + eResCFL.ToString() : "");
                 strLogMsg = strLogMsg + (bSucc ? " \"" + strCodeline + "\"." : "");
-                DebugView.MsgTypes sevResTypeCFLEnd = (bSucc) ? DebugView.MsgTypes.OK : DebugView.MsgTypes.Nok;
+                DebugView.MsgTypes sevResTypeCFLEnd = (bSucc) ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning;
                 DebugView.Write(sevResTypeCFLEnd, DebugView.MsgSubTypes.None, strLogTitle, strLogSubTitle, strLogMsg);
             }
             catch (Exception ex)

@@ -61,7 +61,7 @@ namespace PRIRENIX
 
                 // A codeline is read only for the CMC7 fonts. With any other font,
                 // bGotCodelineFull stays true and strCodelineFull stays empty.
-                if (FileConfig.cfg.val.Micr.eFont == FileConfig.MicrFontTypes.CMC7FontRaw || FileConfig.cfg.val.Micr.eFont == FileConfig.MicrFontTypes.CMC7FontHex)
+                if (FileConfig.cfg.val.Micr.eFont == FileConfig.MicrFontTypes.CMC7 || FileConfig.cfg.val.Micr.eFont.ToString() == "CMC7FontHex")
                 {   // if false or empty then set red background.
                     strCodelineFull = strGetCodelineStringFull(dwDocNo, ref bGotCodelineFull, ref bIsCodelineQMCMC7);
                     // A partial codeline has its spaces removed because it is later embedded in a
@@ -120,7 +120,7 @@ namespace PRIRENIX
                     strMsgToLog = "\"CI3FX-Chq-Deposit/CustomKbdTemplate\"- [INI]:Mode(DepositFile_iCustomKbdTemplateEn="+ m_DepositFile_iCustomKbdTemplateEn.ToString() + ") " + (b ? "Enabled, " : "Disabled...");
                     if (b)
                     {
-                        if (FileConfig.cfg.val.General.eScannerType == FileConfig.ScannerTypes.eCI3FXNTwo) { b = false; }  // not allowed to Two-side/1SMT-end.
+                        if (FileConfig.cfg.val.General.eScannerType.ToString() == "eCI3FXNTwo") { b = false; }  // not allowed to Two-side/1SMT-end.
                         strMsgToLog += "Device-Type(" + FileConfig.cfg.val.General.eScannerType.ToString() + ") " + (b ? "OK, " : "Mismatch...");
                     }
                     if (b)
@@ -179,7 +179,7 @@ namespace PRIRENIX
                         // when the automatic check fails.
                         if ( bIsTopWndCI3FX)
                         {   // force law - short the window.
-                            eSetWinType = FileConfig.KbdPrgWinAppearTypes.WHITE;
+                            eSetWinType = FileConfig.KbdPrgWinAppearTypes.On_Reject;
                         }
                         else { eSetWinType = m_OprPrg_eActivePrg.eWndType; }
 
@@ -201,7 +201,7 @@ namespace PRIRENIX
                         {
                             // NONE never shows a dialog. A failed automatic check or a failed
                             // account check gives Cancel, which means no keystrokes.
-                            case FileConfig.KbdPrgWinAppearTypes.NONE:  // [prog-wnd=None] - automatic check only
+                            case FileConfig.KbdPrgWinAppearTypes.Off:  // [prog-wnd=None] - automatic check only
                                 eDlgRes = myDlg.bAreChequeDetailsOK() ? DialogResult.OK : DialogResult.Cancel;
                                 // account timeout test
                                 if (eDlgRes == System.Windows.Forms.DialogResult.OK)
@@ -214,7 +214,7 @@ namespace PRIRENIX
                                 }
                                 break;
 
-                            case FileConfig.KbdPrgWinAppearTypes.FULL:  // [prog-wnd=FULL]
+                            case FileConfig.KbdPrgWinAppearTypes.On:  // [prog-wnd=FULL]
                                 // A ShowDialog call that is already open blocks a second dialog.
                                 // In that case eDlgRes stays None, so this cheque is treated as
                                 // not accepted and gets no keystrokes.
@@ -226,7 +226,7 @@ namespace PRIRENIX
                                     bShowUI = false;
                                     // In this branch the configured type is always FULL, so the
                                     // window is enabled.
-                                    myDlg.WindowEnabled = m_OprPrg_eActivePrg.eWndType == FileConfig.KbdPrgWinAppearTypes.FULL ? true : false;
+                                    myDlg.WindowEnabled = m_OprPrg_eActivePrg.eWndType == FileConfig.KbdPrgWinAppearTypes.On ? true : false;
 
                                     // Both OK and Yes store the payment date, but only OK leads on
                                     // to archiving and typing.
@@ -254,7 +254,7 @@ namespace PRIRENIX
                                     bShowUI = false;
                                     // The window is enabled only when the configured type was FULL
                                     // and CI3FX forced WHITE over it.
-                                    myDlg.WindowEnabled = m_OprPrg_eActivePrg.eWndType == FileConfig.KbdPrgWinAppearTypes.FULL ? true : false;
+                                    myDlg.WindowEnabled = m_OprPrg_eActivePrg.eWndType == FileConfig.KbdPrgWinAppearTypes.On ? true : false;
 
                                     m_checkDetailsDlgIsShown = true;
                                     if ((eDlgRes = myDlg.ShowDialog()) == System.Windows.Forms.DialogResult.OK || eDlgRes == System.Windows.Forms.DialogResult.Yes)
@@ -280,7 +280,7 @@ namespace PRIRENIX
                 }
 
                 // Show the account-limit balloon if the cheque validity test was performed.
-                if (bKbdEmulEn && bGotCodelineFull && eDlgRes == System.Windows.Forms.DialogResult.OK && m_OprPrg_eActivePrg.eDocCheck == FileConfig.DocCheckEnTypes.eEnabled && frmChequeDetails.DlgStatus_eLastAccountLimitedTestResult == IQAPN_Entry.Fail_ChqLmt_Ac.ResultCode_t.VALID)
+                if (bKbdEmulEn && bGotCodelineFull && eDlgRes == System.Windows.Forms.DialogResult.OK && m_OprPrg_eActivePrg.eDocCheck == FileConfig.DocCheckEnTypes.ON_BOI && frmChequeDetails.DlgStatus_eLastAccountLimitedTestResult == IQAPN_Entry.Fail_ChqLmt_Ac.ResultCode_t.VALID)
                 {
                     showBaloonForCheckValidityOutcome(bShowTopMostBalloon);
                 }
@@ -365,9 +365,9 @@ namespace PRIRENIX
                             Archive_RunAppAfterSave_ResultType PostSaveRetVar;
 
                             PostSaveRetVar = Archive_eRunAppAfterSave();
-                            // This relies on the enum order: every value from eErrFile onward
+                            // This relies on the enum order: every value from ERR_Start onward
                             // counts as an error and shows a message box.
-                            if (PostSaveRetVar >= Archive_RunAppAfterSave_ResultType.eErrFile) { System.Windows.Forms.MessageBox.Show("שגיאה בהרצת יישום לתמונת ארכיון (Fimg1)...\n\n" + PostSaveRetVar.ToString() + "\n\n\n", "[CI3SG]: שגיאה...", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.RightAlign | System.Windows.Forms.MessageBoxOptions.RtlReading); }
+                            if (PostSaveRetVar >= Archive_RunAppAfterSave_ResultType.ERR_Start) { System.Windows.Forms.MessageBox.Show("שגיאה בהרצת יישום לתמונת ארכיון (Fimg1)...\n\n" + PostSaveRetVar.ToString() + "\n\n\n", "[CI3SG]: שגיאה...", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.RightAlign | System.Windows.Forms.MessageBoxOptions.RtlReading); }
                         }
                         else
                         {
@@ -572,7 +572,7 @@ namespace PRIRENIX
                         // These checks run in order and each one needs emulation still enabled.
                         // Only the first failure sets the log message and the balloon, and it
                         // stops all the checks after it.
-                        if (bKbdEmulEn && !Parser_LangH.bConvertHCmds2Strokes(strCmds: strCodelineToKbd, kbdKS: ref Pp, bIsDebugMode: false))
+                        if (bKbdEmulEn && !Parser_LangH.bConvertHCmds2Strokes(strCodelineToKbd, ref Pp, false))
                         {   // build the 'report'.
                             bKbdEmulEn = false;
 
@@ -658,7 +658,7 @@ namespace PRIRENIX
                     // balloon is shown only in NONE mode, off CI3FX, and when no balloon was shown
                     // yet, because no dialog told the clerk. The log text is the same whatever the
                     // cause.
-                    if (m_OprPrg_eActivePrg.eWndType == FileConfig.KbdPrgWinAppearTypes.NONE && !bIsTopWndCI3FX && !bShowTopMostBalloon)
+                    if (m_OprPrg_eActivePrg.eWndType == FileConfig.KbdPrgWinAppearTypes.Off && !bIsTopWndCI3FX && !bShowTopMostBalloon)
                     {   // no dialog was shown -> notify the user about the keyboard by-pass.
                         ntfMain.BalloonTipText = "שגיאה בקריאת הצ'ק...";
                         ntfMain.ShowBalloonTip(100);

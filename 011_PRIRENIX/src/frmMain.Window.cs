@@ -323,6 +323,7 @@ namespace PRIRENIX
                 m_iFormTopMostMethode = IniReadInt("GUI", "FormTopMostMethode", m_iFormTopMostMethode);
                 m_iCBMoneyDateDecode = IniReadInt("GUI", "CBMoneyDateDecode", m_iCBMoneyDateDecode);
                 m_iIsAccountOKTimeoutMs = IniReadInt("GUI", "IsAccountOKTimeoutMs", m_iIsAccountOKTimeoutMs);
+                m_Archive_strRunAppAfterSave = ini.IniReadValue("Archive", "RunAppAfterSave");
 
                 string strMsg = "INI \"" + ini.path + "\" " + (bExist ? "Found" : "Missing (defaults)...") + ": DepositFile(AppEn=" + m_DepositFile_iAppEn.ToString();
                 strMsg += ", AutoRunSilentMode=" + m_DepositFile_iAutoRunSilentMode.ToString() + ", CustomKbdTemplateEn=" + m_DepositFile_iCustomKbdTemplateEn.ToString();

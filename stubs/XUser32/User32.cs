@@ -1,7 +1,10 @@
-// Stand-in for the keyboard calls of Windows' user32.dll (SendInput, MapVirtualKey), which are the host's and
-// not on Linux. SendInput puts each key event into the window that has the focus on the X display, through
-// Debian's xdotool (XTest): a virtual-key or set-1 scan code of a US keyboard becomes that key's X keysym, a
-// Unicode character its own keysym. As on Windows, the active keyboard layout gives the character of a key.
+// Stand-in for the keyboard and window calls of Windows' user32.dll (SendInput, MapVirtualKey; GetForegroundWindow,
+// SetForegroundWindow, IsWindow, GetWindowText, GetWindowThreadProcessId, AttachThreadInput) and kernel32's
+// GetCurrentThreadId, which are the host's and not on Linux. They do the work on the X display through Debian's
+// xdotool. SendInput puts each key event into the window that has the focus (XTest): a virtual-key or set-1 scan
+// code of a US keyboard becomes that key's X keysym, a Unicode character its own keysym. As on Windows, the active
+// keyboard layout gives the character of a key. A window handle is an X window id; the window that has the input
+// focus stands for the foreground window.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -126,6 +129,84 @@ namespace XUser32
             {
                 return 0;
             }
+        }
+
+        /// <summary>Runs xdotool; its standard output, or null when it failed (exit code, or an X error on stderr).</summary>
+        static string Xdotool(string strArgs)
+        {
+            try
+            {
+                var psi = new ProcessStartInfo("xdotool", strArgs) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+                using (Process p = Process.Start(psi))
+                {
+                    string strOut = p.StandardOutput.ReadToEnd();
+                    string strErr = p.StandardError.ReadToEnd();
+                    p.WaitForExit();
+                    return (p.ExitCode == 0 && strErr.Length == 0) ? strOut.Trim() : null;
+                }
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>The window that has the input focus; zero when none has (the focus on the root or PointerRoot).</summary>
+        public static IntPtr GetForegroundWindow()
+        {
+            long lId;
+            return (long.TryParse(Xdotool("getwindowfocus"), out lId) && lId > 1) ? new IntPtr(lId) : IntPtr.Zero;
+        }
+
+        /// <summary>Raises the window and gives it the focus: activated through the window manager, or focused directly
+        /// where none runs.</summary>
+        public static bool SetForegroundWindow(IntPtr hWnd)
+        {
+            if (hWnd == IntPtr.Zero)
+                return false;
+            string strId = hWnd.ToInt64().ToString();
+            return Xdotool("windowactivate --sync " + strId) != null || Xdotool("windowraise " + strId + " windowfocus --sync " + strId) != null;
+        }
+
+        public static bool IsWindow(IntPtr hWnd)
+        {
+            return hWnd != IntPtr.Zero && Xdotool("getwindowname " + hWnd.ToInt64()) != null;
+        }
+
+        /// <summary>The window's title (WM_NAME), at most nMaxCount - 1 characters; returns its length, 0 when none.</summary>
+        public static int GetWindowText(IntPtr hWnd, StringBuilder lpString, int nMaxCount)
+        {
+            string strName = (hWnd == IntPtr.Zero) ? null : Xdotool("getwindowname " + hWnd.ToInt64());
+            lpString.Clear();
+            if (string.IsNullOrEmpty(strName) || nMaxCount <= 0)
+                return 0;
+            lpString.Append(strName.Length < nMaxCount ? strName : strName.Substring(0, nMaxCount - 1));
+            return lpString.Length;
+        }
+
+        /// <summary>The thread that made the window, with its process: X names the process (_NET_WM_PID), and a
+        /// process's first thread, which makes its windows, has the process's id on Linux. 0 when the window names none.</summary>
+        public static uint GetWindowThreadProcessId(IntPtr hWnd, out uint lpdwProcessId)
+        {
+            uint uiPid;
+            lpdwProcessId = (hWnd != IntPtr.Zero && uint.TryParse(Xdotool("getwindowpid " + hWnd.ToInt64()), out uiPid)) ? uiPid : 0;
+            return lpdwProcessId;
+        }
+
+        /// <summary>X keeps no input state per thread, so there is nothing to join: true for two different threads.</summary>
+        public static bool AttachThreadInput(uint idAttach, uint idAttachTo, bool fAttach)
+        {
+            return idAttach != 0 && idAttachTo != 0 && idAttach != idAttachTo;
+        }
+    }
+
+    public static class Kernel32
+    {
+        /// <summary>The caller's thread, as GetWindowThreadProcessId names a window's: the process's id (its first
+        /// thread, which runs the windows).</summary>
+        public static uint GetCurrentThreadId()
+        {
+            return (uint)Process.GetCurrentProcess().Id;
         }
     }
 }

@@ -386,7 +386,7 @@ namespace PRIRENIX.Utils.ChequeDetailsForm
                 frmChequeDetails.FRimgs_bIsFullSizeSnippet  = false;
                 frmChequeDetails.FRimgs_bSwapped            = false;
                 frmChequeDetails.CMFillChequeCmd_bActivate  = false;
-                frmChequeDetails.eDocCheck                  = DocCheckEnTypes.None;
+                frmChequeDetails.eDocCheck                  = DocCheckEnTypes.OFF;
                 frmChequeDetails.DlgOprMode_eFieldsDispTyp  = frmChequeDetails.DlgOprMode_FieldDispTypes.Full;
                 frmChequeDetails.DlgOprMode_eFieldsEditEn   = true;
                 frmChequeDetails.DlgOprMode_PreMsgBox_bEn   = false;
@@ -488,10 +488,10 @@ namespace PRIRENIX.Utils.ChequeDetailsForm
                 case VX.API.clsVXApi.BridgeThread.WMPAR_SORTER_SET_ITEM_OUTPUT:
                     // The device check is true only for the one scanner type paired with this
                     // event.
-                    bIsInnerModeEn = (l_eScannerType == ScannerTypes.Esselte) ? true : false;
+                    bIsInnerModeEn = (l_eScannerType.ToString() == "Esselte") ? true : false;
                     break;
                 case VX.API.clsVXApi.BridgeThread.WMPAR_DOC_COMPLETED:
-                    bIsInnerModeEn = (l_eScannerType == ScannerTypes.Olivetti_I) ? true : false;
+                    bIsInnerModeEn = (l_eScannerType.ToString() == "Olivetti_I") ? true : false;
                     break;
                 default:
                     bIsInnerModeEn = false;
@@ -506,7 +506,7 @@ namespace PRIRENIX.Utils.ChequeDetailsForm
                 // an Esselte scanner and a Cheque window turns the mode ON. The same setup with
                 // Olivetti_I turns it OFF, and an INI value of 2 also turns it OFF.
                 bRetVal =   ( (l_iCBMoneyDateDecode == 1) && bIsInnerModeEn &&
-                              (l_eWndType == KbdPrgWinAppearTypes.Cheque) 
+                              (l_eWndType.ToString() == "Cheque") 
                             ) ? true : false;
 
                 strDbg = "Clipboard Money/Date Decode Mode " + (bRetVal ? "ON - " : "OFF...") + "(";
@@ -605,8 +605,8 @@ namespace PRIRENIX.Utils.ChequeDetailsForm
                 // window. An OCR-line cheque never qualifies, which matches the empty codeline
                 // fields set for it.
                 bRetVal =   (l_CodelineType_bCMC7 &&
-                    (l_eDateFieldInitTyp == GUIDateFieldInitTypes.Chq) &&
-                            (l_eWndType == KbdPrgWinAppearTypes.Cheque) )
+                    (l_eDateFieldInitTyp == GUIDateFieldInitTypes.Auto) &&
+                            (l_eWndType.ToString() == "Cheque") )
                             ? true : false;
 
                 strDbg = "Pre-Cheque Money/Date Decode Mode " + (bRetVal ? "ON - " : "OFF...") + "(";
@@ -749,7 +749,7 @@ namespace PRIRENIX.Utils.ChequeDetailsForm
                 frmChequeDetails.dtmPaymentDate = DateTime.Now;
                 // Chq also starts blank, because the pre-cheque step may supply the date
                 // afterwards. If it does not, the field stays blank.
-                frmChequeDetails.bPaymentDateInitBlank = (l_eDateFieldInitTyp == GUIDateFieldInitTypes.Blank || l_eDateFieldInitTyp == GUIDateFieldInitTypes.Chq) ? true : false;
+                frmChequeDetails.bPaymentDateInitBlank = (l_eDateFieldInitTyp == GUIDateFieldInitTypes.Blank || l_eDateFieldInitTyp == GUIDateFieldInitTypes.Auto) ? true : false;
                 frmChequeDetails.IsAccountOK_iTimeoutMs = l_iIsAccountOKTimeoutMs;
 
                 strDbg = "frmChequeDetails(Basic[" + (l_CodelineType_bCMC7 ? "CMC7" : "OCR-Line") + "]): ";
@@ -937,7 +937,7 @@ namespace PRIRENIX.Utils.ChequeDetailsForm
 
                 // The clipboard is cleared only after a successful decode. Content that did not
                 // decode stays on the clipboard.
-                System.Windows.Clipboard.Clear();
+                System.Windows.Forms.Clipboard.Clear();
 
                 dtmDate = DateTime.Now;
 
@@ -1178,9 +1178,9 @@ namespace PRIRENIX.Utils.ChequeDetailsForm
 
                     // The fill command is offered only for an Olivetti_I scanner with a cheque
                     // print type (vertical or horizontal) on a Cheque window.
-                    if (eScannerType == ScannerTypes.Olivetti_I &&
-                        (ePrintType == KbdPrgPrintTypes.ChequeOnVertical || ePrintType == KbdPrgPrintTypes.ChequeOnHorizontal) &&
-                        eWndType == KbdPrgWinAppearTypes.Cheque) {
+                    if (eScannerType.ToString() == "Olivetti_I" &&
+                        (ePrintType.ToString() == "ChequeOnVertical" || ePrintType.ToString() == "ChequeOnHorizontal") &&
+                        eWndType.ToString() == "Cheque") {
                         bRetVal_CMFillChequeCmd_bActivate = true;
                     }
                     else {
