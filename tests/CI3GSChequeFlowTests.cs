@@ -11,6 +11,7 @@ using PRIRENIX;
 using Xunit;
 using CFL = CI3CFL_Ifc.sclsCI3CFL_Ifc;
 using DF = CI3DF_Ifc.sclsCI3DF_Ifc;
+using Docs = PRIRENIX.VX.Docs.DataHandler.sclsVXData_Docs;
 
 /// <summary>
 /// CI3GS's cheque flow (011, issue 14) through the real frmMain and frmChequeDetails, from behind the licence check:
@@ -252,5 +253,202 @@ public class CI3GSChequeFlowTests
         Assert.False(bDialog);
         Assert.Single(File.ReadAllLines(Path.Combine("db", "cheques.txt")));
         Assert.True(File.Exists(Archived(DateTime.Now.ToString("dd/MM/yyyy")).F1.strFileNameFull));
+    }
+
+    [Fact]
+    public void Keystrokes_OnlyIntoAWindowTheUserAppListNames_NoWindowAtAllStopsTheCheque()
+    {
+        Station("flow_wnd", cfg => cfg.Replace("<Window>On</Window>", "<Window>Off</Window>"));
+        frmMain frm = Loaded();
+        Process other = Process.Start("xterm", "-T notepad -e sh -c 'cat > typed.txt'");
+        Process s = Process.Start(new ProcessStartInfo("xdotool", "search --sync --name ^notepad$ windowfocus --sync") { UseShellExecute = false });
+        s.WaitForExit();
+        try
+        {
+            Assert.Empty(RunCheque(frm, dlg => true));
+            Thread.Sleep(1000);
+            Assert.Equal("", File.ReadAllText("typed.txt"));
+            Assert.Single(File.ReadAllLines(Path.Combine("db", "cheques.txt")));
+
+            other.Kill();
+            other.WaitForExit();
+            Thread.Sleep(500);
+            File.WriteAllText("CI3CFL_INFile_01.txt", c_strLine + "\n");
+            Assert.Empty(RunCheque(frm, dlg => true));
+            Assert.Single(File.ReadAllLines(Path.Combine("db", "cheques.txt")));
+        }
+        finally { if (!other.HasExited) other.Kill(); frm.Dispose(); }
+    }
+
+    [Fact]
+    public void FieldRules_EachFieldChecksItsDigitsAndSize_InTheFieldsOrder_AmountAndDateOnlyWhenShown_MandatoryOptionalFields()
+    {
+        Station("flow_rules");
+        frmChequeDetails.DlgOprMode_eFieldsDispTyp = frmChequeDetails.DlgOprMode_FieldDispTypes.Full;
+        frmChequeDetails.DlgOprMode_eFieldsEditEn = true;
+        var opt = new frmChequeDetails.OptFieldTyp(0) { bEn = true, bMandatory = true, strLabel = "Ref" };
+        frmChequeDetails.eOptField1 = opt;
+        frmChequeDetails.strBankNo = "1";
+        frmChequeDetails.strBranchNo = "345"; frmChequeDetails.strActionCode = "11"; frmChequeDetails.strAccount = "567890"; frmChequeDetails.strChequeNo = "1234";
+        using (frmChequeDetails dlg = new frmChequeDetails(false))
+        {
+            TestUtil.Call(dlg, "frmChequeDetails_Load", dlg, EventArgs.Empty);
+            // A stored field of the wrong size is not shown.
+            Assert.Equal("", Ctl<TextBox>(dlg, "tbxBankNo").Text);
+            Assert.False(dlg.bAreChequeDetailsOK());
+
+            string First(bool bDate = true, bool bOpt = true) => TestUtil.Call(dlg, "eAreAllFieldsOK", bDate, bOpt).ToString();
+            void Set(string name, string text) { if (name == "date") Ctl<MaskedTextBox>(dlg, "mtbxPaymentDate").Text = text; else Ctl<Control>(dlg, name).Text = text; }
+            Set("tbxBankNo", "12"); Set("tbxAmount", "10.50"); Set("date", "15/01/2030"); Set("cmbOptField1", "A7");
+            Assert.Equal("None", First());
+            foreach (var bad in new[] { Tuple.Create("tbxAmount", "0", "Amount"), Tuple.Create("tbxAmount", "1,5", "Amount"), Tuple.Create("date", "31/02/2030", "Date"),
+                                        Tuple.Create("tbxChequeNo", "", "ChequeNo"), Tuple.Create("tbxBankNo", "123", "BankNo"), Tuple.Create("tbxBranchNo", "34", "BranchNo"),
+                                        Tuple.Create("tbxActionCode", "1A", "OprCode"), Tuple.Create("tbxAccount", "", "AccountNo"), Tuple.Create("cmbOptField1", " ", "Option1") })
+            {
+                string good = bad.Item1 == "date" ? Ctl<MaskedTextBox>(dlg, "mtbxPaymentDate").Text : Ctl<Control>(dlg, bad.Item1).Text;
+                Set(bad.Item1, bad.Item2);
+                Assert.Equal(bad.Item3, First());
+                Set(bad.Item1, good);
+            }
+            // The earlier field wins; the date and the optional fields only when asked for.
+            Set("tbxBankNo", "1"); Set("tbxAccount", "");
+            Assert.Equal("BankNo", First());
+            Set("tbxBankNo", "12"); Set("tbxAccount", "567890"); Set("date", "31/02/2030"); Set("cmbOptField1", "");
+            Assert.Equal("None", First(false, false));
+            frmChequeDetails.DlgOprMode_eFieldsDispTyp = frmChequeDetails.DlgOprMode_FieldDispTypes.Partial;
+            Set("tbxAmount", "");
+            Assert.Equal("None", First(true, true));
+
+            // Without the dialog: the stored fields and the mandatory optional fields' text.
+            frmChequeDetails.strBankNo = "12";
+            Assert.False(dlg.bAreChequeDetailsOK());
+            opt.strText = "A7"; frmChequeDetails.eOptField1 = opt;
+            Assert.True(dlg.bAreChequeDetailsOK());
+        }
+        frmChequeDetails.eOptField1 = new frmChequeDetails.OptFieldTyp(0);
+        frmChequeDetails.DlgOprMode_eFieldsDispTyp = frmChequeDetails.DlgOprMode_FieldDispTypes.Full;
+    }
+
+    /// <summary>A document 1 with the code line and the station's two images as its F1/R1 scan files.</summary>
+    static void Doc(string strCodeline)
+    {
+        DF.ArchiveProps sSrc = Archived(DateTime.Now.ToString("dd/MM/yyyy"));
+        Docs.bFreeAll();
+        Docs.bNewDoc(1, DateTime.Now);
+        Docs.bSetCodeline(1, new System.Text.StringBuilder(strCodeline));
+        Docs.bSetImgFile(1, Docs.ImgSrcs.Fimg, 0, sSrc.F1.strFileNameFull);
+        Docs.bSetImgFile(1, Docs.ImgSrcs.Rimg, 0, sSrc.R1.strFileNameFull);
+    }
+
+    [Fact]
+    public void Codeline_FieldsFromTheReadersLine_AnUnreadCharacterOrAnotherLayoutFailsThem()
+    {
+        Station("flow_codeline");
+        using (frmMain frm = new frmMain())
+        {
+            object[] Full(string strLine) { Doc(strLine); var a = new object[] { 1u, false, false }; return new[] { TestUtil.Call(frm, "strGetCodelineStringFull", a), a[1], a[2] }; }
+            var sb = new System.Text.StringBuilder();
+            Assert.Equal(new object[] { ":0000001234<12:34511>0000567890<", true, false }, Full(":0000001234<12:34511>0000567890<"));
+            Assert.True(Docs.bGetCodeline(true, 1, Docs.CodelineFieldTypes.BranchNo_Short, sb, 1023));
+            Assert.Equal("345", sb.ToString());
+            Assert.False(Docs.bGetCodeline(true, 1, Docs.CodelineFieldTypes.AccountNo, sb, 5));
+            Assert.Equal(new object[] { ":0000001234<12:34511>00005?7890<", false, true }, Full(":0000001234<12:34511>00005?7890<"));
+            Assert.True(Docs.bGetCodeline(true, 1, Docs.CodelineFieldTypes.ChequeNo, sb, 1023));
+            Assert.Equal(false, Full("1234 12 34511 567890")[1]);
+            Assert.False(Docs.bGetCodeline(true, 2, Docs.CodelineFieldTypes.ChequeNo, sb, 1023));
+        }
+    }
+
+    [Fact]
+    public void Archive_MainAndSecondaryTakeTheSchemeNamesUnderTheirFoldersAndSides_AnEnabledSideWithoutImageFails()
+    {
+        Station("flow_archive", cfg => cfg.Replace("<ArchiveEx>\n        <Enable>False</Enable>\n      </ArchiveEx>",
+            "<ArchiveEx><Enable>True</Enable><Path>./ArchiveEx</Path><SubDirs><Enable>True</Enable><NameType>ByChequeDetails</NameType></SubDirs>" +
+            "<Images><Image><Source>f1</Source></Image></Images></ArchiveEx>"));
+        Assert.True(FileConfig.XML_eLoad() < FileConfig.XMLFileStatus.Err_Start);
+        Doc(":0000001234<12:34511>0000567890<");
+        var chq = new ChequeArchive.ChequeDetailsType(0) { strBankNo = "12", strBranchNo_Short = "345", strActionCode = "11", strAccount = "0000567890", strChequeNo = "0000001234",
+                                                            ePaymentDate = new DateTime(2030, 1, 15) };
+        var main = new ChequeArchive(false) { Cheque = chq };
+        var ex = new ChequeArchive(true) { Cheque = chq };
+
+        Assert.True(main.bSaveImages(true, 1, true, false, false, false));
+        DF.ArchiveProps sProps = Archived("15/01/2030");
+        Assert.Equal(sProps.F1.strFileNameFull, main.status_Imgs.F1.strFileNameFull);
+        Assert.True(File.Exists(sProps.R1.strFileNameFull) && main.status_Imgs.R1.bSaveDone && !main.status_Imgs.F2.bEnabled);
+
+        Assert.True(ex.bSaveImages(true, 1, true, false, false, false));
+        Assert.Equal(Path.Combine(".", "ArchiveEx", "12", "345", "0000567890"), ex.Dir.strDirName);
+        Assert.True(File.Exists(Path.Combine(ex.Dir.strDirName, sProps.F1.strFileName)));
+        Assert.False(ex.status_Imgs.R1.bEnabled);
+
+        // The rear scan file gone: the main archive (F1 and R1) fails, the secondary (F1 only) does not.
+        Docs.bSetImgFile(1, Docs.ImgSrcs.Rimg, 0, "");
+        Assert.False(main.bSaveImages(true, 1, true, false, false, false));
+        Assert.True(main.status_Imgs.F1.bSaveDone && !main.status_Imgs.R1.bSaveDone);
+        Assert.True(ex.bSaveImages(true, 1, true, false, false, false));
+    }
+
+    [Fact]
+    public void TextDatabase_EachTargetTypeWritesItsForm_FirstGoesOnTop_OffWritesNothing()
+    {
+        Station("flow_db");
+        using (frmMain frm = new frmMain())
+        {
+            bool Add(string strChqNo, bool bFirst) => (bool)TestUtil.Call(frm, "DBTextFile_bAddChequeDetails", strChqNo, "12", "345", "11", "0000567890", new DateTime(2030, 1, 15), "150.00", bFirst);
+            FileConfig.XML_eLoad();
+            Assert.True(Add("0000001234", false));
+            Assert.True(Add("0000001235", true));
+            Assert.Equal(new[] { "0000001235\t12\t345\t11\t0000567890\t15/01/2030\t150.00", "0000001234\t12\t345\t11\t0000567890\t15/01/2030\t150.00" },
+                         File.ReadAllLines(Path.Combine("db", "cheques.txt")));
+
+            void Target(FileConfig.DataTargetTypes eType, string strPath, bool bEnable = true)
+            {
+                FileConfig.Cfg c = FileConfig.cfg;
+                c.val.Data.eTargetType = eType; c.val.Data.strTargetPath = strPath; c.val.Data.bEnable = bEnable;
+                FileConfig.cfg = c;
+            }
+            Target(FileConfig.DataTargetTypes.TextFileEx, "ex.txt");
+            Assert.True(Add("0000001234", false));
+            Assert.Equal(8, File.ReadAllText("ex.txt").Split('\t').Length);
+
+            Target(FileConfig.DataTargetTypes.TextFileTree, "tree");
+            Assert.True(Add("0000001234", false));
+            Assert.Equal(new[] { "0000001234" }, File.ReadAllLines(Path.Combine("tree", "12", "345", "0000567890.txt")));
+
+            Target(FileConfig.DataTargetTypes.TextFile, "off.txt", false);
+            Assert.True(Add("0000001234", false));
+            Assert.False(File.Exists("off.txt"));
+        }
+    }
+
+    [Fact]
+    public void RunAppAfterSave_NoneSetIsAWarning_TheArchivedFrontImageAndARunnableProgramMustBeThere()
+    {
+        Station("flow_runapp");
+        using (frmMain frm = new frmMain())
+        {
+            ChequeArchive arch = TestUtil.Get<ChequeArchive>(frm, "m_ChequeArchive");
+            string Run(string strApp, bool bEnabled = true, bool bDone = true, string strImg = "after.sh")
+            {
+                typeof(frmMain).GetField("m_Archive_strRunAppAfterSave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(frm, strApp);
+                arch.status_Imgs.F1.bEnabled = bEnabled;
+                arch.status_Imgs.F1.bSaveDone = bDone;
+                ZalnoNex.Parser_LangH.VarF_strFimg1 = strImg;
+                return TestUtil.Call(frm, "Archive_eRunAppAfterSave").ToString();
+            }
+            File.WriteAllText("noexec.sh", "#!/bin/sh\n");
+            File.WriteAllText("notes.txt", "");
+            Assert.Equal("WRN_Disabled", Run(""));
+            Assert.Equal("ERR_Arch_Fimg1_SaveDisabled", Run("./after.sh", bEnabled: false));
+            Assert.Equal("ERR_Arch_Fimg1_SaveFailure", Run("./after.sh", bDone: false));
+            Assert.Equal("ERR_Arch_Fimg1_NameMismatch", Run("./after.sh", strImg: "missing.jpg"));
+            Assert.Equal("ERR_App_FolderMissing", Run("./nodir/after.sh"));
+            Assert.Equal("ERR_App_FileExtMismatch", Run("./notes.txt"));
+            Assert.Equal("ERR_App_FileMissing", Run("./missing.sh"));
+            Assert.Equal("ERR_App_RunFailure", Run("./noexec.sh"));
+            Assert.Equal("OK", Run("./after.sh"));
+            Assert.Equal(Path.GetFullPath("after.sh") + "\n", Arrived("ran.txt"));
+        }
     }
 }

@@ -155,7 +155,8 @@ namespace XUser32
         public static IntPtr GetForegroundWindow()
         {
             long lId;
-            return (long.TryParse(Xdotool("getwindowfocus"), out lId) && lId > 1) ? new IntPtr(lId) : IntPtr.Zero;
+            bool bWindow = long.TryParse(Xdotool("getwindowfocus"), out lId) && lId > 1 && Xdotool("search --maxdepth 0 --name \"\"") != lId.ToString();
+            return bWindow ? new IntPtr(lId) : IntPtr.Zero;
         }
 
         /// <summary>Raises the window and gives it the focus: activated through the window manager, or focused directly

@@ -31,7 +31,7 @@ namespace PRIRENIX.VX.Docs.DataHandler
         /// The code line as the readers give it, e.g. ":0000001234&lt;12:34511&gt;0000567890&lt;": cheque, bank, branch
         /// (3) and action code (2), account. A '?' (unread character) fails the field it stands in.
         /// </summary>
-        private static readonly Regex c_rxCodeline = new Regex(@"^\D*(?<ChequeNo>\d+)<(?<BankNo>\d{2}):(?<BranchNo_Short>\d{3})(?<ActionCode>\d{2})>(?<AccountNo>\d+)<");
+        private static readonly Regex c_rxCodeline = new Regex(@"^[^\d?]*(?<ChequeNo>[\d?]+)<(?<BankNo>[\d?]{2}):(?<BranchNo_Short>[\d?]{3})(?<ActionCode>[\d?]{2})>(?<AccountNo>[\d?]+)<");
 
         private class Doc
         {
@@ -122,7 +122,7 @@ namespace PRIRENIX.VX.Docs.DataHandler
             {
                 Match m = c_rxCodeline.Match(doc.strCodeline);
                 string strVal = m.Success ? m.Groups[eField.ToString()].Value : "";
-                bOK = (strVal.Length > 0) && (strVal.Length <= iMaxLen);
+                bOK = (strVal.Length > 0) && (strVal.Length <= iMaxLen) && (strVal.IndexOf('?') < 0);
                 if (bOK) { sbField.Append(strVal); }
             });
             Log(bOK, "bGetCodeline(Field)", "Doc " + dwDocNo.ToString() + " " + eField.ToString() + (bOK ? " = \"" + sbField + "\"." : " Missing..."));
