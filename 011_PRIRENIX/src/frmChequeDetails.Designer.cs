@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace PRIRENIX
 {
     /// <summary>
-    /// The cheque-details dialog's designer part and the generic control handlers it wires (from the other
-    /// product's version, frmChequeDetails.5.cs, whose own handlers it does not wire).
+    /// The cheque-details dialog's designer part and the generic control handlers it wires, moved out of the other
+    /// product's version of the dialog (frmChequeDetails.5.cs, out of the build), whose own handlers it no longer wires.
     /// </summary>
     public partial class frmChequeDetails : Form
     {
