@@ -62,10 +62,12 @@ public class CI3GSChequeFlowTests
         return sProps;
     }
 
-    /// <summary>The main window, shown (its Load runs) as Program.Main shows it after the licence check.</summary>
+    /// <summary>The main window shown (its Load runs, as when Program.Main shows it), behind the licence check
+    /// that its Shown event makes.</summary>
     static frmMain Loaded()
     {
         frmMain frm = new frmMain();
+        frm.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), frm, "frmMain_Shown");
         frm.Show();
         return frm;
     }

@@ -42,25 +42,6 @@ namespace PRIRENIX
         private void tsmChqDeposit_StandAlone_Click(object sender, EventArgs e) { }
     }
 
-    // Issue 11 (licence dialogs).
-    public class frmMsgBox1 : Form
-    {
-        public void SetMsgText(string strText) { }
-        public void SetMsgIcon(Image img, bool bBig) { }
-    }
-
-    public class frmMsgBox2_YN : Form
-    {
-        public void SetMsgText(string strText) { }
-        public void SetMsgIcon(Image img) { }
-    }
-
-    public class FrmMsgBoxAccountExpired : Form
-    {
-        public void SetMsgText(string strText) { }
-        public void SetScannerDetailsText(string strText) { }
-    }
-
     // Issue 15 (account checks): the D&B client (frmChequeDetails.DB_CheckAccount.cs) and the Db dialogs.
     class DB_CheckAccount
     {
