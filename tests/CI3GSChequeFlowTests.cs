@@ -77,7 +77,7 @@ public class CI3GSChequeFlowTests
     static Process Clerk()
     {
         Process p = Process.Start("xterm", "-T deposit -e sh -c 'cat > typed.txt'");
-        Process s = Process.Start(new ProcessStartInfo("xdotool", "search --sync --name ^deposit$") { UseShellExecute = false, RedirectStandardOutput = true });
+        Process s = Process.Start(new ProcessStartInfo("xdotool", "search --sync --onlyvisible --name ^deposit$") { UseShellExecute = false, RedirectStandardOutput = true });
         string strId = s.StandardOutput.ReadToEnd().Split('\n')[0].Trim();
         s.WaitForExit();
         Process.Start("xdotool", "windowfocus --sync " + strId).WaitForExit();
@@ -99,14 +99,16 @@ public class CI3GSChequeFlowTests
     {
         var boxes = new System.Collections.Generic.List<string>();
         TestUtil.Call(frm, "tsmSetOprMode_CFL_Click", null, EventArgs.Empty);
-        bool bDone = false;
+        DateTime dtDone = DateTime.MaxValue;
         EventHandler h = (s, e) =>
         {
             Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("MessageBox"));
             if (box != null) { boxes.Add(box.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 10) ?? box.Text); box.Close(); return; }
             frmChequeDetails dlg = Application.OpenForms.OfType<frmChequeDetails>().FirstOrDefault(f => f.Visible);
-            if (dlg != null && bDone) { boxes.Add("dialog left open"); dlg.Close(); }
-            else if (dlg != null) bDone = step(dlg);
+            if (dlg == null) return;
+            // A dialog the step left open (no result) is closed after a while, rather than waited for forever.
+            if (dtDone == DateTime.MaxValue) { if (step(dlg)) dtDone = DateTime.Now; }
+            else if (dlg.DialogResult == DialogResult.None && DateTime.Now - dtDone > TimeSpan.FromSeconds(5)) { boxes.Add("dialog left open"); dlg.Close(); }
         };
         Application.Idle += h;
         try { TestUtil.Call(frm, "tmrDoc_CFL_Tick", null, EventArgs.Empty); }
@@ -263,7 +265,7 @@ public class CI3GSChequeFlowTests
         Station("flow_wnd", cfg => cfg.Replace("<Window>On</Window>", "<Window>Off</Window>"));
         frmMain frm = Loaded();
         Process other = Process.Start("xterm", "-T notepad -e sh -c 'cat > typed.txt'");
-        Process s = Process.Start(new ProcessStartInfo("xdotool", "search --sync --name ^notepad$ windowfocus --sync") { UseShellExecute = false });
+        Process s = Process.Start(new ProcessStartInfo("xdotool", "search --sync --onlyvisible --name ^notepad$ windowfocus --sync") { UseShellExecute = false });
         s.WaitForExit();
         try
         {
