@@ -138,12 +138,12 @@ public class ZalleRoSendingTests : IDisposable
 
     /// <summary>
     /// Runs the call with a timer on this thread, which the call's modal windows keep running: each window shown is
-    /// noted (type and title), then answered, or else closed.
+    /// noted (type and title), then answered, or else closed; windows open before the call are left alone.
     /// </summary>
     static T Answering<T>(List<string> shown, Func<T> call, Func<Form, bool> answer = null)
     {
         var timer = new System.Windows.Forms.Timer { Interval = 500 };
-        var answered = new HashSet<Form>();
+        var answered = new HashSet<Form>(Application.OpenForms.Cast<Form>());
         timer.Tick += (s, e) =>
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && answered.Add(f)).ToList())
