@@ -18,8 +18,11 @@ using Docs = PRIRENIX.VX.Docs.DataHandler.sclsVXData_Docs;
 /// the file-line reader's IN file and archived images, the dialog, the archive, the text database, the program run
 /// after the save and the keystrokes into a clerk's window (an xterm on the X display).
 /// </summary>
-public class CI3GSChequeFlowTests
+public class CI3GSChequeFlowTests : IDisposable
 {
+    /// <summary>Closes the tray's balloon that a flow leaves open when no window takes the keystrokes.</summary>
+    public void Dispose() { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").ToList()) f.Close(); }
+
     // Cheque 1234, bank 12, branch 345, action code 11, account 567890.
     const string c_strLine = "000000123412345110000567890";
     const string c_strTyped = "0000001234\t12\t345\t11\t0000567890\n";
