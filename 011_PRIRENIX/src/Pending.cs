@@ -13,26 +13,6 @@ namespace PRIRENIX
 {
     public partial class frmMain
     {
-        // Issue 16 (scanners): the Connect/Start/Disconnect/Stop/Eject buttons and what they use.
-        private void btnVXConnect_Click(object sender, EventArgs e) { }
-        private void btnVXStart_Click(object sender, EventArgs e) { }
-        private void btnVXDisconnect_Click(object sender, EventArgs e) { }
-        private void btnVXStop_Click(object sender, EventArgs e) { }
-        private void btnEject_Click(object sender, EventArgs e) { }
-        private void tmrDoc_Tick(object sender, EventArgs e) { }
-        private bool SMH_bDoCmd_Connection(bool bConnect, bool bGUI) { return false; }
-        private bool SMH_bDoCmd_StartFeeding(bool bGUI) { return false; }
-        private bool SMH_bDoCmd_StopFeeding() { return false; }
-        private void TrayIcon_Set(TrayIconTypes eType) { }
-        private string strGetUserDesc_CMDevErr_Heb(VXEventArgsErr e) { return e.strErrDesc; }
-        private string strGetUserDesc_VXDevErr_Heb(VXEventArgsErr e) { return e.strErrDesc; }
-        private void sclsVXOpr_EvtDlgt_DocReady(object sender, VXEventArgs e) { }
-        private bool KbdHook_bIsRequired(FileConfig.ScannerTypes eScannerType, bool bGUI) { return false; }
-        private bool KbdHook_bStart() { return false; }
-        private bool KbdHook_bStop() { return false; }
-        private CM_Interface.CMIfc m_clsCMIfc;
-        private uint m_dwCMJamCounter = 0;
-
         // Issue 14 (cheque flow): the file-line reader mode and the window's top-most call.
         private void tmrDoc_CFL_Tick(object sender, EventArgs e) { }
         private void tsmSetOprMode_CFL_Click(object sender, EventArgs e) { }
@@ -127,36 +107,6 @@ namespace PRIRENIX.VX.Docs.DataHandler
         public static bool bSetDocType(uint dwDocNo, DocTypes eType, bool bVal) { return false; }
         public static bool bSetLastDDR(uint dwDocNo) { return false; }
         public static bool bGetDocPrintType(bool bLock, uint dwDocNo, ref DocPrintTypes eType) { return false; }
-    }
-}
-
-namespace PRIRENIX.VX.OprS
-{
-    // Issue 16 (the VX scanner operator): no device is ever connected yet.
-    public static class sclsVXOpr
-    {
-        public static readonly object lockGenAccess = new object();
-        public struct DeviceIdCard { public bool Inkjet, InkjetMultiline; }
-        public static DeviceIdCard sDeviceIdCard;
-        public static DeviceTypes devfeatures_eDeviceType = DeviceTypes.Unknown;
-        public static bool devfeatures_Printer_bMultiArea = false;
-        public static PrinterHeadInsertedTypes DevInfo_PrintedHeadInserted = PrinterHeadInsertedTypes.Unknown;
-        public static bool switch_print_bMultiAreaEn = false;
-        public static bool bIsDeviceConnected() { return false; }
-        public static string VX_strGetSN_Device() { return ""; }
-        public static string VX_strGetFWVersion() { return ""; }
-        public static bool VX_bRefreshPrinterState() { return false; }
-        public static bool PreFilterMessage(ref Message m) { return false; }
-        public static void UpdateUI(object objMsg) { }
-    }
-}
-
-namespace PRIRENIX.Threads.SMWND
-{
-    // Issue 16 (the device thread; nothing starts it yet).
-    public static class ThreadCI3_SMWND
-    {
-        public static void threadDeviceSMWND(object objParam) { }
     }
 }
 

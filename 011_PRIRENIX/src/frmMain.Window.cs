@@ -63,6 +63,7 @@ namespace PRIRENIX
 
                 InitializeComponent();
                 m_frmDevErrTyp = new frmDevErrDesc();
+                m_clsCMIfc = new CM_Interface.CMIfc();
 
                 DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, "frmMain", "frmMain(Constructor)", "End.");
             }
@@ -220,8 +221,7 @@ namespace PRIRENIX
         private void tmrMain_Tick(object sender, EventArgs e)
         {
             if (!m_app_bActive) { return; }
-            bool bConnected;
-            lock (VX.OprS.sclsVXOpr.lockGenAccess) { bConnected = VX.OprS.sclsVXOpr.bIsDeviceConnected(); }
+            bool bConnected = SMH_bDoCmd_IsConnected();
             stst_lblDevConnection.BackColor = bConnected ? Color.LightGreen : SystemColors.Control;
         }
 
@@ -339,13 +339,24 @@ namespace PRIRENIX
         }
 
         /// <summary>
-        /// The hidden window "winCI3GS_VX" that takes the scanner's messages, created once.
+        /// The hidden window "winCI3GS_VX" that takes the scanner's messages, created once on the device thread; its
+        /// messages come to this window's thread.
         /// </summary>
         private bool InitVars_VX()
         {
             try
             {
-                if (vx_clsWin.Handle == IntPtr.Zero) { vx_clsWin.Init(); }
+                lock (vx_clsWin.lockGenAccess)
+                {
+                    vx_clsWin.m_syncontext_UI = System.Threading.SynchronizationContext.Current;
+                    vx_clsWin.m_syncontext_UI_bActive = true;
+                }
+                if ((m_threadSMWND.ThreadState & System.Threading.ThreadState.Unstarted) != 0)
+                {
+                    m_threadSMWND.IsBackground = true;
+                    m_threadSMWND.Start(vx_clsWin);
+                }
+                Threads.SMWND.ThreadCI3_SMWND.m_evtWndReady.WaitOne(5000);
 
                 string strMsg = "ScannerType=\"" + FileConfig.cfg.val.General.eScannerType.ToString() + "\", VX-Window=[" + vx_clsWin.Handle.ToString() + "].";
                 DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, "frmMain", "InitVars_VX", strMsg);
@@ -428,7 +439,9 @@ namespace PRIRENIX
 
         private bool InitVars_Hook()
         {
+            // The scan-start key: Caps Lock, on its release.
             m_KbdCmd_eScanStart = new KbdCmdTyp(0);
+            m_KbdCmd_eScanStart.bValid = true;
             return true;
         }
 

@@ -1,11 +1,17 @@
-// Stand-in for the keyboard calls of Windows' user32.dll (SendInput, MapVirtualKey), which are the host's and
-// not on Linux. SendInput puts each key event into the window that has the focus on the X display, through
-// Debian's xdotool (XTest): a virtual-key or set-1 scan code of a US keyboard becomes that key's X keysym, a
-// Unicode character its own keysym. As on Windows, the active keyboard layout gives the character of a key.
+// Stand-in for the calls of Windows' user32.dll (SendInput, MapVirtualKey, PostMessage and the low-level keyboard
+// hook), which are the host's and not on Linux. SendInput puts each key event into the window that has the focus on
+// the X display, through Debian's xdotool (XTest): a virtual-key or set-1 scan code of a US keyboard becomes that
+// key's X keysym, a Unicode character its own keysym. As on Windows, the active keyboard layout gives the character
+// of a key. PostMessage queues the message for a window of Mono's Windows Forms (its own message queue, XplatUI).
+// The keyboard hook watches the keys of the X display (libX11's key map, every 10 ms) and calls the hook procedure
+// on the thread that set it, as Windows does.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading;
 
 namespace XUser32
 {
@@ -17,6 +23,19 @@ namespace XUser32
         public uint dwFlags;
     }
 
+    /// <summary>One key event of the low-level keyboard hook, as in Windows' KBDLLHOOKSTRUCT.</summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct KBDLLHOOKSTRUCT
+    {
+        public uint vkCode;
+        public uint scanCode;
+        public uint flags;
+        public uint time;
+        public UIntPtr dwExtraInfo;
+    }
+
+    public delegate IntPtr LowLevelKeyboardProc(int nCode, IntPtr wParam, IntPtr lParam);
+
     public static class User32
     {
         public const uint KEYEVENTF_EXTENDEDKEY = 0x1;
@@ -24,6 +43,9 @@ namespace XUser32
         public const uint KEYEVENTF_UNICODE = 0x4;
         public const uint KEYEVENTF_SCANCODE = 0x8;
         public const uint MAPVK_VK_TO_VSC = 0;
+        public const int WH_KEYBOARD_LL = 13;
+        public const int WM_KEYDOWN = 0x100;
+        public const int WM_KEYUP = 0x101;
 
         struct Key
         {
@@ -41,7 +63,7 @@ namespace XUser32
             {
                 new Key(0x0D, 0x1C, false, "Return"), new Key(0x0D, 0x1C, true, "KP_Enter"), new Key(0x09, 0x0F, false, "Tab"),
                 new Key(0x20, 0x39, false, "space"), new Key(0x10, 0x2A, false, "Shift_L"), new Key(0x11, 0x1D, false, "Control_L"),
-                new Key(0x12, 0x38, false, "Alt_L"), new Key(0x90, 0x45, false, "Num_Lock"),
+                new Key(0x12, 0x38, false, "Alt_L"), new Key(0x90, 0x45, false, "Num_Lock"), new Key(0x14, 0x3A, false, "Caps_Lock"),
                 new Key(0x25, 0x4B, true, "Left"), new Key(0x26, 0x48, true, "Up"), new Key(0x27, 0x4D, true, "Right"),
                 new Key(0x28, 0x50, true, "Down"), new Key(0x2D, 0x52, true, "Insert"), new Key(0x2E, 0x53, true, "Delete"),
                 new Key(0x24, 0x47, true, "Home"), new Key(0x23, 0x4F, true, "End"), new Key(0x21, 0x49, true, "Prior"),
@@ -126,6 +148,105 @@ namespace XUser32
             {
                 return 0;
             }
+        }
+            /// <summary>Queues the message for the window hWnd (a Windows Forms window of this process), as Windows' PostMessage.</summary>
+        public static bool PostMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam)
+        {
+            Type tXplatUI = Type.GetType("System.Windows.Forms.XplatUI, System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
+            Type tMsg = tXplatUI.Assembly.GetType("System.Windows.Forms.Msg");
+            MethodInfo mi = tXplatUI.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null,
+                                               new[] { typeof(IntPtr), tMsg, typeof(IntPtr), typeof(IntPtr) }, null);
+            return (bool)mi.Invoke(null, new object[] { hWnd, Enum.ToObject(tMsg, Msg), wParam, lParam });
+        }
+
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr display_name);
+        [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libX11.so.6")] static extern int XQueryKeymap(IntPtr display, byte[] keys_return);
+        [DllImport("libX11.so.6")] static extern IntPtr XkbKeycodeToKeysym(IntPtr display, byte keycode, int group, int level);
+        [DllImport("libX11.so.6")] static extern IntPtr XKeysymToString(IntPtr keysym);
+
+        sealed class Hook
+        {
+            public LowLevelKeyboardProc proc;
+            public SynchronizationContext context;
+            public volatile bool bActive = true;
+        }
+
+        static readonly Dictionary<IntPtr, Hook> s_Hooks = new Dictionary<IntPtr, Hook>();
+        static int s_iNextHook = 0;
+
+        /// <summary>WH_KEYBOARD_LL only: proc gets each key going down (WM_KEYDOWN) or up (WM_KEYUP) on the X display.</summary>
+        public static IntPtr SetWindowsHookEx(int idHook, LowLevelKeyboardProc lpfn, IntPtr hMod, uint dwThreadId)
+        {
+            IntPtr display = (idHook == WH_KEYBOARD_LL) ? XOpenDisplay(IntPtr.Zero) : IntPtr.Zero;
+            if (display == IntPtr.Zero)
+                return IntPtr.Zero;
+            var hook = new Hook { proc = lpfn, context = SynchronizationContext.Current };
+            IntPtr hhk;
+            lock (s_Hooks) { hhk = new IntPtr(++s_iNextHook); s_Hooks[hhk] = hook; }
+            new Thread(() => WatchKeys(hook, display)) { IsBackground = true, Name = "XUser32 keyboard hook" }.Start();
+            return hhk;
+        }
+
+        public static bool UnhookWindowsHookEx(IntPtr hhk)
+        {
+            lock (s_Hooks)
+            {
+                if (!s_Hooks.TryGetValue(hhk, out Hook hook))
+                    return false;
+                hook.bActive = false;
+                return s_Hooks.Remove(hhk);
+            }
+        }
+
+        /// <summary>No other hooks stand in the chain.</summary>
+        public static IntPtr CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, IntPtr lParam)
+        {
+            return IntPtr.Zero;
+        }
+
+        static void WatchKeys(Hook hook, IntPtr display)
+        {
+            byte[] abyPrev = new byte[32], abyNow = new byte[32];
+            XQueryKeymap(display, abyPrev);
+            while (hook.bActive)
+            {
+                Thread.Sleep(10);
+                XQueryKeymap(display, abyNow);
+                for (int iCode = 8; iCode < 256; iCode++)
+                {
+                    bool bDown = (abyNow[iCode >> 3] & (1 << (iCode & 7))) != 0;
+                    if (bDown == ((abyPrev[iCode >> 3] & (1 << (iCode & 7))) != 0))
+                        continue;
+                    string strKeysym = Marshal.PtrToStringAnsi(XKeysymToString(XkbKeycodeToKeysym(display, (byte)iCode, 0, 0)));
+                    Key? k = null;
+                    foreach (Key key in s_Keys)
+                        if (key.strKeysym == strKeysym) { k = key; break; }
+                    if (k.HasValue)
+                        CallHook(hook, new KBDLLHOOKSTRUCT { vkCode = k.Value.wVk, scanCode = k.Value.wScan, flags = bDown ? 0u : 0x80u, time = (uint)Environment.TickCount }, bDown);
+                }
+                Array.Copy(abyNow, abyPrev, abyNow.Length);
+            }
+            XCloseDisplay(display);
+        }
+
+        static void CallHook(Hook hook, KBDLLHOOKSTRUCT ks, bool bDown)
+        {
+            SendOrPostCallback call = o =>
+            {
+                IntPtr lParam = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(KBDLLHOOKSTRUCT)));
+                try
+                {
+                    Marshal.StructureToPtr(ks, lParam, false);
+                    if (hook.bActive)
+                        hook.proc(0, new IntPtr(bDown ? WM_KEYDOWN : WM_KEYUP), lParam);
+                }
+                finally { Marshal.FreeHGlobal(lParam); }
+            };
+            if (hook.context != null)
+                hook.context.Post(call, null);
+            else
+                call(null);
         }
     }
 }

@@ -231,6 +231,11 @@ namespace CM_Interface
         /// </summary>
         public CMResultTypes_General CM_eStopFeeding()
         {
+            // The stop's own answer is no document.
+            lock (ComPorts.m_lock_objDataAccess)
+            {
+                m_clsUart.m_clsComPort.bCMDataRxEventEn = false;
+            }
             return eSendCmd(c_strCmd_Stop, CMAnswerTypes.Ack);
         }
 
