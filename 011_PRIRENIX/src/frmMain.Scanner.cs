@@ -182,14 +182,14 @@ namespace PRIRENIX
         }
 
         /// <summary>
-        /// Feeds the next document; bGUI: the result goes to the status strip.
+        /// Feeds the next document; bGUI: a device's failure shows on the status strip.
         /// </summary>
         private bool SMH_bDoCmd_StartFeeding(bool bGUI)
         {
             try
             {
-                bool bOK = SMH_bDoCmd_IsConnected();
-                if (bOK)
+                bool bConnected = SMH_bDoCmd_IsConnected(), bOK = false;
+                if (bConnected)
                 {
                     if (SM_bIsCM())
                     {
@@ -205,9 +205,9 @@ namespace PRIRENIX
                     m_SM_bFeeding = true;
                     TrayIcon_Set(TrayIconTypes.Feeding);
                 }
-                if (bGUI)
+                else if (bGUI && bConnected)
                 {
-                    stst_lblStatus.Text = bOK ? "Feeding..." : "Feeding Failure...";
+                    stst_lblStatus.Text = "Feeding Failure...";
                 }
                 DebugView.Write(bOK ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "frmMain", "SMH_bDoCmd_StartFeeding", "Feeding " + (bOK ? "Started." : "Failure..."));
                 return bOK;

@@ -98,6 +98,7 @@ namespace VXScanner
                 s_iMsg = iMsg;
                 s_bOpen = true;
                 s_bFeeding = false;
+                s_dwDocNo = 0;
                 s_bInTrack = false;
                 return RC_OK;
             }
