@@ -79,7 +79,7 @@ namespace ZalleRo
         public bool fetchSingleImageF1(ArchiveProps sArchive)
         {
             ZalleRoAPI.s_logger.Debug("fetchImages: front 1 image enabled");
-            var fileName = sArchive.F1.strFileNameFull.ToLower();
+            var fileName = sArchive.F1.strFileNameFull;
             ZalleRoAPI.s_logger.Debug("fetchImages: found front 1 image name:" + fileName);
             if (fileName.EndsWith(".jpg") || fileName.EndsWith(".jpeg"))
             {
@@ -131,7 +131,7 @@ namespace ZalleRo
         public bool fetchSingleImageF2(ArchiveProps sArchive)
         {
             ZalleRoAPI.s_logger.Debug("fetchImages: front 2 image enabled");
-            string fileName = sArchive.F2.strFileNameFull.ToLower();
+            string fileName = sArchive.F2.strFileNameFull;
             if (fileName.EndsWith(".jpg") || fileName.EndsWith(".jpeg"))
             {
                 if (!HasRightResolution(fileName))
@@ -174,7 +174,7 @@ namespace ZalleRo
         public bool fetchSingleImageR1(ArchiveProps sArchive)
         {
             ZalleRoAPI.s_logger.Debug("fetchImages: rear 1 image enabled");
-            string fileName = sArchive.R1.strFileNameFull.ToLower();
+            string fileName = sArchive.R1.strFileNameFull;
             if (fileName.EndsWith(".jpg") || fileName.EndsWith(".jpeg"))
             {
                 if (!HasRightResolution(fileName))
@@ -201,7 +201,7 @@ namespace ZalleRo
         public bool fetchSingleImageR2(ArchiveProps sArchive)
         {
             ZalleRoAPI.s_logger.Debug("fetchImages: rear 2 image enabled");
-            string fileName = sArchive.R2.strFileNameFull.ToLower();
+            string fileName = sArchive.R2.strFileNameFull;
             if (fileName.EndsWith(".jpg") || fileName.EndsWith(".jpeg"))
             {
                 if (!HasRightResolution(fileName))
@@ -639,13 +639,13 @@ namespace ZalleRo
                     while ((line = sr.ReadLine()) != null)
                     {
                         // A cheque matches when a line ends with the padded cheque number. The
-                        // account number then comes from the file name between the last backslash
+                        // account number then comes from the file name between the last separator
                         // and the dot, e.g. "05000001.txt" gives 5000001.
                         if (line.EndsWith(checkNumber))
                         {
                             // 05000001.txt
 
-                            var startIdx4AccNum = file.LastIndexOf('\\');
+                            var startIdx4AccNum = file.LastIndexOf(Path.DirectorySeparatorChar);
                             var lastDotIdx = file.LastIndexOf('.');
                             var accountNumberSubstring = file.Substring(startIdx4AccNum + 1,
                                 lastDotIdx - startIdx4AccNum - 1);
