@@ -1,51 +1,46 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
-using DalriNia;
+using CI3RC;
+using CM_Interface;
 using PRIRENIX;
 using Xunit;
 
-/// <summary>CI3GS (011): the scanners (VX family and CM reader) from the main window, behind the licence check.</summary>
-public class CI3GSScannerTests
+/// <summary>
+/// CI3GS (011): the scanners from the main window's buttons, behind the licence check: the VX family through its
+/// stand-in (VXScanner.txt in the station), the CM reader through its stand-in on a pseudo-terminal.
+/// </summary>
+public class CI3GSScannerTests : IDisposable
 {
-    /// <summary>A working folder with the sample config (scanner type as given) and the VX device's list.</summary>
-    static string Station(string name, string strScannerType, params string[] astrDevice)
-    {
-        string dir = TestUtil.NewDir(name);
-        string strCfg = File.ReadAllText(Path.Combine(TestUtil.BinDir, "CI3GS_Config.xml")).Replace("<ScannerType>VisionX</ScannerType>", "<ScannerType>" + strScannerType + "</ScannerType>");
-        File.WriteAllText(Path.Combine(dir, "CI3GS_Config.xml"), strCfg);
-        File.WriteAllText(Path.Combine(dir, "PRIRENIX.ini"), File.ReadAllText(Path.Combine(TestUtil.BinDir, "PRIRENIX.ini")).Replace("AppEn=1", "AppEn=0"));
-        if (astrDevice.Length > 0) File.WriteAllLines(Path.Combine(dir, "VXScanner.txt"), astrDevice);
-        Directory.SetCurrentDirectory(dir);
-        FileConfig.Gen_strFileName = @".\CI3GS_Config.xml";
-        return dir;
-    }
+    const string c_strDoc1 = ":0000001234<12:34511>0000567890<", c_strDoc2 = ":0000001235<12:34511>0000567891<";
+    const string c_strChq1 = "Cheque-Details OK (Bank=\"12\", Branch=\"345\", Op=\"11\", Acc=\"0000567890\", Chq=\"0000001234\")";
+    const string c_strChq2 = "Cheque-Details OK (Bank=\"12\", Branch=\"345\", Op=\"11\", Acc=\"0000567891\", Chq=\"0000001235\")";
 
-    static frmMain Loaded()
-    {
-        frmMain frm = new frmMain();
-        frm.Show();   // its Load: config, init
-        return frm;
-    }
+    readonly Log m_log = new Log();
+    readonly List<Form> m_forms = new List<Form>();
 
-    static bool Pump(Func<bool> until, int iMs = 5000)
+    public CI3GSScannerTests() { Trace.Listeners.Add(m_log); }
+
+    public void Dispose()
     {
-        var sw = Stopwatch.StartNew();
-        while (!until() && sw.ElapsedMilliseconds < iMs) { Application.DoEvents(); Thread.Sleep(10); }
-        return until();
+        foreach (Form f in m_forms) { if (!f.IsDisposed) f.Close(); }
+        Trace.Listeners.Remove(m_log);
+        frmMain.m_License_eDocCheckEn = LicenseDocCheckEnTypes.Disabled;
     }
 
     class Log : TraceListener
     {
-        public readonly List<string> Lines = new List<string>();
-        public override void Write(string s) { lock (Lines) Lines.Add(s); }
-        public override void WriteLine(string s) { lock (Lines) Lines.Add(s); }
-        public bool Has(string s) { lock (Lines) return Lines.Any(l => l.Contains(s)); }
-        public int Count(string s) { lock (Lines) return Lines.Count(l => l.Contains(s)); }
+        readonly List<string> m_lines = new List<string>();
+        public override void Write(string s) { lock (m_lines) m_lines.Add(s); }
+        public override void WriteLine(string s) { Write(s); }
+        public bool Has(string s) { lock (m_lines) return m_lines.Any(l => l.Contains(s)); }
     }
 
     /// <summary>While it stands, each message box the test's loop shows is noted (its caption) and closed.</summary>
@@ -65,26 +60,179 @@ public class CI3GSScannerTests
         public void Dispose() { m_tmr.Dispose(); }
     }
 
-    static string Status(frmMain frm, string name) => TestUtil.Get<ToolStripStatusLabel>(frm, name).Text;
+    /// <summary>The station: the sample config with the scanner type, program 1 as cfg makes it, the VX device's list.</summary>
+    static string Station(string name, string strScannerType, Func<string, string> cfg, params string[] astrDevice)
+    {
+        string dir = CI3GSTests.Station(name, s => cfg(s.Replace("<ScannerType>VisionX</ScannerType>", "<ScannerType>" + strScannerType + "</ScannerType>")));
+        if (astrDevice.Length > 0) File.WriteAllLines("VXScanner.txt", astrDevice);
+        foreach (string f in new[] { "F1.jpg", "R1.jpg" })
+            using (var bmp = new Bitmap(120, 60)) bmp.Save(f, System.Drawing.Imaging.ImageFormat.Jpeg);
+        return dir;
+    }
+
+    /// <summary>Program 1 takes a cheque whose code line checks out without its dialog (dialog only on a failed check).</summary>
+    static string NoDialog(string cfg) => cfg.Replace("<Window>On</Window>", "<Window>On_Reject</Window>");
+
+    /// <summary>
+    /// The main window shown, without the start's licence check (CI3GSLicenceTests), on a thread that posts to it as
+    /// the program's own (Application.Run) does: the devices' threads reach it through that context.
+    /// </summary>
+    frmMain Shown()
+    {
+        SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        frmMain frm = new frmMain();
+        frm.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), frm, "frmMain_Shown");
+        m_forms.Add(frm);
+        frm.Show();
+        return frm;
+    }
+
+    static bool Pump(Func<bool> until, int iMs = 10000)
+    {
+        var sw = Stopwatch.StartNew();
+        while (!until() && sw.ElapsedMilliseconds < iMs) { Application.DoEvents(); Thread.Sleep(10); }
+        return until();
+    }
+
+    static void Click(frmMain frm, string strButton) => TestUtil.Get<Button>(frm, strButton).PerformClick();
+    static ToolStripStatusLabel Label(frmMain frm, string name) => TestUtil.Get<ToolStripStatusLabel>(frm, name);
+    static string DevErrText(frmMain frm, string strControl) => TestUtil.Get<Control>(TestUtil.Get<Form>(frm, "m_frmDevErrTyp"), strControl).Text;
+
+    /// <summary>The clerk's program, a user app of the config ("cheques"), with the focus: it takes the keystrokes.</summary>
+    Form ClerksWindow()
+    {
+        var frm = new Form { Text = "cheques" };
+        frm.Controls.Add(new TextBox { Multiline = true, Dock = DockStyle.Fill });
+        m_forms.Add(frm);
+        frm.Show();
+        Pump(() => false, 300);
+        Xdotool("windowfocus --sync " + frm.Handle.ToInt64());
+        return frm;
+    }
+
+    static void Xdotool(string strArgs) => Process.Start(new ProcessStartInfo("xdotool", strArgs) { UseShellExecute = false }).WaitForExit();
 
     [Fact]
-    public void VX_ConnectShowsTheDevice_FeedsItsDocuments_Disconnect()
+    public void VX_ConnectShowsTheDevice_TwoChequesThroughTheFlow_Stop_Disconnect()
     {
-        Station("vx_connect", "VisionX", "type=VX", "serial=VX0000001", "firmware=Rel.02.001", "printer=inkjet", "head=in",
-                "doc=:0000001234<12:34511>0000567890<;;", "doc=:0000001235<12:34511>0000567890<;;");
-        Log log = new Log(); Trace.Listeners.Add(log);
-        try
+        string dir = Station("vx_docs", "VisionX", NoDialog, "type=VX", "serial=VX0000001", "firmware=Rel.02.001", "printer=inkjet", "head=in",
+                             "doc=" + c_strDoc1 + ";F1.jpg;R1.jpg", "doc=" + c_strDoc2 + ";F1.jpg;R1.jpg");
+        using (Boxes boxes = new Boxes())
         {
-            frmMain frm = Loaded();
-            TestUtil.Get<Button>(frm, "btnVXConnect").PerformClick();
-            Assert.Equal("Device Info: VX (SN VX0000001, FW Rel.02.001).", Status(frm, "stst_lblDevInfo"));
-            Assert.True(Pump(() => log.Count("sclsVXOpr_EvtDlgt_DocReady]: End") >= 2));
-            TestUtil.Get<Button>(frm, "btnVXDisconnect").PerformClick();
-            Assert.Equal("No Device Info...", Status(frm, "stst_lblDevInfo"));
-            frm.Close();
+            frmMain frm = Shown();
+            ClerksWindow();
+            Click(frm, "btnVXConnect");
+            Assert.Equal("Device Info: VX (SN VX0000001, FW Rel.02.001).", Label(frm, "stst_lblDevInfo").Text);
+            Assert.Equal(Color.LightGreen, Label(frm, "stst_lblDevConnection").BackColor);
+            Assert.Equal(Color.LightGreen, Label(frm, "stst_lblPrinterState").BackColor);
+
+            // Feeding started with the connection: each document through the cheque flow into the archive.
+            Assert.True(Pump(() => m_log.Has(c_strChq2)));
+            Assert.True(m_log.Has(c_strChq1));
+            foreach (string strChq in new[] { "0000567890/CHQ_12_345_11_0000567890_0000001234", "0000567891/CHQ_12_345_11_0000567891_0000001235" })
+            {
+                Assert.True(File.Exists(Path.Combine(dir, "Archive/12/345/" + strChq + "_F1.jpg")));
+                Assert.True(File.Exists(Path.Combine(dir, "Archive/12/345/" + strChq + "_R1.jpg")));
+            }
+
+            Click(frm, "btnVXStop");
+            Assert.Equal("Feeding Stopped.", Label(frm, "stst_lblStatus").Text);
+            Assert.Equal("Idle", Label(frm, "stst_lblDeviceState").Text);
+            Click(frm, "btnVXDisconnect");
+            Assert.Equal("No Device Info...", Label(frm, "stst_lblDevInfo").Text);
+            Assert.Equal(SystemColors.Control, Label(frm, "stst_lblDevConnection").BackColor);
+            Assert.Equal("Disconnected", Label(frm, "stst_lblDeviceState").Text);
+            Assert.Empty(boxes.Captions);
         }
-        finally { Trace.Listeners.Remove(log); foreach (var l in log.Lines) Console.WriteLine(l); }
     }
+
+    [Fact]
+    public void VX_Error40RestartsFeeding_JamShowsItsTextAndEjects_29DisconnectsAndReloadsTheLicence()
+    {
+        Station("vx_errors", "VisionX", NoDialog, "type=VS", "serial=VS0000002", "firmware=Rel.03", "printer=none",
+                "err=40;Feeding stopped", "doc=" + c_strDoc1 + ";F1.jpg;R1.jpg", "err=7;Document jammed", "err=29;Device lost");
+        using (Boxes boxes = new Boxes())
+        {
+            frmMain frm = Shown();
+            ClerksWindow();
+            Click(frm, "btnVXConnect");
+
+            // 40: no box, feeding again, the next document through the flow.
+            Assert.True(Pump(() => m_log.Has(c_strChq1)));
+            Assert.Empty(boxes.Captions);
+
+            // 7 (after the document the next feed): the box, its Hebrew text with the device's, the jam ejected.
+            Assert.True(Pump(() => boxes.Captions.Count == 1));
+            Assert.Equal("[CI3SG]: שגיאה...", boxes.Captions[0]);
+            Assert.Equal("Doc Jam...", Label(frm, "stst_lblStatus").Text);
+            Assert.True(m_log.Has("[frmMain-btnEject_Click]: Eject Done."));
+            Assert.Equal("\n[שגיאת סורק 7]\nמסמך תקוע בסורק - המסמך יוצא...\n(Document jammed)\n", DevErrText(frm, "lblErrDescDoc"));
+
+            // 29: the device is gone: the connection closed, the box, the licence checked again (from the file's
+            // licence, the server out of reach: the program goes on).
+            LicenceFromFile(1, 40);
+            sclsCI3RC.WebUtilsProps_RC_strURIBase = "http://127.0.0.1:" + FreePort();
+            Click(frm, "btnVXStart");
+            Assert.True(Pump(() => boxes.Captions.Count == 2));
+            Assert.Equal("Device Not-Detected, connection closed...", Label(frm, "stst_lblStatus").Text);
+            Assert.Equal("No Device Info...", Label(frm, "stst_lblDevInfo").Text);
+            Assert.True(m_log.Has("[frmMain-License_Load_bIsAppEnabled]: Start(LoadTyp=Weak, GUI ON, ExitApp-if-Disabled)."));
+            Assert.True(m_log.Has("License-Info: This App is Enabled."));
+            Assert.False(frm.IsDisposed);
+        }
+    }
+
+    [Fact]
+    public void VX_NoDevice_ConnectFails_TheLibrarysErrorInTheDeviceErrorWindow()
+    {
+        Station("vx_nodevice", "IDeal", NoDialog);
+        frmMain frm = Shown();
+        Click(frm, "btnVXConnect");
+        Assert.Equal("Connection Failure...", Label(frm, "stst_lblStatus").Text);
+        Assert.StartsWith("[Cmd Open]: (DocNo=0) , (ApiErrCode=29) No device (", DevErrText(frm, "tbxErrDesc"));
+        Assert.Equal("Device Info...", Label(frm, "stst_lblDevInfo").Text);
+        Click(frm, "btnVXStart");
+        Assert.False(m_log.Has("Feeding Started."));
+    }
+
+    [Fact]
+    public void IDeal_ListedFirmwareAndUpdaterFiles_OfferYesStartsTheUpdaterAndExits()
+    {
+        string dir = Station("ideal_fw", "IDeal", NoDialog, "type=IDeal", "serial=ID0000003", "firmware=Rel.01.255.73", "printer=multiline", "head=in");
+        File.Copy(Path.Combine(TestUtil.BinDir, "PRIRENIX_UpdateIDFW.exe"), Path.Combine(dir, "PRIRENIX_UpdateIDFW.exe"));
+        File.Copy(Path.Combine(TestUtil.BinDir, "IDealUpgrader.exe"), Path.Combine(dir, "IDealUpgrader_7.exe"));
+        frmMain frm = Shown();
+        string strQuestion = null;
+        CI3GSTests.WhileModal(() => Click(frm, "btnVXConnect"), forms =>
+        {
+            frmMsgBox2_YN box = forms.OfType<frmMsgBox2_YN>().FirstOrDefault(f => f.Visible);
+            if (box == null) return false;
+            strQuestion = string.Join("|", box.Controls.OfType<Label>().Select(l => l.Text));
+            box.AcceptButton.PerformClick();
+            return true;
+        });
+        Assert.Contains("קיימת גירסת עדכון קושחה לסורק - האם לעדכן?\n\nrel.01.255.73", strQuestion);
+        Assert.True(frm.IsDisposed);
+        Assert.True(m_log.Has("[frmMain-bUpdateIDealFW]: User Accepted updating."));
+
+        // The updater (004) runs from the station; it is stopped here with what it started.
+        Process[] updaters = null;
+        Assert.True(Pump(() => (updaters = Processes(dir, "PRIRENIX_UpdateIDFW.exe")).Length == 1));
+        Pump(() => false, 1000);
+        foreach (Process p in updaters.Concat(Processes(dir, "IDealUpgrader_7.exe"))) { p.Kill(); p.WaitForExit(5000); }
+    }
+
+    [System.Runtime.InteropServices.DllImport("libc")] static extern int readlink(string path, byte[] buf, int len);
+
+    /// <summary>The processes running a program in the folder.</summary>
+    static Process[] Processes(string dir, string strProgram) =>
+        Process.GetProcesses().Where(p =>
+        {
+            byte[] abyCwd = new byte[4096];
+            int iLen = readlink("/proc/" + p.Id + "/cwd", abyCwd, abyCwd.Length);
+            try { return (iLen > 0) && System.Text.Encoding.UTF8.GetString(abyCwd, 0, iLen) == dir && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(strProgram); }
+            catch (IOException) { return false; }
+        }).ToArray();
 
     /// <summary>The CM stand-in on a pseudo-terminal pair made by socat; CMIfc's port setting points at the other end.</summary>
     sealed class CMDevice : IDisposable
@@ -95,7 +243,7 @@ public class CI3GSScannerTests
         {
             string dir = TestUtil.NewDir("cm");
             File.WriteAllLines(Path.Combine(dir, "documents.txt"), astrDocs);
-            CM_Interface.CMIfc.CM_strPortName = Path.Combine(dir, "ttyCM");
+            CMIfc.CM_strPortName = Path.Combine(dir, "ttyCM");
             m_socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={dir}/ttyCM pty,raw,echo=0,link={dir}/ttyCM.dev") { UseShellExecute = false });
             for (int i = 0; (i < 50) && !File.Exists(dir + "/ttyCM.dev"); i++) Thread.Sleep(100);
             var opened = new ManualResetEventSlim();
@@ -114,50 +262,71 @@ public class CI3GSScannerTests
     }
 
     [Fact]
-    public void CM_ConnectShowsTheReader_FeedsItsDocuments()
+    public void CM_TwoChequesThroughTheFlow_EighthJamInARowStops_TheScanStartKeyFeedsAgain()
     {
-        Station("cm_connect", "CM");
-        Log log = new Log(); Trace.Listeners.Add(log);
-        try
+        // No images from this reader (archive off); program 1 checks each cheque without its dialog.
+        Station("cm_docs", "CM", cfg => cfg.Replace("<Window>On</Window>", "<Window>Off</Window>").Replace("<Enable>True</Enable>\n      <Path>./Archive</Path>", "<Enable>False</Enable>\n      <Path>./Archive</Path>"));
+        using (new CMDevice(new[] { c_strDoc1, c_strDoc2 }.Concat(Enumerable.Repeat("ERR1B", 8)).Concat(new[] { ":0000001236<12:34511>0000567892<" }).ToArray()))
+        using (Boxes boxes = new Boxes())
         {
-            using (new CMDevice(":0000001234<12:34511>0000567890<", ":0000001235<12:34511>0000567890<"))
-            {
-                frmMain frm = Loaded();
-                TestUtil.Get<Button>(frm, "btnVXConnect").PerformClick();
-                Assert.Equal("Device Info: ChequeMate (CM2).", Status(frm, "stst_lblDevInfo"));
-                Assert.True(Pump(() => log.Count("sclsVXOpr_EvtDlgt_DocReady]: End") >= 2));
-                TestUtil.Get<Button>(frm, "btnVXDisconnect").PerformClick();
-                Assert.Equal("No Device Info...", Status(frm, "stst_lblDevInfo"));
-                frm.Close();
-            }
+            frmMain frm = Shown();
+            ClerksWindow();
+            Click(frm, "btnVXConnect");
+            Assert.Equal("Device Info: ChequeMate (CM2).", Label(frm, "stst_lblDevInfo").Text);
+            Assert.Equal(Color.LightGreen, Label(frm, "stst_lblKbdHook").BackColor);
+
+            // The documents, then seven jams taken as unreadable documents, the eighth stops with the box.
+            Assert.True(Pump(() => boxes.Captions.Count == 1, 20000));
+            Assert.True(m_log.Has(c_strChq1) && m_log.Has(c_strChq2));
+            Assert.Equal("\n[שגיאת קריאה]\nמסמך תקוע בקורא...\n", DevErrText(frm, "lblErrDescDoc"));
+            Assert.False(Pump(() => m_log.Has("Chq=\"0000001236\""), 1000));
+
+            // The clerk's scan-start key (Caps Lock, held as a hand does) reads on.
+            Xdotool("keydown Caps_Lock sleep 0.1 keyup Caps_Lock");
+            Assert.True(Pump(() => m_log.Has("Chq=\"0000001236\")")));
+
+            Click(frm, "btnVXDisconnect");
+            Assert.Equal("No Device Info...", Label(frm, "stst_lblDevInfo").Text);
+            Assert.Equal(SystemColors.Control, Label(frm, "stst_lblKbdHook").BackColor);
+            Xdotool("keydown Caps_Lock sleep 0.1 keyup Caps_Lock");   // the lock as it was
         }
-        finally { Trace.Listeners.Remove(log); foreach (var l in log.Lines) Console.WriteLine(l); }
     }
 
     [Fact]
-    public void VX_Errors_Feeding40Restarts_JamShowsItsTextAndEjects()
+    public void DeviceErrorTexts_ByScannerFamilyAndCode()
     {
-        Station("vx_errors", "VisionX", "type=VS", "serial=VS0000002", "firmware=Rel.03", "printer=none",
-                "err=40;Feeding stopped", "doc=:0000001234<12:34511>0000567890<;;", "err=7;Document jammed");
-        Log log = new Log(); Trace.Listeners.Add(log);
-        try
-        {
-            using (Boxes boxes = new Boxes())
-            {
-                frmMain frm = Loaded();
-                TestUtil.Get<Button>(frm, "btnVXConnect").PerformClick();
-                Assert.True(Pump(() => log.Has("sclsVXOpr_EvtDlgt_DocReady]: Start(Doc 1)")));   // fed again after 40
-                Assert.Empty(boxes.Captions);
-                Assert.True(Pump(() => boxes.Captions.Count == 1));
-                Assert.Equal("[CI3SG]: שגיאה...", boxes.Captions[0]);
-                Assert.Equal("Doc Jam...", Status(frm, "stst_lblStatus"));
-                Assert.True(log.Has("[frmMain-btnEject_Click]: Eject Done."));
-                string strDoc = TestUtil.Get<Label>(TestUtil.Get<Form>(frm, "m_frmDevErrTyp"), "lblErrDescDoc").Text;
-                Assert.Contains("מסמך תקוע", strDoc);
-                Assert.Contains("(Document jammed)", strDoc);
-                frm.Close();
-            }
-        }
-        finally { Trace.Listeners.Remove(log); }
+        frmMain frm = new frmMain();
+        m_forms.Add(frm);
+        string VX(uint dwCode, string strDesc) => (string)TestUtil.Call(frm, "strGetUserDesc_VXDevErr_Heb", new PRIRENIX.VX.OprS.VXEventArgsErr { dwErrCode = dwCode, strErrDesc = strDesc });
+        string CM(CMIfc.CMResultTypes_General eRc, string strDesc) => (string)TestUtil.Call(frm, "strGetUserDesc_CMDevErr_Heb", new PRIRENIX.VX.OprS.VXEventArgsErr { dwErrCode = (uint)eRc, strErrDesc = strDesc });
+
+        Assert.Equal("\n[שגיאת קריאה]\nx\n", VX(0, "\n[שגיאת קריאה]\nx\n"));                // the reading path's own text
+        Assert.Equal("\n[שגיאת סורק 29]\nהסורק אינו מחובר, או תפוס ע\"י תוכנה אחרת...\n", VX(29, ""));
+        Assert.Equal("\n[שגיאת סורק 40]\nההזנה נעצרה - מתחיל מחדש...\n(stop)\n", VX(40, "stop"));
+        Assert.Equal("\n[שגיאת סורק 12]\nשגיאת סורק...\n(cover open)\n", VX(12, "cover open"));
+
+        Assert.Equal("\n[שגיאת קריאה]\nתשובה שגוייה מהקורא...\n", CM(CMIfc.CMResultTypes_General.L0_Ok, "\n[שגיאת קריאה]\nתשובה שגוייה מהקורא...\n"));
+        Assert.Equal("\n[שגיאת קורא]\nאין תקשורת עם הקורא...\n", CM(CMIfc.CMResultTypes_General.L0_ErrUart, ""));
+        Assert.Equal("\n[שגיאת קורא]\nמסמך קרוע או בגודל שגוי...\n", CM(CMIfc.CMResultTypes_General.DocMagErrTornOffError, ""));
+        Assert.Equal("\n[שגיאת קורא]\nשגיאה כללית...\n", CM(CMIfc.CMResultTypes_General.DocMagErrGeneralError, ""));
+    }
+
+    static int FreePort()
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int iPort = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        return iPort;
+    }
+
+    /// <summary>A licence as the server would send it, loaded by CI3RC from a file (as CI3GSLicenceTests).</summary>
+    static void LicenceFromFile(int iAuthorized, int iDays)
+    {
+        string strFile = Path.GetFullPath("licence.json");
+        File.WriteAllText(strFile, "{\"id\":\"7\",\"hw_serial_number\":\"DEV7\",\"sw_serial_number\":\"SN-7\",\"authorized\":" + iAuthorized +
+            ",\"support\":0,\"days\":" + iDays + ",\"allbanks\":1,\"client_name\":\"Acme\",\"vat\":\"5123\",\"phone\":\"03-1234567\",\"email\":\"a@acme.example\"}");
+        try { Assert.Equal(sclsCI3RC.RCTransResult.OK, sclsCI3RC.RC_GSLicense_eLoadFromFile(strFile)); }
+        finally { ZalleRo.ZalleRoAPI.finalizeApi(); }
     }
 }

@@ -8,6 +8,7 @@ using COMPortTerminal;
 using DalriNia;
 using PRIRENIX.Utils.DebugViewer;
 using PRIRENIX.Utils.Sounds;
+using PRIRENIX.VX.Docs.DataHandler;
 using PRIRENIX.VX.OprS;
 using XUser32;
 
@@ -337,7 +338,19 @@ namespace PRIRENIX
             {
                 DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, "frmMain", "sclsVXOpr_EvtDlgt_DocReady", "Start(Doc " + e.dwDocNo.ToString() + ").");
 
+                // A VX document's images become its scan files (the CM reader has none); then the cheque flow.
                 m_stat_ScanStartKey_bPause = true;
+                if (!SM_bIsCM())
+                {
+                    ScanFiles_Clear();
+                    for (int iSide = 0; iSide < 2; iSide++)
+                    {
+                        byte[] abyImg;
+                        lock (sclsVXOpr.lockGenAccess) { abyImg = sclsVXOpr.VX_abyGetImage(iSide); }
+                        CFL_bSetImg(e.dwDocNo, (iSide == 0) ? sclsVXData_Docs.ImgSrcs.Fimg : sclsVXData_Docs.ImgSrcs.Rimg, 0, abyImg, new CI3CFL_Ifc.sclsCI3CFL_Ifc.CI3CFL_ImgInfo(0), true);
+                    }
+                }
+                CFL_Evt_OnDocReady(e.dwDocNo);
                 m_stat_ScanStartKey_bPause = false;
 
                 // The next document is fed once this one is done with.

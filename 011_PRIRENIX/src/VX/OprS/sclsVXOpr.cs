@@ -36,6 +36,12 @@ namespace PRIRENIX.VX.OprS
         /// </summary>
         public static bool switch_print_bMultiAreaEn = false;
 
+        /// <summary>
+        /// A document is #1 of the document store, as the other readers' are; the device numbers its own.
+        /// </summary>
+        private const uint c_dwDocNo = 1;
+        private static uint m_dwDevDocNo = 0;
+
         private static SM_ConnectionTypes m_eConnection = SM_ConnectionTypes.Disconnected;
         private static string m_strSN_Device = "";
         private static string m_strFWVersion = "";
@@ -77,11 +83,11 @@ namespace PRIRENIX.VX.OprS
         }
 
         /// <summary>
-        /// An image of a document the device completed (iSide 0 front, 1 rear); null when it has none.
+        /// An image of the document the device read last (iSide 0 front, 1 rear); null when it has none.
         /// </summary>
-        public static byte[] VX_abyGetImage(uint dwDocNo, int iSide)
+        public static byte[] VX_abyGetImage(int iSide)
         {
-            return Scanner.GetImage(dwDocNo, iSide);
+            return Scanner.GetImage(m_dwDevDocNo, iSide);
         }
 
         #endregion
@@ -209,32 +215,33 @@ namespace PRIRENIX.VX.OprS
         /// A new document's code line is read: it becomes the document of the store, and goes to the pocket (or is
         /// returned when the device read no code line).
         /// </summary>
-        private static void Msg_SetItemOutput(uint dwDocNo)
+        private static void Msg_SetItemOutput(uint dwDevDocNo)
         {
-            string strCodeline = Scanner.GetCodeline(dwDocNo);
+            m_dwDevDocNo = dwDevDocNo;
+            string strCodeline = Scanner.GetCodeline(dwDevDocNo);
             bool bOK;
             lock (sclsVXData_Docs.m_lockGenAccess)
             {
                 bOK = sclsVXData_Docs.bFreeAll() &&
-                      sclsVXData_Docs.bNewDoc(dwDocNo, DateTime.Now) &&
-                      sclsVXData_Docs.bSetDocLength(dwDocNo, (uint)((sclsVXData_Docs.c_MAX_CHEQUE_LENGTH_MM * 10) / 15)) &&
-                      sclsVXData_Docs.bSetCodeline(dwDocNo, new StringBuilder(strCodeline));
+                      sclsVXData_Docs.bNewDoc(c_dwDocNo, DateTime.Now) &&
+                      sclsVXData_Docs.bSetDocLength(c_dwDocNo, (uint)((sclsVXData_Docs.c_MAX_CHEQUE_LENGTH_MM * 10) / 15)) &&
+                      sclsVXData_Docs.bSetCodeline(c_dwDocNo, new StringBuilder(strCodeline));
             }
             VXPocketTypes ePocket = (bOK && (strCodeline.Trim().Length > 0)) ? VXPocketTypes.Pocket : VXPocketTypes.Return;
 
             DebugView.Write(bOK ? DebugView.MsgTypes.Info : DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.Event, "sclsVXOpr", "Msg_SetItemOutput",
-                            "Doc " + dwDocNo.ToString() + " \"" + strCodeline + "\" -> " + ePocket.ToString() + ".");
-            bApiOK("SetItemOutput", Scanner.SetItemOutput(dwDocNo, (int)ePocket), dwDocNo);
+                            "Doc " + dwDevDocNo.ToString() + " \"" + strCodeline + "\" -> " + ePocket.ToString() + ".");
+            bApiOK("SetItemOutput", Scanner.SetItemOutput(dwDevDocNo, (int)ePocket), dwDevDocNo);
         }
 
         /// <summary>
         /// The document is in its pocket: it is ready for the main window, then freed.
         /// </summary>
-        private static void Msg_DocComplete(uint dwDocNo)
+        private static void Msg_DocComplete(uint dwDevDocNo)
         {
             lock (sclsVXData_Docs.m_lockGenAccess)
             {
-                sclsVXData_Docs.bSetDocType(dwDocNo, sclsVXData_Docs.DocTypes.Unknown, true);
+                sclsVXData_Docs.bSetDocType(c_dwDocNo, sclsVXData_Docs.DocTypes.Unknown, true);
             }
             lock (sclsVXData_Counters.m_lockGenAccess)
             {
@@ -242,13 +249,13 @@ namespace PRIRENIX.VX.OprS
             }
             lock (sclsVXData_Docs.m_lockGenAccess)
             {
-                sclsVXData_Docs.bSetLastDDR(dwDocNo);
+                sclsVXData_Docs.bSetLastDDR(c_dwDocNo);
             }
 
             RaiseDevStatChanged(VXStates.Idle);
             VXEventArgs eArgs = new VXEventArgs();
             eArgs.bConnected = true;
-            eArgs.dwDocNo = dwDocNo;
+            eArgs.dwDocNo = c_dwDocNo;
             eArgs.eVXState = VXStates.Idle;
             EvtDlgt_DocReady?.Invoke(null, eArgs);
 
