@@ -115,14 +115,14 @@ public class CI3GSScannerTests : IDisposable
     [Fact]
     public void VX_ConnectShowsTheDevice_TwoChequesThroughTheFlow_Stop_Disconnect()
     {
-        string dir = Station("vx_docs", "VisionX", NoDialog, "type=VX", "serial=VX0000001", "firmware=Rel.02.001", "printer=inkjet", "head=in",
+        string dir = Station("vx_docs", "VisionNext", NoDialog, "type=VN", "serial=VN0000001", "firmware=Rel.02.001", "printer=multiline", "head=in",
                              "doc=" + c_strDoc1 + ";F1.jpg;R1.jpg", "doc=" + c_strDoc2 + ";F1.jpg;R1.jpg");
         using (Boxes boxes = new Boxes())
         {
             frmMain frm = Shown();
             ClerksWindow();
             Click(frm, "btnVXConnect");
-            Assert.Equal("Device Info: VX (SN VX0000001, FW Rel.02.001).", Label(frm, "stst_lblDevInfo").Text);
+            Assert.Equal("Device Info: VN (SN VN0000001, FW Rel.02.001).", Label(frm, "stst_lblDevInfo").Text);
             Assert.Equal(Color.LightGreen, Label(frm, "stst_lblDevConnection").BackColor);
             Assert.Equal(Color.LightGreen, Label(frm, "stst_lblPrinterState").BackColor);
 

@@ -479,6 +479,7 @@ namespace PRIRENIX
                 if (bFound)
                 {
                     OprPrgs_SetDocCheckType(m_License_eDocCheckEn);
+                    SetVal_VXOpr_Switch_PrinterMultiAreaEn(true);
                     OprPrgs_bDisplayActivePrg(0, strPrgID);
                     OprPrgs_bDisplayActivePrg(1, strPrgID);
                     lblOprPrgDetails.Text = "Prg: " + m_OprPrg_eActivePrg.strID + "\nWindow: " + m_OprPrg_eActivePrg.eWndType.ToString() +
