@@ -28,6 +28,8 @@ public class CI3GSTests
     internal static frmMain Loaded()
     {
         frmMain frm = new frmMain();
+        // Behind the start's licence check also when a step shows the window (SetFormTopMost).
+        frm.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), frm, "frmMain_Shown");
         TestUtil.Call(frm, "frmMain_Load", frm, EventArgs.Empty);
         return frm;
     }

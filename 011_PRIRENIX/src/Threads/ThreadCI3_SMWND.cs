@@ -29,7 +29,20 @@ namespace PRIRENIX.Threads.SMWND
 
                 ((clsVxWin)objParam).Init();
                 m_evtWndReady.Set();
-                Application.Run();
+                // An exception out of a handler run by this loop (Mono raises Application.Idle on every thread's
+                // loop) ends Application.Run: the loop goes on, the window stays.
+                while (true)
+                {
+                    try
+                    {
+                        Application.Run();
+                        break;
+                    }
+                    catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
+                    {
+                        DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, "ThreadCI3_SMWND", "threadDeviceSMWND", "Message-Loop error..." + ex.Message);
+                    }
+                }
 
                 DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, "ThreadCI3_SMWND", "threadDeviceSMWND", "End.");
             }
