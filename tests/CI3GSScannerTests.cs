@@ -30,8 +30,9 @@ public class CI3GSScannerTests : IDisposable
 
     public void Dispose()
     {
-        foreach (Form f in m_forms) { if (!f.IsDisposed) f.Close(); }
+        foreach (Form f in m_forms) { f.Close(); f.Dispose(); }
         Trace.Listeners.Remove(m_log);
+        WindowsFormsSynchronizationContext.AutoInstall = true;
         frmMain.m_License_eDocCheckEn = LicenseDocCheckEnTypes.Disabled;
     }
 
@@ -74,12 +75,22 @@ public class CI3GSScannerTests : IDisposable
     static string NoDialog(string cfg) => cfg.Replace("<Window>On</Window>", "<Window>On_Reject</Window>");
 
     /// <summary>
-    /// The main window shown, without the start's licence check (CI3GSLicenceTests), on a thread that posts to it as
-    /// the program's own (Application.Run) does: the devices' threads reach it through that context.
+    /// The test's thread as the program's window thread: what the devices' threads post or send to it runs here (as
+    /// Windows Forms' context does for the thread of Application.Run; Mono's marshals to the first such thread only).
     /// </summary>
+    sealed class UiContext : SynchronizationContext
+    {
+        readonly Control m_ctl = new Control();
+        public UiContext() { m_ctl.CreateControl(); }
+        public override void Post(SendOrPostCallback d, object state) { m_ctl.BeginInvoke(d, state); }
+        public override void Send(SendOrPostCallback d, object state) { m_ctl.Invoke(d, state); }
+    }
+
+    /// <summary>The main window shown, without the start's licence check (CI3GSLicenceTests).</summary>
     frmMain Shown()
     {
-        SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        WindowsFormsSynchronizationContext.AutoInstall = false;   // the window's controls keep it
+        SynchronizationContext.SetSynchronizationContext(new UiContext());
         frmMain frm = new frmMain();
         frm.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), frm, "frmMain_Shown");
         m_forms.Add(frm);
@@ -208,6 +219,7 @@ public class CI3GSScannerTests : IDisposable
             frmMsgBox2_YN box = forms.OfType<frmMsgBox2_YN>().FirstOrDefault(f => f.Visible);
             if (box == null) return false;
             strQuestion = string.Join("|", box.Controls.OfType<Label>().Select(l => l.Text));
+            m_forms.Add(box);
             box.AcceptButton.PerformClick();
             return true;
         });
