@@ -24,11 +24,10 @@ public class CI3GSTests
         return dir;
     }
 
-    /// <summary>A frmMain after its Load, not shown.</summary>
+    /// <summary>A frmMain after its Load, not shown; behind the licence check should the code show it.</summary>
     internal static frmMain Loaded()
     {
         frmMain frm = new frmMain();
-        // Behind the start's licence check also when a step shows the window (SetFormTopMost).
         frm.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), frm, "frmMain_Shown");
         TestUtil.Call(frm, "frmMain_Load", frm, EventArgs.Empty);
         return frm;
