@@ -44,18 +44,22 @@ public class CI3GSScannerTests : IDisposable
         public bool Has(string s) { lock (m_lines) return m_lines.Any(l => l.Contains(s)); }
     }
 
-    /// <summary>While it stands, each message box the test's loop shows is noted (its caption) and closed.</summary>
+    /// <summary>
+    /// While it stands, each message box the test's loop shows is noted (its caption) and closed, and each other
+    /// visible dialog goes to onDialog (a timer of the test's thread: Mono raises Idle on every thread's loop).
+    /// </summary>
     sealed class Boxes : IDisposable
     {
         public readonly List<string> Captions = new List<string>();
         readonly System.Windows.Forms.Timer m_tmr = new System.Windows.Forms.Timer { Interval = 50 };
-        public Boxes() { m_tmr.Tick += OnTick; m_tmr.Start(); }
+        readonly Action<Form> m_onDialog;
+        public Boxes(Action<Form> onDialog = null) { m_onDialog = onDialog; m_tmr.Tick += OnTick; m_tmr.Start(); }
         void OnTick(object s, EventArgs e)
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToArray())
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
             {
-                Captions.Add(f.Text);
-                f.Close();
+                if (f.GetType().FullName.Contains("MessageBox")) { Captions.Add(f.Text); f.Close(); }
+                else m_onDialog?.Invoke(f);
             }
         }
         public void Dispose() { m_tmr.Dispose(); }
@@ -214,15 +218,15 @@ public class CI3GSScannerTests : IDisposable
         File.Copy(Path.Combine(TestUtil.BinDir, "IDealUpgrader.exe"), Path.Combine(dir, "IDealUpgrader_7.exe"));
         frmMain frm = Shown();
         string strQuestion = null;
-        CI3GSTests.WhileModal(() => Click(frm, "btnVXConnect"), forms =>
+        using (new Boxes(f =>
         {
-            frmMsgBox2_YN box = forms.OfType<frmMsgBox2_YN>().FirstOrDefault(f => f.Visible);
-            if (box == null) return false;
-            strQuestion = string.Join("|", box.Controls.OfType<Label>().Select(l => l.Text));
-            m_forms.Add(box);
-            box.AcceptButton.PerformClick();
-            return true;
-        });
+            strQuestion = string.Join("|", f.Controls.OfType<Label>().Select(l => l.Text));
+            m_forms.Add(f);
+            ((frmMsgBox2_YN)f).AcceptButton.PerformClick();
+        }))
+        {
+            Click(frm, "btnVXConnect");
+        }
         Assert.Contains("קיימת גירסת עדכון קושחה לסורק - האם לעדכן?\n\nrel.01.255.73", strQuestion);
         Assert.True(frm.IsDisposed);
         Assert.True(m_log.Has("[frmMain-bUpdateIDealFW]: User Accepted updating."));

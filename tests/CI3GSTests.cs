@@ -37,9 +37,7 @@ public class CI3GSTests
     internal static void WhileModal(Action act, Func<Form[], bool> onIdle)
     {
         bool bDone = false;
-        // Mono raises Idle for every thread's message loop (CI3GS's device thread runs one): this thread's only.
-        System.Threading.Thread owner = System.Threading.Thread.CurrentThread;
-        EventHandler h = (s, e) => { if (!bDone && System.Threading.Thread.CurrentThread == owner) bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray()); };
+        EventHandler h = (s, e) => { if (!bDone) bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray()); };
         Application.Idle += h;
         try { act(); } finally { Application.Idle -= h; }
     }

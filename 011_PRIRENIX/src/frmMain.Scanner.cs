@@ -139,6 +139,7 @@ namespace PRIRENIX
                         else
                         {
                             lock (sclsVXOpr.lockGenAccess) { bOK = sclsVXOpr.VX_bDisconnect(); }
+                            Threads.SMWND.ThreadCI3_SMWND.LoopStop(vx_clsWin.Handle);
                             VX_EvtImttr_Connected(false);
                         }
                     }
@@ -157,7 +158,11 @@ namespace PRIRENIX
                 {
                     VX_Events_Subscribe(true);
                     lock (sclsVXOpr.lockGenAccess) { bOK = sclsVXOpr.VX_bConnect(vx_clsWin.Handle); }
-                    if (bOK) { VX_EvtImttr_Connected(true); }
+                    if (bOK)
+                    {
+                        Threads.SMWND.ThreadCI3_SMWND.LoopStart();
+                        VX_EvtImttr_Connected(true);
+                    }
                 }
                 else
                 {

@@ -9,14 +9,35 @@ namespace PRIRENIX.Threads.SMWND
 {
     /// <summary>
     /// The device thread: it owns the hidden window "winCI3GS_VX" (clsVxWin) that the scanner's library posts its
-    /// notifications to, and runs that window's message loop, so a busy main window never holds the device up.
+    /// notifications to, and runs that window's message loop while a device is connected, so a busy main window never
+    /// holds the device up. (Mono raises Application.Idle on every thread's message loop, so the loop runs no longer.)
     /// </summary>
     public static class ThreadCI3_SMWND
     {
+        private const int c_WM_QUIT = 0x12;
+
         /// <summary>
         /// Set once the window's handle exists (or its creation failed).
         /// </summary>
         public static readonly ManualResetEvent m_evtWndReady = new ManualResetEvent(false);
+
+        private static readonly AutoResetEvent m_evtLoopStart = new AutoResetEvent(false);
+
+        /// <summary>
+        /// A device was connected: the window's messages are taken.
+        /// </summary>
+        public static void LoopStart()
+        {
+            m_evtLoopStart.Set();
+        }
+
+        /// <summary>
+        /// The device went: the loop ends once it has taken the messages before this one.
+        /// </summary>
+        public static void LoopStop(IntPtr hWnd)
+        {
+            XUser32.User32.PostMessage(hWnd, c_WM_QUIT, IntPtr.Zero, IntPtr.Zero);
+        }
 
         /// <summary>
         /// objParam: the clsVxWin to create here. Runs until the application ends.
@@ -29,22 +50,24 @@ namespace PRIRENIX.Threads.SMWND
 
                 ((clsVxWin)objParam).Init();
                 m_evtWndReady.Set();
-                // An exception out of a handler run by this loop (Mono raises Application.Idle on every thread's
-                // loop) ends Application.Run: the loop goes on, the window stays.
                 while (true)
                 {
-                    try
+                    m_evtLoopStart.WaitOne();
+                    // An exception out of a handler run by the loop ends Application.Run: the loop goes on.
+                    bool bRun = true;
+                    while (bRun)
                     {
-                        Application.Run();
-                        break;
-                    }
-                    catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
-                    {
-                        DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, "ThreadCI3_SMWND", "threadDeviceSMWND", "Message-Loop error..." + ex.Message);
+                        try
+                        {
+                            Application.Run();
+                            bRun = false;
+                        }
+                        catch (Exception ex) when (!(ex is ThreadAbortException))
+                        {
+                            DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, "ThreadCI3_SMWND", "threadDeviceSMWND", "Message-Loop error..." + ex.Message);
+                        }
                     }
                 }
-
-                DebugView.Write(DebugView.MsgTypes.Info, DebugView.MsgSubTypes.None, "ThreadCI3_SMWND", "threadDeviceSMWND", "End.");
             }
             catch (Exception ex)
             {
