@@ -34,6 +34,9 @@ public class CI3GSScannerTests : IDisposable
         Trace.Listeners.Remove(m_log);
         WindowsFormsSynchronizationContext.AutoInstall = true;
         frmMain.m_License_eDocCheckEn = LicenseDocCheckEnTypes.Disabled;
+        // The flow without its dialog leaves the dialog's (static) mode at partial, read-only.
+        frmChequeDetails.DlgOprMode_eFieldsDispTyp = frmChequeDetails.DlgOprMode_FieldDispTypes.Full;
+        frmChequeDetails.DlgOprMode_eFieldsEditEn = true;
     }
 
     class Log : TraceListener
