@@ -93,14 +93,20 @@ public class CI3GSScannerTests : IDisposable
         public override void Send(SendOrPostCallback d, object state) { m_ctl.Invoke(d, state); }
     }
 
-    /// <summary>The main window shown, without the start's licence check (CI3GSLicenceTests).</summary>
-    frmMain Shown()
+    /// <summary>The main window, without the start's licence check (CI3GSLicenceTests).</summary>
+    frmMain Main()
     {
         WindowsFormsSynchronizationContext.AutoInstall = false;   // the window's controls keep it
         SynchronizationContext.SetSynchronizationContext(new UiContext());
         frmMain frm = new frmMain();
         frm.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), frm, "frmMain_Shown");
         m_forms.Add(frm);
+        return frm;
+    }
+
+    frmMain Shown()
+    {
+        frmMain frm = Main();
         frm.Show();
         return frm;
     }
@@ -219,7 +225,9 @@ public class CI3GSScannerTests : IDisposable
         string dir = Station("ideal_fw", "IDeal", NoDialog, "type=IDeal", "serial=ID0000003", "firmware=Rel.01.255.73", "printer=multiline", "head=in");
         File.Copy(Path.Combine(TestUtil.BinDir, "PRIRENIX_UpdateIDFW.exe"), Path.Combine(dir, "PRIRENIX_UpdateIDFW.exe"));
         File.Copy(Path.Combine(TestUtil.BinDir, "IDealUpgrader.exe"), Path.Combine(dir, "IDealUpgrader_7.exe"));
-        frmMain frm = Shown();
+        // As the program runs it (Application.Run), since Yes ends the application.
+        frmMain frm = Main();
+        frm.Shown += (s, e) => Click(frm, "btnVXConnect");
         string strQuestion = null;
         using (new Boxes(f =>
         {
@@ -228,7 +236,7 @@ public class CI3GSScannerTests : IDisposable
             ((frmMsgBox2_YN)f).AcceptButton.PerformClick();
         }))
         {
-            Click(frm, "btnVXConnect");
+            Application.Run(frm);
         }
         Assert.Contains("קיימת גירסת עדכון קושחה לסורק - האם לעדכן?\n\nrel.01.255.73", strQuestion);
         Assert.True(frm.IsDisposed);
