@@ -151,7 +151,8 @@ namespace XUser32
                 return 0;
             }
         }
-            /// <summary>Runs xdotool; its standard output, or null when it failed (exit code, or an X error on stderr).</summary>
+
+        /// <summary>Runs xdotool; its standard output, or null when it failed (exit code, or an X error on stderr).</summary>
         static string Xdotool(string strArgs)
         {
             try
