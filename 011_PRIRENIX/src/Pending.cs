@@ -33,13 +33,6 @@ namespace PRIRENIX
         private bool KbdHook_bStop() { return false; }
         private CM_Interface.CMIfc m_clsCMIfc;
         private uint m_dwCMJamCounter = 0;
-
-        // Issue 18 (deposit and archive items).
-        private void tsmEject_Click(object sender, EventArgs e) { }
-        private void tsmArchiveOpen_Click(object sender, EventArgs e) { }
-        private void tsmArchiveDepositOpen_Click(object sender, EventArgs e) { }
-        private void tsmCreateDepositFile_Click(object sender, EventArgs e) { }
-        private void tsmChqDeposit_StandAlone_Click(object sender, EventArgs e) { }
     }
 
     // Issue 15 (account checks): the D&B client (frmChequeDetails.DB_CheckAccount.cs) and the Db dialogs.
@@ -72,17 +65,6 @@ namespace PRIRENIX
     }
 
     public class DBCompanyDisabledDlg : Form { public DBCompanyDisabledDlg(string strText) { } }
-
-    // Issue 18 (CheX sign-in).
-    public class ChexAuthHandler
-    {
-        public bool Succeded = false;
-    }
-
-    public class ChexAuthForm : Form { public ChexAuthForm(ChexAuthHandler handler) { } }
-    public class OTPForm : Form { public OTPForm(ChexAuthHandler handler) { } }
-    public class ChexWorkspaceChoseForm : Form { public ChexWorkspaceChoseForm(ChexAuthHandler handler) { } }
-    public class ChexAuthSuccessForm : Form { }
 }
 
 namespace PRIRENIX.Utils.Web

@@ -362,6 +362,9 @@ namespace PRIRENIX
                             b = m_ChequeArchive.status_Imgs.M.bEnabled && m_ChequeArchive.status_Imgs.M.bSaveDone;
                             if (b) { ZalnoNex.Parser_LangH.VarF_strMimg = m_ChequeArchive.status_Imgs.M.strFileNameFull; }
 
+                            // The config sends each scanned cheque to CheX (Upload_Chex): the archived cheque goes up.
+                            if (FileConfig.cfg.val.General.Upload_ChexEnabled) { uploadToChex(tmpCheq); }
+
                             Archive_RunAppAfterSave_ResultType PostSaveRetVar;
 
                             PostSaveRetVar = Archive_eRunAppAfterSave();
@@ -644,6 +647,17 @@ namespace PRIRENIX
 
                             strMsgToLog = "Keys sent OK - \"" + strCodelineToKbd + "\"";
                             DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, "frmMain", "CFL_Evt_OnDocReady", strMsgToLog);
+
+                            // A program printing "from the clipboard" takes the back-print line the clerk's window now
+                            // shows (Ctrl+C, "GS<...>GS"); the text taken off the clipboard is kept for "Print again".
+                            if (m_OprPrg_eActivePrg.ePrintType == FileConfig.KbdPrgPrintTypes.On_Clipboard)
+                            {
+                                string strBackPrintLine = "";
+                                lock (Utils.CB_FillChqBackPrintLineH.sclsCBFillChqBackPrintLineH.lockGenAccess)
+                                {
+                                    Utils.CB_FillChqBackPrintLineH.sclsCBFillChqBackPrintLineH.Wrp_bGetCBAndDecodeBackPrintLine(true, true, ref strBackPrintLine);
+                                }
+                            }
                         }
                         else
                         {

@@ -334,6 +334,10 @@ namespace PRIRENIX
                             eResult = sclsCI3FX_Ifc.eStartArchive_ASync(true, sCI3FX_PermitedBanks);
                             break;
                         }
+                        // The auto-run (silent-mode) deposit wait, restarted after each a-sync command and at the
+                        // licence check, is the sync deposit start: an a-sync one would end in this event again.
+                        case CI3FX_Methode.Silent:
+                        case CI3FX_Methode.VALIDATE_DOC_ONLINE:
                         case CI3FX_Methode.StartDeposit:
                         {
                             // Only this sync call fills bRtnRes. For the async commands it stays
@@ -554,7 +558,7 @@ namespace PRIRENIX
             // such an exception goes to the caller.
             checkData.AccountNumber = long.Parse(cheque.strAccount);
             checkData.BankNumber = long.Parse(cheque.strBankNo);
-            checkData.BranchNumber = long.Parse(cheque.strBranchNo);
+            checkData.BranchNumber = long.Parse(cheque.strBranchNo_Short);
             checkData.OperationCode = long.Parse(cheque.strActionCode);
             checkData.Amount = (decimal)cheque.dAmount;
             checkData.CheckNumber = long.Parse(cheque.strChequeNo);

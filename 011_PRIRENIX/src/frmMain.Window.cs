@@ -85,6 +85,8 @@ namespace PRIRENIX
                 Config_bLoad();
                 InitVars(true);
                 SetDlgView();
+                // 012 reports an a-sync deposit or archive command's end to this window.
+                CI3FX_Ifc.sclsCI3FX_Ifc.EVH_ASyncCmdCompleted += sclsCI3FX_Ifc_EVH_ASyncCmdCompleted;
 
                 ntfMain.Icon = this.Icon;
                 ntfMain.Text = c_strNtfMainBase;
@@ -168,6 +170,7 @@ namespace PRIRENIX
                     {
                         if (CI3FX_Ifc.sclsCI3FX_Ifc.CI3FX_bInitOK) { CI3FX_Ifc.sclsCI3FX_Ifc.sclsCI3FX_Ifc_Destructor_eDoManual(); }
                     }
+                    CI3FX_Ifc.sclsCI3FX_Ifc.EVH_ASyncCmdCompleted -= sclsCI3FX_Ifc_EVH_ASyncCmdCompleted;
                     ntfMain.Visible = false;
                     m_frmDevErrTyp.Dispose();
                 }
@@ -238,6 +241,8 @@ namespace PRIRENIX
         {
             // The archive folders may have come or gone since the last look.
             SetDlgView();
+            // The deposit archive opens through CI3FX.dll: only while the deposit app is on (InitVars_CI3FX_IFC, licence).
+            tsmArchiveDepositOpen.Enabled &= m_DepositFile_iAppEn != 0;
         }
 
         private void btnDebug_Click(object sender, EventArgs e)

@@ -90,8 +90,8 @@ namespace CI3FX_Ifc
             StartArchive_ASync,         // Method: sclsCI3FX_Ifc::eStartArchive_ASync() - Thread-based command.
             StopDepositWait,            // Method: sclsCI3FX_Ifc::eStopDepositWait().
             HISTORYSCANS_ASYNC,         // Command: history scans (a-sync) - no method here runs it; CI3GS skips it.
-            Silent,                     // Command: deposit-file silent mode - no method here runs it; CI3GS reports it unhandled.
-            VALIDATE_DOC_ONLINE,        // Command: online document validation - no method here runs it; CI3GS reports it unhandled.
+            Silent,                     // Command: deposit-file silent mode (the auto-run wait) - CI3GS runs it as StartDeposit.
+            VALIDATE_DOC_ONLINE,        // Command: the same wait started at CI3GS's licence check - CI3GS runs it as StartDeposit.
         }
         /// <summary>
         /// Snapshot of the outcome of one call. It is copied by value into and out of the shared

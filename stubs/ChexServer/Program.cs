@@ -14,6 +14,11 @@
 //           the cheques with their checkIDs
 //   GET  .../workspace/{ws}/in/check/micr/{bank}/{branch}/{account}/{cheque} -> {"checkID","account","checkNumber"} of a
 //        kept cheque, 404 when none was received
+// CI3GS's sign-in to CheX (no api-key), for the users of DATADIR/users.json, {"user":{"password","workspaces":[{"id","name"}]}}:
+//   POST .../auth/login      {"username","password"} -> {"session"}; a new one-time code goes to the user: otp_{user}.txt
+//   POST .../auth/otp        {"session","code"}      -> {"workspaces"}, the user's
+//   POST .../auth/workspace  {"session","workspaceId"} -> that workspace, when the code was right and it is the user's
+//        (401 for a wrong user, password or code, 403 for another workspace)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +32,7 @@ static class Program
 {
     static string s_dataDir;
     static int s_port;
+    static readonly Dictionary<string, JObject> s_sessions = new Dictionary<string, JObject>();
 
     static int Main(string[] args)
     {
@@ -63,6 +69,8 @@ static class Program
         Match m;
         if (request.HttpMethod == "POST" && (m = Regex.Match(path, "/sftprequest/id/[^/]+/h/[^/]+/s/[^/]+(/.*)?$")).Success)
             answer = Register(path, JObject.Parse(Encoding.UTF8.GetString(body)));
+        else if (request.HttpMethod == "POST" && (m = Regex.Match(path, "/auth/(login|otp|workspace)$")).Success)
+            answer = SignIn(m.Groups[1].Value, JObject.Parse(Encoding.UTF8.GetString(body)), ref status);
         else if (!(request.Headers["api-key"] ?? "").Trim().Any())
             status = 401;
         else if (request.HttpMethod == "GET" && Regex.IsMatch(path, "/workspace/[^/]+/in/checks/images/s3$"))
@@ -88,7 +96,7 @@ static class Program
         else
             status = 404;
 
-        if (status != 200)
+        if (status != 200 && answer == null)
             answer = new JObject { ["error"] = status == 401 ? "no api-key" : "not found" };
         Console.WriteLine(request.HttpMethod + " " + path + " -> " + status);
         byte[] reply = Encoding.UTF8.GetBytes(answer?.ToString() ?? "");
@@ -107,6 +115,51 @@ static class Program
         if (key.Length > 0)
             File.AppendAllText(Path.Combine(s_dataDir, "authorized_keys"), key + "\n");
         return new JObject { ["status"] = "success" };
+    }
+
+    /// <summary>One step of a sign-in: the user and password, the one-time code sent at the login, the workspace.</summary>
+    static JToken SignIn(string step, JObject request, ref int status)
+    {
+        JObject session;
+        if (step == "login")
+        {
+            string file = Path.Combine(s_dataDir, "users.json");
+            string name = (string)request["username"] ?? "";
+            JObject user = File.Exists(file) ? JObject.Parse(File.ReadAllText(file))[name] as JObject : null;
+            if (user == null || (string)user["password"] != (string)request["password"])
+            {
+                status = 401;
+                return new JObject { ["error"] = "wrong user or password" };
+            }
+            string code = new Random().Next(100000, 1000000).ToString();
+            File.WriteAllText(Path.Combine(s_dataDir, "otp_" + name + ".txt"), code);
+            string id = Guid.NewGuid().ToString("N");
+            s_sessions[id] = new JObject { ["user"] = user, ["code"] = code, ["verified"] = false };
+            return new JObject { ["session"] = id };
+        }
+        if (!s_sessions.TryGetValue((string)request["session"] ?? "", out session))
+        {
+            status = 401;
+            return new JObject { ["error"] = "not signed in" };
+        }
+        JArray workspaces = (JArray)session["user"]["workspaces"] ?? new JArray();
+        if (step == "otp")
+        {
+            if ((string)request["code"] != (string)session["code"])
+            {
+                status = 401;
+                return new JObject { ["error"] = "wrong code" };
+            }
+            session["verified"] = true;
+            return new JObject { ["workspaces"] = workspaces };
+        }
+        JToken workspace = (bool)session["verified"] ? workspaces.FirstOrDefault(w => (string)w["id"] == (string)request["workspaceId"]) : null;
+        if (workspace == null)
+        {
+            status = 403;
+            return new JObject { ["error"] = "workspace not offered" };
+        }
+        return workspace;
     }
 
     static JArray Checks()
