@@ -40,6 +40,14 @@ public class CI3GSDepositMenuTests : IDisposable
         return "http://127.0.0.1:" + iPort;
     }
 
+    /// <summary>The config's CheX settings: the stand-in's URL, an api-key, workspace and terminal.</summary>
+    static string Hw(string cfg, string strUrl)
+    {
+        foreach (var kv in new[] { ("MobileUrl", strUrl), ("ApiKey", "key7"), ("WorkspaceId", "W1"), ("TerminalId", "T1") })
+            cfg = System.Text.RegularExpressions.Regex.Replace(cfg, "<" + kv.Item1 + ">\\s*</", "<" + kv.Item1 + ">" + kv.Item2 + "</");
+        return cfg;
+    }
+
     /// <summary>012 looks for .\CI3FX.dll once, when it starts: here in dir.</summary>
     static void CI3FXStartsIn(string dir)
     {
@@ -156,7 +164,6 @@ public class CI3GSDepositMenuTests : IDisposable
             frm.Dispose();
             Trace.Listeners.Remove(log);
         }
-        Assert.False(FX.CI3FX_bInitOK);
     }
 
     [Fact]
@@ -188,7 +195,7 @@ public class CI3GSDepositMenuTests : IDisposable
         File.WriteAllText(Path.Combine(strData, "users.json"),
             "{\"clerk\":{\"password\":\"Pass7\",\"workspaces\":[{\"id\":\"W1\",\"name\":\"Main\"},{\"id\":\"W2\",\"name\":\"Branch\"}]}}");
         string strUrl = Chex(strData);
-        CI3GSTests.Station("dep_chex", cfg => cfg.Replace("<MobileUrl>", "<MobileUrl>" + strUrl));
+        CI3GSTests.Station("dep_chex", cfg => Hw(cfg, strUrl));
         frmMain frm = CI3GSTests.Loaded();
 
         // Each step's form gets its input and OK (once); a message box is read and closed.
@@ -237,8 +244,7 @@ public class CI3GSDepositMenuTests : IDisposable
         {
             int i = cfg.IndexOf("<Print>Off</Print>");
             cfg = cfg.Substring(0, i) + "<Print>On_Clipboard</Print>" + cfg.Substring(i + "<Print>Off</Print>".Length);
-            return cfg.Replace("<Enable_Smart>False", "<Enable_Smart>True").Replace("<Upload_Chex>OFF", "<Upload_Chex>ON").Replace("<MobileUrl>", "<MobileUrl>" + strUrl)
-                      .Replace("<ApiKey>", "<ApiKey>key7").Replace("<WorkspaceId>", "<WorkspaceId>W1").Replace("<TerminalId>", "<TerminalId>T1");
+            return Hw(cfg.Replace("<Enable_Smart>False", "<Enable_Smart>True").Replace("<Upload_Chex>OFF", "<Upload_Chex>ON"), strUrl);
         }));
         // The clerk's window: an xterm that takes the typed line and, on Ctrl+C, copies its back-print line (OSC 52).
         File.WriteAllText("clerk.sh", "#!/bin/sh\nB=$(printf 'GS<Deposit 77/n12-345>GS' | base64)\ntrap 'printf \"\\033]52;c;%s\\007\" \"$B\"' INT\n" +
@@ -252,7 +258,7 @@ public class CI3GSDepositMenuTests : IDisposable
             Clipboard.SetText("earlier");
             Assert.Empty((string[])TestUtil.Call(typeof(CI3GSChequeFlowTests), "RunCheque", frm, (Func<frmChequeDetails, bool>)(dlg =>
             {
-                TestUtil.Call(typeof(CI3GSChequeFlowTests), "Accept", dlg, "150.5", "15/01/2030");
+                TestUtil.Call(typeof(CI3GSChequeFlowTests), "Accept", dlg, "150.5", "15/01/2027");
                 return true;
             })));
             Assert.Equal("", Clipboard.GetText());

@@ -8,6 +8,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 
 namespace XUser32
@@ -114,6 +116,7 @@ namespace XUser32
             }
             if (args.Length == 0)
                 return 0;
+            FlushCallersDisplay();
             try
             {
                 var psi = new ProcessStartInfo("xdotool", args.ToString()) { UseShellExecute = false, RedirectStandardError = true };
@@ -129,6 +132,21 @@ namespace XUser32
             {
                 return 0;
             }
+        }
+
+        [DllImport("libX11")]
+        static extern int XFlush(IntPtr display);
+
+        /// <summary>
+        /// As on Windows, what the program asked of the display before (a clipboard emptied, a window shown) is done before
+        /// the keys come: Xlib holds WinForms' requests until its next call, so its display connection is flushed first.
+        /// </summary>
+        static void FlushCallersDisplay()
+        {
+            Type x11 = Type.GetType("System.Windows.Forms.XplatUIX11, System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
+            object display = x11?.GetField("DisplayHandle", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)?.GetValue(null);
+            if (display is IntPtr && (IntPtr)display != IntPtr.Zero)
+                XFlush((IntPtr)display);
         }
 
         /// <summary>Runs xdotool; its standard output, or null when it failed (exit code, or an X error on stderr).</summary>
