@@ -11,16 +11,6 @@ using PRIRENIX.VX.OprS;
 
 namespace PRIRENIX
 {
-    public partial class frmMain
-    {
-        // Issue 18 (deposit and archive items).
-        private void tsmEject_Click(object sender, EventArgs e) { }
-        private void tsmArchiveOpen_Click(object sender, EventArgs e) { }
-        private void tsmArchiveDepositOpen_Click(object sender, EventArgs e) { }
-        private void tsmCreateDepositFile_Click(object sender, EventArgs e) { }
-        private void tsmChqDeposit_StandAlone_Click(object sender, EventArgs e) { }
-    }
-
     // Issue 15 (account checks): the D&B client (frmChequeDetails.DB_CheckAccount.cs) and the Db dialogs.
     class DB_CheckAccount
     {
@@ -51,17 +41,6 @@ namespace PRIRENIX
     }
 
     public class DBCompanyDisabledDlg : Form { public DBCompanyDisabledDlg(string strText) { } }
-
-    // Issue 18 (CheX sign-in).
-    public class ChexAuthHandler
-    {
-        public bool Succeded = false;
-    }
-
-    public class ChexAuthForm : Form { public ChexAuthForm(ChexAuthHandler handler) { } }
-    public class OTPForm : Form { public OTPForm(ChexAuthHandler handler) { } }
-    public class ChexWorkspaceChoseForm : Form { public ChexWorkspaceChoseForm(ChexAuthHandler handler) { } }
-    public class ChexAuthSuccessForm : Form { }
 }
 
 namespace PRIRENIX.Utils.Web
