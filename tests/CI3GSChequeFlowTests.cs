@@ -103,6 +103,7 @@ public class CI3GSChequeFlowTests : IDisposable
         var boxes = new System.Collections.Generic.List<string>();
         TestUtil.Call(frm, "tsmSetOprMode_CFL_Click", null, EventArgs.Empty);
         DateTime dtDone = DateTime.MaxValue;
+        bool bInStep = false;
         EventHandler h = (s, e) =>
         {
             Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("MessageBox"));
@@ -110,7 +111,8 @@ public class CI3GSChequeFlowTests : IDisposable
             frmChequeDetails dlg = Application.OpenForms.OfType<frmChequeDetails>().FirstOrDefault(f => f.Visible);
             if (dlg == null) return;
             // A dialog the step left open (no result) is closed after a while, rather than waited for forever.
-            if (dtDone == DateTime.MaxValue) { if (step(dlg)) dtDone = DateTime.Now; }
+            // The step's clicks may pump messages: the step is not run again from inside itself.
+            if (dtDone == DateTime.MaxValue) { if (bInStep) return; bInStep = true; if (step(dlg)) dtDone = DateTime.Now; bInStep = false; }
             else if (dlg.DialogResult == DialogResult.None && DateTime.Now - dtDone > TimeSpan.FromSeconds(5)) { boxes.Add("dialog left open"); dlg.Close(); }
         };
         Application.Idle += h;
