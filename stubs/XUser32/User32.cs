@@ -164,8 +164,10 @@ namespace XUser32
         {
             Type x11 = Type.GetType("System.Windows.Forms.XplatUIX11, System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
             object display = x11?.GetField("DisplayHandle", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)?.GetValue(null);
-            if (display is IntPtr && (IntPtr)display != IntPtr.Zero)
-                XFlush((IntPtr)display);
+            object xlibLock = x11?.GetField("XlibLock", BindingFlags.Static | BindingFlags.NonPublic)?.GetValue(null);
+            if (display is IntPtr && (IntPtr)display != IntPtr.Zero && xlibLock != null)
+                lock (xlibLock)     // the connection is shared by every thread that runs windows
+                    XFlush((IntPtr)display);
         }
 
         /// <summary>Runs xdotool; its standard output, or null when it failed (exit code, or an X error on stderr).</summary>
