@@ -140,6 +140,7 @@ public class CI3GSTests
     public void Programs_DocCheckOffWithoutTheLicenceService_UsedWhenAProgramAsksForIt()
     {
         Station("gs_doccheck", cfg => cfg.Replace("<DocCheck>OFF</DocCheck>", "<DocCheck>ON_BOI</DocCheck>"));
+        frmMain.m_License_eDocCheckEn = LicenseDocCheckEnTypes.Disabled;     // as at start (other tests load licences)
         frmMain frm = Loaded();
         Assert.True((bool)TestUtil.Call(frm, "OprPrgs_bIsDocCheckUsed"));
         // The licence level is Disabled until a licence is loaded: the active program checks nothing.
