@@ -104,11 +104,12 @@ public class CI3GSChequeFlowTests : IDisposable
         TestUtil.Call(frm, "tsmSetOprMode_CFL_Click", null, EventArgs.Empty);
         DateTime dtDone = DateTime.MaxValue;
         bool bInStep = false;
+        var before = Application.OpenForms.OfType<frmChequeDetails>().ToList();     // what another test left
         EventHandler h = (s, e) =>
         {
             Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("MessageBox"));
             if (box != null) { boxes.Add(box.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 10) ?? box.Text); box.Close(); return; }
-            frmChequeDetails dlg = Application.OpenForms.OfType<frmChequeDetails>().FirstOrDefault(f => f.Visible);
+            frmChequeDetails dlg = Application.OpenForms.OfType<frmChequeDetails>().Except(before).FirstOrDefault(f => f.Visible);
             if (dlg == null) return;
             // A dialog the step left open (no result) is closed after a while, rather than waited for forever.
             // The step's clicks may pump messages: the step is not run again from inside itself.
