@@ -103,17 +103,17 @@ public class CI3GSChequeFlowTests : IDisposable
         var boxes = new System.Collections.Generic.List<string>();
         TestUtil.Call(frm, "tsmSetOprMode_CFL_Click", null, EventArgs.Empty);
         DateTime dtDone = DateTime.MaxValue;
-        bool bInStep = false;
-        var before = Application.OpenForms.OfType<frmChequeDetails>().ToList();     // what another test left
+        // Mono raises Idle for the loop of every UI thread (006's tests keep one running): only this one's count.
+        Thread thread = Thread.CurrentThread;
         EventHandler h = (s, e) =>
         {
+            if (Thread.CurrentThread != thread) return;
             Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("MessageBox"));
             if (box != null) { boxes.Add(box.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 10) ?? box.Text); box.Close(); return; }
-            frmChequeDetails dlg = Application.OpenForms.OfType<frmChequeDetails>().Except(before).FirstOrDefault(f => f.Visible);
+            frmChequeDetails dlg = Application.OpenForms.OfType<frmChequeDetails>().FirstOrDefault(f => f.Visible);
             if (dlg == null) return;
             // A dialog the step left open (no result) is closed after a while, rather than waited for forever.
-            // The step's clicks may pump messages: the step is not run again from inside itself.
-            if (dtDone == DateTime.MaxValue) { if (bInStep) return; bInStep = true; if (step(dlg)) dtDone = DateTime.Now; bInStep = false; }
+            if (dtDone == DateTime.MaxValue) { if (step(dlg)) dtDone = DateTime.Now; }
             else if (dlg.DialogResult == DialogResult.None && DateTime.Now - dtDone > TimeSpan.FromSeconds(5)) { boxes.Add("dialog left open"); dlg.Close(); }
         };
         Application.Idle += h;
@@ -158,8 +158,10 @@ public class CI3GSChequeFlowTests : IDisposable
 
             File.Delete("CI3CFL_INFile_01.txt");
             string caption = null;
+            Thread thread = Thread.CurrentThread;
             EventHandler h = (s, e) =>
             {
+                if (Thread.CurrentThread != thread) return;
                 Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("MessageBox"));
                 if (box != null) { caption = box.Text; box.Close(); }
             };

@@ -37,7 +37,9 @@ public class CI3GSTests
     internal static void WhileModal(Action act, Func<Form[], bool> onIdle)
     {
         bool bDone = false;
-        EventHandler h = (s, e) => { if (!bDone) bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray()); };
+        // Mono raises Idle for the loop of every UI thread (006's tests keep one running): only this one's count.
+        var thread = System.Threading.Thread.CurrentThread;
+        EventHandler h = (s, e) => { if (!bDone && System.Threading.Thread.CurrentThread == thread) bDone = onIdle(Application.OpenForms.Cast<Form>().ToArray()); };
         Application.Idle += h;
         try { act(); } finally { Application.Idle -= h; }
     }
