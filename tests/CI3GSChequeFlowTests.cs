@@ -29,7 +29,7 @@ public class CI3GSChequeFlowTests
     /// the text database on, program 1 typing the cheque's fields into the "deposit" window, the deposit app off,
     /// a script run after the save; the IN file holds the cheque and the archive its two images.
     /// </summary>
-    static string Station(string name, Func<string, string> cfg = null)
+    internal static string Station(string name, Func<string, string> cfg = null)
     {
         string dir = TestUtil.NewDir(name);
         string strCfg = File.ReadAllText(Path.Combine(TestUtil.BinDir, "CI3GS_Config.xml")).Replace("<NameType>ByChequeDetails</NameType>", "<NameType>ByDate</NameType>");
@@ -64,7 +64,7 @@ public class CI3GSChequeFlowTests
 
     /// <summary>The main window shown (its Load runs, as when Program.Main shows it), behind the licence check
     /// that its Shown event makes.</summary>
-    static frmMain Loaded()
+    internal static frmMain Loaded()
     {
         frmMain frm = new frmMain();
         frm.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), frm, "frmMain_Shown");
@@ -74,7 +74,7 @@ public class CI3GSChequeFlowTests
 
     /// <summary>The clerk's window: an xterm titled "deposit" (program 1's user-app window) that writes what it is
     /// typed into typed.txt, with the X focus.</summary>
-    static Process Clerk()
+    internal static Process Clerk()
     {
         Process p = Process.Start("xterm", "-T deposit -e sh -c 'cat > typed.txt'");
         Process s = Process.Start(new ProcessStartInfo("xdotool", "search --sync --onlyvisible --name ^deposit$") { UseShellExecute = false, RedirectStandardOutput = true });
@@ -85,7 +85,7 @@ public class CI3GSChequeFlowTests
     }
 
     /// <summary>The text that arrives within a few seconds in a file (null when it never comes).</summary>
-    static string Arrived(string strFile)
+    internal static string Arrived(string strFile)
     {
         for (int i = 0; i < 50 && !(File.Exists(strFile) && new FileInfo(strFile).Length > 0); i++) Thread.Sleep(100);
         return File.Exists(strFile) ? File.ReadAllText(strFile) : null;
@@ -122,7 +122,7 @@ public class CI3GSChequeFlowTests
 
     static T Ctl<T>(Form f, string name) => TestUtil.Get<T>(f, name);
 
-    static void Accept(frmChequeDetails dlg, string strAmount, string strDate)
+    internal static void Accept(frmChequeDetails dlg, string strAmount, string strDate)
     {
         Ctl<TextBox>(dlg, "tbxAmount").Text = strAmount;
         Ctl<MaskedTextBox>(dlg, "mtbxPaymentDate").Text = strDate;

@@ -120,7 +120,7 @@ namespace PRIRENIX
                         DebugViewer.DebugView.MsgSubTypes.None,
                         "frmChequeDetails",
                         "IsAccountOK",
-                        $"DB& sendCheckScan failed, rv = {rv.ErrorCode}: {rv.RejectFactorsArray.First()}");
+                        $"DB& sendCheckScan failed, rv = {rv.ErrorCode}: {rv.RejectFactorsArray?.FirstOrDefault()}");
 
                     // With the window shown, declining keeps the form open. With it hidden, the
                     // cashier's answer is only returned.
@@ -561,7 +561,8 @@ namespace PRIRENIX
             try
             {
                 // creat a valid web request...
-                var webRequest = (HttpWebRequest)WebRequest.Create("https://service.vendor.example/boi/saveNewCheque");
+                // The service's address: appSettings key "SaveNewCheque_strURI" of CI3GS.exe.config.
+                var webRequest = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["SaveNewCheque_strURI"] ?? "https://service.vendor.example/boi/saveNewCheque");
                 webRequest.Method = "POST";
                 // Five seconds in place of the 100-second default. A timeout raises WebException
                 // and is reported as Err_WS_CallFailure.

@@ -105,7 +105,7 @@ namespace PRIRENIX
             catch (Exception exc)
             {
                 var s = $"Fatal error: {exc}";
-                DebugView.Write(DebugView.MsgTypes.Fatal, DebugView.MsgSubTypes.Non, "DB_CheckAccount", "sendCheckRequest", s);
+                DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, "DB_CheckAccount", "sendCheckRequest", s);
                 returnedDescription.RejectFactorDescription = "לא ניתן לבצע את הבדיקה כעת";
                 returnedDescription.NeedSendScan = false;
                 // 666 marks a check that could not run because of an exception.
@@ -157,7 +157,7 @@ namespace PRIRENIX
             catch (Exception exc)
             {
                 var s = $"Fatal error: {exc}";
-                DebugView.Write(DebugView.MsgTypes.Fatal, DebugView.MsgSubTypes.Non, "DB_CheckAccount", "sendCheckScan", s);
+                DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, "DB_CheckAccount", "sendCheckScan", s);
             }
             return returnedDescription;
         }

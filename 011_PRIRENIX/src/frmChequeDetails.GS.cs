@@ -47,6 +47,8 @@ namespace PRIRENIX
                 Label[] albl = { lblImgIndicator_F0, lblImgIndicator_F1, lblImgIndicator_R0, lblImgIndicator_R1, lblImgIndicator_M };
                 bool[] abExist = astrFiles.Select(f => !string.IsNullOrEmpty(f) && File.Exists(f)).ToArray();
                 m_bFileExist_F0 = abExist[0]; m_bFileExist_F1 = abExist[1]; m_bFileExist_R0 = abExist[2]; m_bFileExist_R1 = abExist[3]; m_bFileExist_M = abExist[4];
+                // The front image is the scan the D&B check sends when its service asks for one.
+                m_imageFullPathForDBSendDB = abExist[0] ? astrFiles[0] : "";
                 m_DispImg_arAvailTypes = new ArrayList();
                 for (int i = 0; i < 5; i++)
                 {

@@ -487,13 +487,24 @@ namespace PRIRENIX
         }
 
         /// <summary>
-        /// The licence's doc-check level on the active program: without the service its checks are off.
+        /// The licence's doc-check level on the active program: without the service its checks are off, with it the
+        /// program's own (a licence loaded after the program was set gives its check back).
         /// </summary>
         private void OprPrgs_SetDocCheckType(LicenseDocCheckEnTypes eDocCheckEn)
         {
             if (eDocCheckEn == LicenseDocCheckEnTypes.Disabled)
             {
                 m_OprPrg_eActivePrg.eDocCheck = FileConfig.DocCheckEnTypes.OFF;
+            }
+            else
+            {
+                lock (FileConfig.lockGenAccess)
+                {
+                    foreach (FileConfig.KbdPrg sPrg in FileConfig.cfg.val.KbdPrgs)
+                    {
+                        if (sPrg.strID == m_OprPrg_eActivePrg.strID) { m_OprPrg_eActivePrg.eDocCheck = sPrg.eDocCheck; break; }
+                    }
+                }
             }
             DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, "frmMain", "OprPrgs_SetDocCheckType",
                             "License-DocCheck=" + eDocCheckEn.ToString() + ", Active Program DocCheck=" + m_OprPrg_eActivePrg.eDocCheck.ToString() + ".");

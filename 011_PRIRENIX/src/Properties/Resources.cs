@@ -16,5 +16,9 @@ namespace PRIRENIX.Properties
         internal static Bitmap question => (Bitmap)ResourceManager.GetObject("question");
 
         internal static Bitmap warning => (Bitmap)ResourceManager.GetObject("warning");
+
+        internal static Bitmap Checkit2 => (Bitmap)ResourceManager.GetObject("Checkit2");
+
+        internal static Bitmap logo2 => (Bitmap)ResourceManager.GetObject("logo2");
     }
 }
