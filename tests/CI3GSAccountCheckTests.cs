@@ -23,6 +23,17 @@ public class CI3GSAccountCheckTests : IDisposable
     readonly string m_dir = TestUtil.NewDir("acc_server");
     Process m_server;
 
+    /// <summary>Mono's System.Web, once it encodes a URL (the cheque post does), hands the process's configuration to its
+    /// web system, which reads no test run's Tests.dll.config (a program's own .exe.config stays read): it is made to
+    /// do so now, and the client system put back.</summary>
+    public CI3GSAccountCheckTests()
+    {
+        Type.GetType("System.Web.HttpUtility, System.Web, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a").GetMethod("UrlEncode", new[] { typeof(string) }).Invoke(null, new object[] { "@" });
+        Type t = typeof(System.Configuration.ConfigurationManager);
+        object sys = Activator.CreateInstance(t.Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true);
+        t.GetMethod("ChangeConfigurationSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new[] { sys });
+    }
+
     public void Dispose()
     {
         if (m_server != null && !m_server.HasExited) { m_server.Kill(); m_server.WaitForExit(); }
@@ -139,7 +150,7 @@ public class CI3GSAccountCheckTests : IDisposable
             Application.Idle -= h;
             if (TestUtil.Get<bool>(frm, "m_CFL_bActive")) TestUtil.Call(frm, "tsmSetOprMode_CFL_Click", null, EventArgs.Empty);
         }
-        Assert.Equal(steps.Length, iStep);
+        Assert.True(steps.Length == iStep, iStep + " " + string.Join("|", seen));
         return (seen.ToArray(), File.Exists(Path.Combine("db", "cheques.txt")) && File.ReadAllLines(Path.Combine("db", "cheques.txt")).Length > iLines);
     }
 
@@ -204,8 +215,8 @@ public class CI3GSAccountCheckTests : IDisposable
             Assert.True(Cheque(frm, Ok()).Item2);
             string[] kept = Kept("tracking.txt");
             Assert.Single(kept);
-            Assert.Equal("bank_number=12&branch_number=345&account_number=0000567890&cheque_date=20300115&cheque_number=0000001234&hw_serial_number=&sw_serial_number=SN-7" +
-                         "&email=a@acme.example&name=Acme&SUM=150.00&service_status=1&cheque_name=none", kept[0]);
+            Assert.Equal("bank_number=12&branch_number=345&account_number=0000567890&cheque_date=20300115&cheque_number=0000001234&hw_serial_number=&sw_serial_number=" +
+                         sclsCI3RC.RC_GSLicence_sReqProps.strSerialNo_Computer + "&email=a@acme.example&name=Acme&SUM=150.00&service_status=1&cheque_name=none", kept[0]);
 
             Relicense(frm, 0, 0);
             Assert.True(Cheque(frm, Ok()).Item2);

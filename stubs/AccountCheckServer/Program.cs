@@ -90,6 +90,8 @@ static class Program
         }
         byte[] data = Encoding.UTF8.GetBytes(answer);
         ctx.Response.ContentType = type;
+        // No connection is kept for a next call: a client's kept one would outlive a stand-in started again.
+        ctx.Response.KeepAlive = false;
         ctx.Response.OutputStream.Write(data, 0, data.Length);
         ctx.Response.Close();
     }
