@@ -21,7 +21,8 @@ namespace PRIRENIX.DBServiceReference
             bool Option1, bool Option2, out InterOpServiceStatus interOpStatus);
     }
 
-    /// <summary>The service's client over the endpoint of that name in the program's config file.</summary>
+    /// <summary>The service's client over the endpoint of that name in the program's config file. DB_CheckAccount makes one
+    /// for each call and never closes it: each call closes it, so that it holds no connection to the service.</summary>
     public class ZENMETROProductsWSSoapClient : ClientBase<ZENMETROProductsWSSoap>, ZENMETROProductsWSSoap
     {
         public ZENMETROProductsWSSoapClient(string endpointConfigurationName) : base(endpointConfigurationName) { }
@@ -29,7 +30,8 @@ namespace PRIRENIX.DBServiceReference
         public CheckAccountOrCompanyByScannedCheckResponse WMCheckAccountOrCompanyByScannedCheck(int SubsCode, int PrmtCode, string UserName, string PassWord,
             string RegisNumber, int BankCode, int BranchCode, long AccountNumber, out InterOpServiceStatus interOpStatus)
         {
-            return Channel.WMCheckAccountOrCompanyByScannedCheck(SubsCode, PrmtCode, UserName, PassWord, RegisNumber, BankCode, BranchCode, AccountNumber, out interOpStatus);
+            try { return Channel.WMCheckAccountOrCompanyByScannedCheck(SubsCode, PrmtCode, UserName, PassWord, RegisNumber, BankCode, BranchCode, AccountNumber, out interOpStatus); }
+            finally { Abort(); }
         }
 
         public bool WMInsertScanCheck(int SubsCode, int PrmtCode, string UserName, string PassWord, string RegisNumber,
@@ -37,8 +39,12 @@ namespace PRIRENIX.DBServiceReference
             int BankCode, int BranchCode, long AccountNumber, int SerialCheckNumber, decimal CheckAmount, string CheckImage,
             bool Option1, bool Option2, out InterOpServiceStatus interOpStatus)
         {
-            return Channel.WMInsertScanCheck(SubsCode, PrmtCode, UserName, PassWord, RegisNumber, Reserved1, Reserved2, Reserved3, Reserved4, Reserved5,
-                                             BankCode, BranchCode, AccountNumber, SerialCheckNumber, CheckAmount, CheckImage, Option1, Option2, out interOpStatus);
+            try
+            {
+                return Channel.WMInsertScanCheck(SubsCode, PrmtCode, UserName, PassWord, RegisNumber, Reserved1, Reserved2, Reserved3, Reserved4, Reserved5,
+                                                 BankCode, BranchCode, AccountNumber, SerialCheckNumber, CheckAmount, CheckImage, Option1, Option2, out interOpStatus);
+            }
+            finally { Abort(); }
         }
     }
 
