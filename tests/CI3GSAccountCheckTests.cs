@@ -127,11 +127,13 @@ public class CI3GSAccountCheckTests : IDisposable
         File.WriteAllText("CI3CFL_INFile_01.txt", "000000123412345110000567890\n");
         int iLines = File.Exists(Path.Combine("db", "cheques.txt")) ? File.ReadAllLines(Path.Combine("db", "cheques.txt")).Length : 0;
         var seen = new List<string>();
+        // A window another test left open is not this cheque's.
+        List<Form> left = Application.OpenForms.Cast<Form>().ToList();
         int iStep = 0;
         DateTime dtLast = DateTime.Now;
         EventHandler h = (s, e) =>
         {
-            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !(f is frmMain));
+            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !(f is frmMain) && !left.Contains(f));
             if (top == null) return;
             if (iStep < steps.Length && top.GetType().FullName.Contains(steps[iStep].kind))
             {
