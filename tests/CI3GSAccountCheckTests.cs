@@ -131,8 +131,11 @@ public class CI3GSAccountCheckTests : IDisposable
         List<Form> left = Application.OpenForms.Cast<Form>().ToList();
         int iStep = 0;
         DateTime dtLast = DateTime.Now;
+        // Mono raises Idle for the loop of every UI thread (006's tests keep one running): only this one's count.
+        Thread thread = Thread.CurrentThread;
         EventHandler h = (s, e) =>
         {
+            if (Thread.CurrentThread != thread) return;
             Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !(f is frmMain) && !left.Contains(f));
             if (top == null) return;
             if (iStep < steps.Length && top.GetType().FullName.Contains(steps[iStep].kind))
