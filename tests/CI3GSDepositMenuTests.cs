@@ -127,6 +127,13 @@ public class CI3GSDepositMenuTests : IDisposable
         Trace.Listeners.Add(log);
         SynchronizationContext context = SynchronizationContext.Current;
         var posted = new Posted();
+        // Mono posts every BackgroundWorker callback to one control, made by the first thread that made a control (in a
+        // test run, another test's): here it is one of this thread, which pumps, as CI3GS's main thread does.
+        var invoke = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        object invokeBefore = invoke?.GetValue(null);
+        var ui = new Control();
+        ui.CreateControl();
+        invoke?.SetValue(null, ui);
         frmMain frm = CI3GSTests.Loaded();
         try
         {
@@ -163,6 +170,8 @@ public class CI3GSDepositMenuTests : IDisposable
             TestUtil.Call(frm, "frmMain_ForceEvent_FormClosingClosed", CloseReason.UserClosing);
             frm.Dispose();
             Trace.Listeners.Remove(log);
+            invoke?.SetValue(null, invokeBefore);
+            ui.Dispose();
         }
     }
 
