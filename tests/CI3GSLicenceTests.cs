@@ -73,39 +73,59 @@ public class CI3GSLicenceTests : IDisposable
         return texts;
     }
 
+    /// <summary>The licence stand-in on a free port, its data in strDataDir with this computer's customer details (no
+    /// dialog asks for them); CI3GS's config in dir points at it.</summary>
+    internal static Process StartServer(string strDataDir, string dir)
+    {
+        File.WriteAllText(Path.Combine(strDataDir, "userdata_" + CI3RC.Utils.CompInfo.sclsCI3RC_CompInfo.SerialNoSw_strGet() + ".json"),
+            "{\"client_name\":\"Acme\",\"vat\":\"5123\",\"phone\":\"03-1234567\",\"email\":\"a@acme.example\"}");
+        int iPort = FreePort();
+        Process server = Process.Start(new ProcessStartInfo(Path.Combine(TestUtil.BinDir, "CI3RCServer.exe"), iPort + " \"" + strDataDir + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true });
+        Assert.Contains("listening", server.StandardOutput.ReadLine());
+        string strConfig = File.ReadAllText(Path.Combine(TestUtil.BinDir, "CI3GS.exe.config"));
+        Assert.Contains("\"RC_strURIBase\" value=\"http://127.0.0.1:8377\"", strConfig);
+        File.WriteAllText(Path.Combine(dir, "CI3GS.exe.config"), strConfig.Replace(":8377", ":" + iPort));
+        return server;
+    }
+
+    /// <summary>A CI3GS started in dir: its main window, then the disabled message over it (Enter is its OK); its log once it ended.</summary>
+    internal static string RefusedThenEnded(string dir)
+    {
+        Assert.True(Xdotool("search --sync --name \"^PRIRENIX$\"", 60000));
+        Assert.True(Xdotool("search --sync --name \"^\\[PRIRENIX\\]: \" sleep 1 windowfocus key Return", 60000));
+        string strFile = Path.Combine(dir, "CI3GS_Debug.log"), strLog = "";
+        for (int i = 0; i < 60 && !strLog.Contains("\"CI3GS\" Application End."); i++)
+        {
+            System.Threading.Thread.Sleep(500);
+            if (File.Exists(strFile)) strLog = File.ReadAllText(strFile);
+        }
+        return strLog;
+    }
+
     [Fact]
     public void Start_TheStandInRefuses_AppInfoArrives_DisabledMessage_AppExits()
     {
         string dir = CI3GSTests.Station("gs_lic_start", null, ini => ini.Replace("UpdateSwAtStartup=0", "UpdateSwAtStartup=1"));
         string strSN = CI3RC.Utils.CompInfo.sclsCI3RC_CompInfo.SerialNoSw_strGet();
-        File.WriteAllText(Path.Combine(m_strServerDir, "userdata_" + strSN + ".json"),
-            "{\"client_name\":\"Acme\",\"vat\":\"5123\",\"phone\":\"03-1234567\",\"email\":\"a@acme.example\"}");
-        int iPort = FreePort();
-        m_server = Process.Start(new ProcessStartInfo(Path.Combine(TestUtil.BinDir, "CI3RCServer.exe"), iPort + " \"" + m_strServerDir + "\"")
-            { UseShellExecute = false, RedirectStandardOutput = true });
-        Assert.Contains("listening", m_server.StandardOutput.ReadLine());
+        m_server = StartServer(m_strServerDir, dir);
 
-        // The program from its folder (bin/) with its own settings, but the stand-in's port: CI3GS.exe and its
-        // config copied into the station, its libraries found in bin/.
-        string strConfig = File.ReadAllText(Path.Combine(TestUtil.BinDir, "CI3GS.exe.config"));
-        Assert.Contains("\"RC_strURIBase\" value=\"http://127.0.0.1:8377\"", strConfig);
-        File.WriteAllText(Path.Combine(dir, "CI3GS.exe.config"), strConfig.Replace(":8377", ":" + iPort));
+        // The program from its folder (bin/) with its own settings, but the stand-in's port: CI3GS.exe copied into
+        // the station, its libraries found in bin/.
         File.Copy(Path.Combine(TestUtil.BinDir, "CI3GS.exe"), Path.Combine(dir, "CI3GS.exe"));
         var psi = new ProcessStartInfo("mono", "CI3GS.exe") { UseShellExecute = false, WorkingDirectory = dir };
         psi.EnvironmentVariables["MONO_PATH"] = TestUtil.BinDir;
+        string strLog;
         using (Process ci3gs = Process.Start(psi))
         {
             try
             {
-                // The main window, then the disabled message over it; Enter is its OK.
-                Assert.True(Xdotool("search --sync --name \"^PRIRENIX$\"", 60000));
-                Assert.True(Xdotool("search --sync --name \"^\\[PRIRENIX\\]: \" sleep 1 windowfocus key Return", 60000));
+                strLog = RefusedThenEnded(dir);
                 Assert.True(ci3gs.WaitForExit(30000));
             }
             finally { if (!ci3gs.HasExited) ci3gs.Kill(); }
         }
 
-        string strLog = File.ReadAllText(Path.Combine(dir, "CI3GS_Debug.log"));
         Assert.Contains("LoadLicense:[Res=OK / ResCfgXML=OK]: SNSw=\"" + strSN + "\"", strLog);
         Assert.Equal(File.ReadAllText(Path.Combine(dir, "CI3GS_Config.xml")), File.ReadAllText(Path.Combine(m_strServerDir, "appinfo_" + strSN + ".xml")));
         Assert.Contains("Active Program Set - \"1\"", strLog);

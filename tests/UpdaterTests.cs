@@ -1,19 +1,40 @@
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
 public class UpdaterTests
 {
+    /// <summary>An install folder: a station with CI3GS.exe and bin/'s libraries, its config on the licence stand-in.</summary>
+    static string Install(string name, out Process server)
+    {
+        string dir = CI3GSTests.Station(name);
+        foreach (string f in Directory.GetFiles(TestUtil.BinDir, "*.dll").Append(Path.Combine(TestUtil.BinDir, "CI3GS.exe")))
+            File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+        server = CI3GSLicenceTests.StartServer(TestUtil.NewDir("upd_rc"), dir);
+        return dir;
+    }
+
+    /// <summary>The updater's close restarts CI3GS from the install folder: it reaches the stand-in's refusal and ends.</summary>
+    static void ClosingRestartsCI3GS(Form form, string dir, Process server)
+    {
+        try
+        {
+            TestUtil.Call(form, "frmMain_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
+            Assert.Contains("App is Disabled, Exiting App...", CI3GSLicenceTests.RefusedThenEnded(dir));
+        }
+        finally { server.Kill(); server.WaitForExit(); }
+    }
+
     [Fact]
     public void CI3GS_Update_CopiesUpdateFolderOverInstallFolder()
     {
-        string dir = TestUtil.NewDir("upd");
+        string dir = Install("upd", out Process server);
         Directory.CreateDirectory(Path.Combine(dir, "Update", "sub"));
         File.WriteAllText(Path.Combine(dir, "Update", "a.txt"), "a");
         File.WriteAllText(Path.Combine(dir, "Update", "sub", "b.txt"), "b");
-        Directory.SetCurrentDirectory(dir);
 
         var form = new CI3GS_Update.frmMain();
         TestUtil.Call(form, "SM_Main");
@@ -21,6 +42,7 @@ public class UpdaterTests
         Assert.Equal("a", File.ReadAllText(Path.Combine(dir, "a.txt")));
         Assert.Equal("b", File.ReadAllText(Path.Combine(dir, "sub", "b.txt")));
         Assert.Equal("ההתקנה הסתיימה בהצלחה!", TestUtil.Get<Label>(form, "lblUserMsg").Text);
+        ClosingRestartsCI3GS(form, dir, server);
     }
 
     [Fact]
@@ -49,9 +71,8 @@ public class UpdaterTests
     [Fact]
     public void UpdateIDFW_RunsTheUpgraderAndWaitsForItsEnd()
     {
-        string dir = TestUtil.NewDir("idfw");
+        string dir = Install("idfw", out Process server);
         File.Copy(Path.Combine(TestUtil.BinDir, "IDealUpgrader.exe"), Path.Combine(dir, "IDealUpgrader_1.exe"));
-        Directory.SetCurrentDirectory(dir);
 
         var form = new CI3GS_UpdateIDFW.frmMain();
         var watch = Stopwatch.StartNew();
@@ -65,6 +86,7 @@ public class UpdaterTests
 
         Assert.True(watch.Elapsed.TotalSeconds >= 4, "the stand-in waits 5 s");
         Assert.Equal("ההתקנה הסתיימה בהצלחה!", TestUtil.Get<Label>(form, "lblUserMsg").Text);
+        ClosingRestartsCI3GS(form, dir, server);
     }
 
     [Theory]

@@ -736,7 +736,7 @@ namespace CI3GS_Update
                     DebugView.Write(DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.Event, CLASS_NAME, "frmMain_FormClosing", strDebugInfo);
 
                     string strCurDir = Directory.GetCurrentDirectory();
-                    strCurDir += "\\CI3GS.exe";
+                    strCurDir = Path.Combine(strCurDir, "CI3GS.exe");
                     var bRes = File.Exists(strCurDir) ? true : false;
 
                     if (bRes)

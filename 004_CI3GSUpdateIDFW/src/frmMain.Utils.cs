@@ -84,7 +84,7 @@ namespace CI3GS_UpdateIDFW
                     string strCurDir = System.IO.Directory.GetCurrentDirectory();
                     // Uses the same current directory as the updater search, so both programs must
                     // sit in the directory this process runs in.
-                    string strCI3GSAppNameFull = strCurDir + "\\CI3GS.exe";
+                    string strCI3GSAppNameFull = System.IO.Path.Combine(strCurDir, "CI3GS.exe");
                     bool bCI3GSAppExists = System.IO.File.Exists(strCI3GSAppNameFull);
                     // A missing file only logs a warning, and the close goes on either way.
                     if (bCI3GSAppExists) { System.Diagnostics.Process.Start(strCI3GSAppNameFull); }
