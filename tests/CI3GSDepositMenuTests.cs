@@ -88,14 +88,9 @@ public class CI3GSDepositMenuTests : IDisposable
 
     const string c_strSilentOK = "CI3FX's Silent-Mode Activation OK.";
 
-    /// <summary>
-    /// Clicks the tray item, waits for CI3FX's screen T (on 012's thread), reads it there and closes it, then pumps
-    /// until the command's end has reached the window (which restarts the deposit wait, silent mode).
-    /// </summary>
-    static T Screen<T>(frmMain frm, string strItem, Posted posted, Log log, Func<T, int> read, out int iRead) where T : Form
+    /// <summary>Pumps (as CI3GS's loop does) until a form T of CI3FX is visible (on 012's thread).</summary>
+    static T Open<T>(Posted posted) where T : Form
     {
-        int iEnds = log.Count(c_strSilentOK);
-        TestUtil.Call(frm, strItem, null, EventArgs.Empty);
         T form = null;
         for (int i = 0; i < 600 && form == null; i++)
         {
@@ -103,10 +98,25 @@ public class CI3GSDepositMenuTests : IDisposable
             form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
         }
         Assert.NotNull(form);
-        Thread.Sleep(500);
-        iRead = (int)form.Invoke(new Func<int>(() => { int n = read(form); form.Close(); return n; }));
+        return form;
+    }
+
+    /// <summary>Pumps until the command's end has reached the window (which restarts the deposit wait, silent mode).</summary>
+    static void Ended(Posted posted, Log log, int iEnds)
+    {
         for (int i = 0; i < 400 && log.Count(c_strSilentOK) == iEnds; i++) posted.Pump();
         Assert.Equal(iEnds + 1, log.Count(c_strSilentOK));
+    }
+
+    /// <summary>Clicks the tray item, waits for CI3FX's screen T, reads it on its thread and closes it, then waits for the command's end.</summary>
+    static T Screen<T>(frmMain frm, string strItem, Posted posted, Log log, Func<T, int> read, out int iRead) where T : Form
+    {
+        int iEnds = log.Count(c_strSilentOK);
+        TestUtil.Call(frm, strItem, null, EventArgs.Empty);
+        T form = Open<T>(posted);
+        Thread.Sleep(500);
+        iRead = (int)form.Invoke(new Func<int>(() => { int n = read(form); form.Close(); return n; }));
+        Ended(posted, log, iEnds);
         return form;
     }
 
@@ -127,13 +137,6 @@ public class CI3GSDepositMenuTests : IDisposable
         Trace.Listeners.Add(log);
         SynchronizationContext context = SynchronizationContext.Current;
         var posted = new Posted();
-        // Mono posts every BackgroundWorker callback to one control, made by the first thread that made a control (in a
-        // test run, another test's): here it is one of this thread, which pumps, as CI3GS's main thread does.
-        var invoke = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-        object invokeBefore = invoke?.GetValue(null);
-        var ui = new Control();
-        ui.CreateControl();
-        invoke?.SetValue(null, ui);
         frmMain frm = CI3GSTests.Loaded();
         try
         {
@@ -155,8 +158,43 @@ public class CI3GSDepositMenuTests : IDisposable
                                     f => f.m_inputCheckDataList == null ? 0 : f.m_inputCheckDataList.Count(c => c.CheckNumber != 0), out iCheques);
             Assert.Equal(0, iCheques);
 
-            // Deposit archive and scan archive: CI3FX's archive screen.
-            Screen<ArchiveForm>(frm, "tsmArchiveDepositOpen_Click", posted, log, f => 0, out _);
+            // Deposit archive: two deposits, the bank's reply to one fetched into the archive folder. The grid draws both
+            // rows, that one with its first feedback; a real double click on it reopens the deposit on its cheques.
+            ZalleRoTests.WriteArchive("Archive", "010125103000", 20, 461, 123456, "1", "00123456##20250101_103000##.L20", "100.00", "250.50");
+            ZalleRoTests.WriteArchive("Archive", "020125113000", 10, 800, 654321, "2", "GVEA0201113000000", "75.25");
+            File.WriteAllText("Archive/1_2_00123456##20250101_103000##.L20.pdf", "pdf");
+            var errors = new ConcurrentQueue<Exception>();
+            ThreadExceptionEventHandler onError = (s, e) => errors.Enqueue(e.Exception);
+            Application.ThreadException += onError;
+            int iEnds = log.Count(c_strSilentOK);
+            TestUtil.Call(frm, "tsmArchiveDepositOpen_Click", null, EventArgs.Empty);
+            ArchiveForm archive = Open<ArchiveForm>(posted);
+            DataGridView grid = TestUtil.Get<DataGridView>(archive, "archivesDataGridView");
+            System.Drawing.Point? click = null;
+            for (int i = 0; i < 200 && click == null; i++)
+            {
+                posted.Pump();
+                click = (System.Drawing.Point?)archive.Invoke(new Func<System.Drawing.Point?>(() =>
+                {
+                    if (!TestUtil.Get<ComboBox>(archive, "filterComboBox").Enabled || grid.Rows.Count != 2) return null;
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((ArchiveDataHolder)r.Cells["ArchiveDataHolder"].Value)
+                        .FeedbackHandler.getFeedbackStatus()[0] == FeedbackFilesHandler.FeedbackStatus.OK);
+                    Assert.IsAssignableFrom<System.Drawing.Image>(row.Cells["FirstFeedback"].FormattedValue);
+                    grid.DrawToBitmap(new System.Drawing.Bitmap(grid.Width, grid.Height), new System.Drawing.Rectangle(0, 0, grid.Width, grid.Height));
+                    System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["Date"].Index, row.Index, false);
+                    return grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                }));
+            }
+            Assert.NotNull(click);
+            Process.Start("xdotool", "mousemove " + click.Value.X + " " + click.Value.Y + " click --repeat 2 --delay 100 1").WaitForExit();
+            DepositMainForm reopened = Open<DepositMainForm>(posted);
+            Assert.Equal(2, (int)reopened.Invoke(new Func<int>(() => { int n = reopened.m_validChecksTable.Rows.Count; reopened.Close(); return n; })));
+            Ended(posted, log, iEnds);
+            Application.ThreadException -= onError;
+            Assert.Empty(errors);
+            Assert.False(frm.IsDisposed);
+
+            // Scan archive: the same screen.
             Screen<ArchiveForm>(frm, "tsmArchiveOpen_Click", posted, log, f => 0, out _);
             Assert.Equal(4, log.Count("[sclsCI3FX_Ifc-OnASyncCmdCompleted]: Start(Valid"));
 
@@ -170,8 +208,6 @@ public class CI3GSDepositMenuTests : IDisposable
             TestUtil.Call(frm, "frmMain_ForceEvent_FormClosingClosed", CloseReason.UserClosing);
             frm.Dispose();
             Trace.Listeners.Remove(log);
-            invoke?.SetValue(null, invokeBefore);
-            ui.Dispose();
         }
     }
 

@@ -38,6 +38,17 @@ namespace ZalleRo
 				this.ProgressChanged += new ProgressChangedEventHandler(backgroundWorkerThread_ProgressChanged);
 			}
 
+			/// <summary>
+			/// The worker's callbacks come back on the form's own thread, which owns the grid.
+			/// </summary>
+			public new void RunWorkerAsync(object argument = null)
+			{
+				SynchronizationContext context = SynchronizationContext.Current;
+				SynchronizationContext.SetSynchronizationContext(new FormSynchronizationContext(m_form));
+				base.RunWorkerAsync(argument);
+				SynchronizationContext.SetSynchronizationContext(context);
+			}
+
 			protected virtual void backgroundWorkerThread_DoWork(object sender, DoWorkEventArgs e)
 			{
 				ZalleRoAPI.s_logger.Debug("backgroundWorkerThread_DoWork start");
@@ -183,6 +194,29 @@ namespace ZalleRo
 			}
 		}
 
+		/// <summary>
+		/// Posts to the form's thread while its window stands. Mono's WindowsFormsSynchronizationContext posts every
+		/// thread's callbacks to the process's first UI thread (CI3GS's main thread), where they would change the grid
+		/// while the form's thread paints it.
+		/// </summary>
+		class FormSynchronizationContext : SynchronizationContext
+		{
+			readonly Form m_form;
+
+			public FormSynchronizationContext(Form form)
+			{
+				m_form = form;
+			}
+
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				if (m_form.IsHandleCreated)
+				{
+					m_form.BeginInvoke(d, state);
+				}
+			}
+		}
+
 		private class BackgroundOperationUserObj
 		{
 			public enum OperationType { Add, Update };
@@ -290,7 +324,7 @@ namespace ZalleRo
 		string m_folderName;
 		int m_gridViewPreviousSelectedRow;
 		ArchiveDataHolder m_archiveData2Print;
-		BackgroundWorker m_archivesLoader;
+		InitialArchiveLoader m_archivesLoader;
 		Configuration m_configuration;
 		string m_gridFilterString;
 
