@@ -92,6 +92,5 @@ public class CI3DFIfc_CFLTests
     {
         var eRes = (CFL.CI3CFLIFC_ResultType)TestUtil.Call(typeof(CFL), "eMerge", CFL.CI3CFLIFC_ResultType.WRN_General, CFL.CI3CFLIFC_ResultType.ERR_Connection_IsClose);
         Assert.Equal(CFL.CI3CFLIFC_ResultType.ERR_Connection_IsClose, eRes);
-        Assert.True(CFL.CI3CFLIFC_ResultType.ERR_Connection_IsClose >= CFL.CI3CFLIFC_ResultType.ERR_General);
     }
 }

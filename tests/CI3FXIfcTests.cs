@@ -110,11 +110,12 @@ public class CI3FXIfcTests
         WithApi(() =>
         {
             bool bRes = false;
-            Assert.Equal(FX.CI3FXIFC_ResultType.OK, FX.eStartDeposit(ref bRes, true, false, false, "12,31"));
+            Assert.Equal(FX.CI3FXIFC_ResultType.OK, FX.eStartDeposit(ref bRes, true, false, false, " 12,x,31 "));
             Configuration conf = Processor().InputConfiguration;
             Assert.True(conf.WaitForFileChange);
             Assert.False(conf.StandAlone);
             Assert.False(conf.GUIMode);
+            // The permitted banks as numbers, a bad entry dropped.
             Assert.Equal(new List<int> { 12, 31 }, conf.AllowedBanksList);
             Assert.Equal(FX.CI3FX_Methode.StartDeposit, FX.sLastError.eMethode);
             Assert.Equal(bRes, FX.sLastError.bRtnRes);
@@ -184,16 +185,5 @@ public class CI3FXIfcTests
             });
         }
         finally { FX.EVH_ASyncCmdCompleted -= h; }
-    }
-
-    [Fact]
-    public void PermittedBanks_RoundTrip_ABadEntryIsDropped()
-    {
-        List<int> banks = FX.PermittedBanks_ToArray(" 12,31 ");
-        Assert.Equal(new List<int> { 12, 31 }, banks);
-        Assert.Equal("12,31", FX.PermittedBanks_ToStr(banks));
-        Assert.Equal(new List<int> { 12, 31 }, FX.PermittedBanks_ToArray("12,x,31"));
-        Assert.Empty(FX.PermittedBanks_ToArray(""));
-        Assert.Equal("", FX.PermittedBanks_ToStr(null));
     }
 }

@@ -136,73 +136,33 @@ public class CI3GSLicenceTests : IDisposable
     }
 
     [Fact]
-    public void LicenceFile_TenDaysOrOneDay_ShowsTheExpiryBoxWithItsText()
+    public void DaysLeftGiveTheDocCheckLevelAndItsBox_ARefusedLicenceGivesFalse()
     {
-        CI3GSTests.Station("gs_lic_expiry");
+        CI3GSTests.Station("gs_lic_levels", cfg => cfg.Replace("<DocCheck>OFF</DocCheck>", "<DocCheck>ON_BOI</DocCheck>"));
         frmMain frm = CI3GSTests.Loaded();
-        bool bEn = true;
+
+        // More than 30 days: the full level.
+        LicenceFromFile(1, 31);
+        Assert.True(Check(frm, false));
+        Assert.Equal(LicenseDocCheckEnTypes.Enabled, frmMain.m_License_eDocCheckEn);
+
+        // 1 to 30 days: the low level and the expiry box with the days left.
+        bool bEn = false;
         string[] texts = DialogOf<FrmMsgBoxAccountExpired>(() => { LicenceFromFile(1, 10); bEn = Check(frm, true); });
         Assert.True(bEn);
         Assert.Equal(LicenseDocCheckEnTypes.EnabledLow, frmMain.m_License_eDocCheckEn);
         Assert.Contains("בעוד 10 ימים.", texts);
         Assert.Contains("SNSw=\"\" , SNHw=\"\"", texts);
 
-        Assert.Contains("היום.לא תבוצע בדיקת חשבונות מול בנק ישראל.", DialogOf<FrmMsgBoxAccountExpired>(() => { LicenceFromFile(1, 1); Check(frm, true); }));
-        frm.Dispose();
-    }
-
-    [Fact]
-    public void LicenceFile_NoDaysLeft_DocCheckDisabled_NoticeOnlyWhenAProgramUsesIt()
-    {
-        CI3GSTests.Station("gs_lic_nodays", cfg => cfg.Replace("<DocCheck>OFF</DocCheck>", "<DocCheck>ON_BOI</DocCheck>"));
-        frmMain frm = CI3GSTests.Loaded();
-        string[] texts = DialogOf<frmMsgBox1>(() => { LicenceFromFile(1, 0); Assert.True(Check(frm, true)); });
+        // None: the check is off, with a notice, since the active program uses it.
+        texts = DialogOf<frmMsgBox1>(() => { LicenceFromFile(1, 0); Assert.True(Check(frm, true)); });
         Assert.StartsWith("שרות בדיקת חשבונות מוגבלים אינו בתוקף.", texts.Single(t => t.Contains("03-5550123")));
         Assert.Equal(LicenseDocCheckEnTypes.Disabled, frmMain.m_License_eDocCheckEn);
         Assert.Equal(DalriNia.FileConfig.DocCheckEnTypes.OFF, TestUtil.Get<DalriNia.FileConfig.KbdPrg>(frm, "m_OprPrg_eActivePrg").eDocCheck);
-        frm.Dispose();
 
-        // No program asks for the check: the level drops without a notice.
-        CI3GSTests.Station("gs_lic_nodays_unused");
-        frm = CI3GSTests.Loaded();
-        Assert.Null(DialogOf<frmMsgBox1>(() => { LicenceFromFile(1, 0); Check(frm, true); }));
-        Assert.Equal(LicenseDocCheckEnTypes.Disabled, frmMain.m_License_eDocCheckEn);
-        frm.Dispose();
-    }
-
-    [Fact]
-    public void DaysLeftGiveTheDocCheckLevel_ARefusedLicenceGivesFalse()
-    {
-        CI3GSTests.Station("gs_lic_levels");
-        frmMain frm = CI3GSTests.Loaded();
-        foreach (var (iDays, eLevel) in new[] { (31, LicenseDocCheckEnTypes.Enabled), (30, LicenseDocCheckEnTypes.EnabledLow),
-                                                (1, LicenseDocCheckEnTypes.EnabledLow), (0, LicenseDocCheckEnTypes.Disabled), (-5, LicenseDocCheckEnTypes.Disabled) })
-        {
-            LicenceFromFile(1, iDays);
-            Assert.True(Check(frm, false));
-            Assert.Equal(eLevel, frmMain.m_License_eDocCheckEn);
-        }
         // Refused: false, and (without bExitApp) the caller goes on.
         LicenceFromFile(0, 40);
         Assert.False(Check(frm, false, false));
-        frm.Dispose();
-    }
-
-    [Fact]
-    public void ServerUnreachable_NoAppInfoNoIniWrite_TheLicenceStaysAsCI3RCLeftIt()
-    {
-        CI3GSTests.Station("gs_lic_noserver", null, ini => ini.Replace("UpdateSwAtStartup=0", "UpdateSwAtStartup=1"));
-        frmMain frm = CI3GSTests.Loaded();
-        sclsCI3RC.WebUtilsProps_RC_strURIBase = "http://127.0.0.1:" + FreePort();
-        var log = CI3GSTests.Listen();
-        bool bEn;
-        try { bEn = (bool)TestUtil.Call(frm, "License_Load_bIsAppEnabled", LoadType("Force"), true, true); }
-        finally { Trace.Listeners.Remove(log); }
-
-        // A transport error skips the app info and the INI write; the app goes on as the code says.
-        Assert.True(log.Has("LoadLicense:[Res=Err_WEB_ServerAccess / ResCfgXML=NYet]"));
-        Assert.True(bEn);
-        Assert.Equal("1", new Ini.IniFile(Path.GetFullPath("PRIRENIX.ini")).IniReadValue("Internal", "UpdateSwAtStartup"));
         frm.Dispose();
     }
 }

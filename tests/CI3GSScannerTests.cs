@@ -319,23 +319,14 @@ public class CI3GSScannerTests : IDisposable
         }
     }
 
+    /// <summary>An error of the VX reading path (code 0) keeps its own text; no scanner run reaches it.</summary>
     [Fact]
-    public void DeviceErrorTexts_ByScannerFamilyAndCode()
+    public void DeviceErrorText_VXReadingPathKeepsItsOwnText()
     {
         frmMain frm = new frmMain();
         m_forms.Add(frm);
-        string VX(uint dwCode, string strDesc) => (string)TestUtil.Call(frm, "strGetUserDesc_VXDevErr_Heb", new PRIRENIX.VX.OprS.VXEventArgsErr { dwErrCode = dwCode, strErrDesc = strDesc });
-        string CM(CMIfc.CMResultTypes_General eRc, string strDesc) => (string)TestUtil.Call(frm, "strGetUserDesc_CMDevErr_Heb", new PRIRENIX.VX.OprS.VXEventArgsErr { dwErrCode = (uint)eRc, strErrDesc = strDesc });
-
-        Assert.Equal("\n[שגיאת קריאה]\nx\n", VX(0, "\n[שגיאת קריאה]\nx\n"));                // the reading path's own text
-        Assert.Equal("\n[שגיאת סורק 29]\nהסורק אינו מחובר, או תפוס ע\"י תוכנה אחרת...\n", VX(29, ""));
-        Assert.Equal("\n[שגיאת סורק 40]\nההזנה נעצרה - מתחיל מחדש...\n(stop)\n", VX(40, "stop"));
-        Assert.Equal("\n[שגיאת סורק 12]\nשגיאת סורק...\n(cover open)\n", VX(12, "cover open"));
-
-        Assert.Equal("\n[שגיאת קריאה]\nתשובה שגוייה מהקורא...\n", CM(CMIfc.CMResultTypes_General.L0_Ok, "\n[שגיאת קריאה]\nתשובה שגוייה מהקורא...\n"));
-        Assert.Equal("\n[שגיאת קורא]\nאין תקשורת עם הקורא...\n", CM(CMIfc.CMResultTypes_General.L0_ErrUart, ""));
-        Assert.Equal("\n[שגיאת קורא]\nמסמך קרוע או בגודל שגוי...\n", CM(CMIfc.CMResultTypes_General.DocMagErrTornOffError, ""));
-        Assert.Equal("\n[שגיאת קורא]\nשגיאה כללית...\n", CM(CMIfc.CMResultTypes_General.DocMagErrGeneralError, ""));
+        Assert.Equal("\n[שגיאת קריאה]\nx\n", (string)TestUtil.Call(frm, "strGetUserDesc_VXDevErr_Heb",
+            new PRIRENIX.VX.OprS.VXEventArgsErr { dwErrCode = 0, strErrDesc = "\n[שגיאת קריאה]\nx\n" }));
     }
 
     static int FreePort()

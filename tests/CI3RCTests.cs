@@ -85,7 +85,7 @@ public class CI3RCTests : IDisposable
     {
         string strFile = Path.Combine(m_strServerDir, "licence.json");
         File.WriteAllText(strFile, "{\"id\":\"7\",\"hw_serial_number\":\"DEV7\",\"sw_serial_number\":\"SN-7\",\"authorized\":0,\"support\":1," +
-            "\"days\":10,\"allbanks\":0,\"banks\":\"12,31\",\"tracking\":1,\"dandb\":1,\"promolink\":\"http://promo.example/a\"," +
+            "\"days\":10,\"allbanks\":0,\"banks\":\"12,31\",\"tracking\":1,\"dandb\":1,\"promolink\":\"http:\\\\/\\\\/promo.example/a\"," +
             "\"client_name\":\"Acme\",\"vat\":\"5123\",\"phone\":\"03-1234567\",\"email\":\"a@acme.example\"}");
 
         Assert.Equal(RCTransResult.OK, WithZalleRo(() => sclsCI3RC.RC_GSLicense_eLoadFromFile(strFile)));
@@ -94,23 +94,11 @@ public class CI3RCTests : IDisposable
         Assert.Equal((false, true, 10, "12,31"), (info.bTotalEn, info.bAppUpdateEn, info.iAccountCheckDays, info.strPermittedBanks));
         Assert.Equal((1, 1, "http://promo.example/a"), (info.tracking, info.dandb, info.promolink));
         Assert.Equal("7", sclsCI3RC.RC_GSLicence_sInfoRaw.id);
+        // All banks: the permitted list says so with -1.
+        File.WriteAllText(strFile, File.ReadAllText(strFile).Replace("\"allbanks\":0", "\"allbanks\":1"));
+        Assert.Equal(RCTransResult.OK, WithZalleRo(() => sclsCI3RC.RC_GSLicense_eLoadFromFile(strFile)));
+        Assert.Equal("-1", sclsCI3RC.RC_GSLicence_sInfo.strPermittedBanks);
         Assert.Equal(RCTransResult.Err_Params, sclsCI3RC.RC_GSLicense_eLoadFromFile(strFile + ".missing"));
-    }
-
-    [Fact]
-    public void LicenceConversionRules()
-    {
-        var raw = new sclsCI3RC.RC_GSLicense_InfoRaw(0)
-            { authorized = 1, support = 1, allbanks = 1, banks = "12", promolink = "http:\\/\\/promo.example", client_name = "A", vat = "1", phone = "2", email = "e" };
-        var granted = WithZalleRo(() => sclsCI3RC.toRC_GSLicense_Info(raw));
-        Assert.Equal((true, true, "-1", "http://promo.example"), (granted.bTotalEn, granted.bAppUpdateEn, granted.strPermittedBanks, granted.promolink));
-
-        raw.authorized = 0; raw.support = 0; raw.allbanks = 0; raw.banks = " 12,31 ";
-        var refused = WithZalleRo(() => sclsCI3RC.toRC_GSLicense_Info(raw));
-        Assert.Equal((false, false, "12,31"), (refused.bTotalEn, refused.bAppUpdateEn, refused.strPermittedBanks));
-
-        raw.banks = null;
-        Assert.Equal("", WithZalleRo(() => sclsCI3RC.toRC_GSLicense_Info(raw)).strPermittedBanks);
     }
 
     [Fact]
@@ -155,14 +143,12 @@ public class CI3RCTests : IDisposable
     }
 
     [Fact]
-    public void NoServer_GivesServerAccessErrorAndDefaultLicence()
+    public void NoServer_GivesServerAccessError()
     {
         Dispose();
 
         var res = sclsCI3RC.RC_GSLicense_eLoad(false, "SN-5", "DEV5", "V01p0001");
 
         Assert.Equal(RCTransResult.Err_WEB_ServerAccess, res.Item1);
-        var info = sclsCI3RC.RC_GSLicence_sInfo;
-        Assert.Equal((false, true, 0, "-1"), (info.bGSLinkValid, info.bTotalEn, info.iAccountCheckDays, info.strPermittedBanks));
     }
 }

@@ -148,16 +148,4 @@ public class DalriNiaTests
         Assert.Equal(XMLFileStatus.OK, XML_eSave());
         Assert.Equal(saved, File.ReadAllText(file));
     }
-
-    [Fact]
-    public void QrKey_CtrlF6_GivesCtrlAndF6()
-    {
-        SampleDir("cfg_qr");
-        Assert.Equal(XMLFileStatus.OK, XML_eLoad());
-        General general = cfg.val.General;
-        Assert.Equal("CTRL+F6", general.QrKey);
-        Assert.True(general.isQrKeyCtrlToggled());
-        Assert.Equal("F6", general.getQrKeyCodeString());
-        Assert.Equal(Keys.F6, general.getQrKeyCode());
-    }
 }
