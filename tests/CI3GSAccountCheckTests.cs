@@ -37,6 +37,8 @@ public class CI3GSAccountCheckTests : IDisposable
     public void Dispose()
     {
         if (m_server != null && !m_server.HasExited) { m_server.Kill(); m_server.WaitForExit(); }
+        // The tray's balloon a passing check leaves open.
+        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").ToList()) f.Close();
     }
 
     /// <summary>The stand-in on the tests' port, waiting DELAYMS before each answer, with the account list (the cheque's
