@@ -37,8 +37,7 @@ public class CI3GSAccountCheckTests : IDisposable
     public void Dispose()
     {
         if (m_server != null && !m_server.HasExited) { m_server.Kill(); m_server.WaitForExit(); }
-        // The tray's balloon a passing check leaves open.
-        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").ToList()) f.Close();
+        CI3GSTests.CloseBalloons();
     }
 
     /// <summary>The stand-in on the tests' port, waiting DELAYMS before each answer, with the account list (the cheque's

@@ -20,8 +20,7 @@ using Docs = PRIRENIX.VX.Docs.DataHandler.sclsVXData_Docs;
 /// </summary>
 public class CI3GSChequeFlowTests : IDisposable
 {
-    /// <summary>Closes the tray's balloon that a flow leaves open when no window takes the keystrokes.</summary>
-    public void Dispose() { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").ToList()) f.Close(); }
+    public void Dispose() => CI3GSTests.CloseBalloons();
 
     // Cheque 1234, bank 12, branch 345, action code 11, account 567890.
     const string c_strLine = "000000123412345110000567890";

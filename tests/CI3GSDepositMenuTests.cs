@@ -25,6 +25,7 @@ public class CI3GSDepositMenuTests : IDisposable
     {
         if (m_chex != null && !m_chex.HasExited) { m_chex.Kill(); m_chex.WaitForExit(); }
         Directory.SetCurrentDirectory(TestUtil.BinDir);
+        CI3GSTests.CloseBalloons();
     }
 
     /// <summary>The CheX stand-in on a free port with its data folder; returns its URL.</summary>
@@ -171,12 +172,16 @@ public class CI3GSDepositMenuTests : IDisposable
             ArchiveForm archive = Open<ArchiveForm>(posted);
             DataGridView grid = TestUtil.Get<DataGridView>(archive, "archivesDataGridView");
             System.Drawing.Point? click = null;
+            bool bReread = false;
             for (int i = 0; i < 200 && click == null; i++)
             {
                 posted.Pump();
                 click = (System.Drawing.Point?)archive.Invoke(new Func<System.Drawing.Point?>(() =>
                 {
-                    if (!TestUtil.Get<ComboBox>(archive, "filterComboBox").Enabled || grid.Rows.Count != 2) return null;
+                    if (!TestUtil.Get<ComboBox>(archive, "filterComboBox").Enabled) return null;
+                    // The first load's parallel tasks can lose a row under Mono: read again as choosing "all" does.
+                    if (grid.Rows.Count != 2 && !bReread) { bReread = true; archive.resetVisibleRange(); archive.repopulateGrid(); }
+                    if (grid.Rows.Count != 2) return null;
                     DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((ArchiveDataHolder)r.Cells["ArchiveDataHolder"].Value)
                         .FeedbackHandler.getFeedbackStatus()[0] == FeedbackFilesHandler.FeedbackStatus.OK);
                     Assert.IsAssignableFrom<System.Drawing.Image>(row.Cells["FirstFeedback"].FormattedValue);

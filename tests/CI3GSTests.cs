@@ -24,6 +24,12 @@ public class CI3GSTests
         return dir;
     }
 
+    /// <summary>Closes the tray balloons a test's frmMain leaves open (nothing pumps their thread's timer after the test).</summary>
+    internal static void CloseBalloons()
+    {
+        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").ToList()) f.Close();
+    }
+
     /// <summary>A frmMain after its Load, not shown; behind the licence check should the code show it.</summary>
     internal static frmMain Loaded()
     {
