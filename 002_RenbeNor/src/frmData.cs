@@ -1326,8 +1326,9 @@ namespace RenbeNor
 
         /// <summary>
         /// Turns a folder or file path into a folder path without a trailing separator, except for
-        /// a drive root. Examples: "D:\Work" and "D:\Work\" give "D:\Work", "D:\Work\cfg.xml" gives
-        /// "D:\Work", and "C:" or "C:\" gives "C:\". Empty input or an exception gives "".
+        /// a drive root. Examples: "D:\Work" and "D:\Work\" give "D:\Work", an existing file
+        /// "D:\Work\cfg.xml" gives "D:\Work", a folder "D:\Data.2024" that is no existing file gives
+        /// "D:\Data.2024", and "C:" or "C:\" gives "C:\". Empty input or an exception gives "".
         /// </summary>
         private String strGetTargetDir(String strPath)
         {
@@ -1353,7 +1354,7 @@ namespace RenbeNor
 						chr_Last = strContent.Last();
 						// Without this separator, GetDirectoryName("D:\Work") would return "D:\"
 						// and drop the chosen folder.
-						if ( System.IO.Path.HasExtension(strContent) == false )
+						if ( System.IO.Path.HasExtension(strContent) == false || !File.Exists(strContent) )
 						{
 							if ( chr_Last != System.IO.Path.DirectorySeparatorChar && chr_Last != System.IO.Path.AltDirectorySeparatorChar )
 							{
