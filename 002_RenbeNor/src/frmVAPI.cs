@@ -55,8 +55,8 @@ namespace RenbeNor
 
         /// <summary>
         /// Set by the Back, Skip and Cancel buttons and by a successful install. It stays Unknown
-        /// if the form is closed another way, for example from the title bar while no run is
-        /// active.
+        /// if the form is closed another way, for example from the title bar, also during or after
+        /// a failed run.
         /// </summary>
         public FormExitCodes eFormExitCode
         {
@@ -848,13 +848,16 @@ namespace RenbeNor
 
                 DV.MsgTypes eMsgTypeTB;
                 // In async mode this is reached right after the worker starts, with bOk true and
-                // iExitCode still 0. A successful start alone therefore logs End(OK/ASync) and
-                // sets Accept; the run's outcome arrives later in RunWorkerCompleted.
+                // iExitCode still 0. A successful start alone therefore logs End(OK/ASync) but
+                // does not set Accept; the run's outcome arrives later in RunWorkerCompleted.
                 if (bOk && (iExitCode == 0))
                 {
                     strMsg = c_bASyncOperation ? ("End(OK/ASync).") : ("End(OK/Sync).");
                     eMsgTypeTB = DV.MsgTypes.Info;
-                    m_eFormExitCode = FormExitCodes.Accept;
+                    if (!c_bASyncOperation)
+                    {
+                        m_eFormExitCode = FormExitCodes.Accept;
+                    }
                 }
                 else
                 {
