@@ -976,6 +976,10 @@ namespace CM_Interface.CMPrint
 
                             /* Add Position Value */
                             iXposPrint = sHeadPos.iXposCMcur;
+                            if (iXposPrint > 999)
+                            {
+                                iXposPrint = 999;
+                            }
                             // Upper-case X/Y is absolute for the first line; lower-case is used
                             // for every later line.
                             if (sHeadPos.bInitXY)
