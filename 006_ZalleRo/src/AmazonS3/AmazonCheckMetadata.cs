@@ -18,16 +18,17 @@ namespace ZalleRo.AmazonS3 {
 		}
 
 		public bool runUpload() {
+			bool allUploaded = true;
 			try {
-				// Each uploader reports failure by returning false, which ForEach discards; this
-				// returns false only when one throws, and stops the remaining uploads at that
+				// Each uploader reports failure by returning false, which is recorded here; this
+				// also returns false when one throws, and stops the remaining uploads at that
 				// point.
-				imageFilesUploaders.ForEach(u => u.uploadToAmazon());
+				imageFilesUploaders.ForEach(u => { if (!u.uploadToAmazon()) allUploaded = false; });
 			} catch (System.Exception e) {
 				ZalleRoAPI.s_logger.Error("populateArchivesGrid: exception occurred during archive folder processing; " + e.Message + ", " + e.StackTrace);
 				return false;
 			}
-			return true;
+			return allUploaded;
 		}
 
 		public JObject convertToJson() {
