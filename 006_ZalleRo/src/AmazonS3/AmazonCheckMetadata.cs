@@ -33,8 +33,7 @@ namespace ZalleRo.AmazonS3 {
 
 		public JObject convertToJson() {
 			dynamic obj = new JObject();
-			// BlobKey is set before the upload itself, so it can be non-null even when the file
-			// never reached storage.
+			// BlobKey is null for a file whose upload failed (uploadToAmazon clears it).
 			obj.frontJpeg200 = imageFilesUploaders[0].BlobKey;
 			obj.rearJpeg200 = imageFilesUploaders[1].BlobKey;
 			obj.frontTiff200 = imageFilesUploaders[2].BlobKey;

@@ -47,9 +47,11 @@ namespace ZalleRo.AmazonS3 {
 		}
 
 		public bool uploadToAmazon() {
-			// The address is requested before the file is checked, so a missing file still costs
-			// one request and leaves BlobKey set.
-			if (!getAmazonUrlForFileUpload() || !File.Exists(imageFileName)) return false;
+			// The file is checked before the address is requested; on failure BlobKey is cleared.
+			if (!File.Exists(imageFileName) || !getAmazonUrlForFileUpload()) {
+				BlobKey = null;
+				return false;
+			}
 
 			try {
 				byte[] fileToSend = File.ReadAllBytes(imageFileName);
@@ -82,6 +84,7 @@ namespace ZalleRo.AmazonS3 {
 				}
 			}
 
+			BlobKey = null;
 			return false;
 		}
 
