@@ -681,6 +681,7 @@ namespace ZalleRo
           // Set to true before the search, so the OutputPath pass also runs when SentFiles does
           // not exist or holds no matching files.
           DepositSucceeded = true;
+          bool resent = false;
 
           if (sftpDirInfo.Exists)
           {
@@ -689,6 +690,7 @@ namespace ZalleRo
             {
               outFiles.ToList().ForEach(f => m_sftpFilesManager.runTransfer(SFTPFilesManager.Transfer.Both, f));
               DepositSucceeded = true;
+              resent = true;
               m_sentBy = SentBy.SFTP;
               reloadFeedbackFiles(false);
               if (!OldFileName.NonEmpty())
@@ -716,6 +718,7 @@ namespace ZalleRo
             {
               outFiles.ToList().ForEach(f => m_sftpFilesManager.runTransfer(SFTPFilesManager.Transfer.Both, f));
               DepositSucceeded = true;
+              resent = true;
               m_sentBy = SentBy.SFTP;
               reloadFeedbackFiles(false);
               if (!OldFileName.NonEmpty())
@@ -730,7 +733,7 @@ namespace ZalleRo
 
           }
 
-          if (DepositSucceeded)
+          if (DepositSucceeded && resent)
           {
             m_sftpFilesManager.backupUploadedFiles();
           }
@@ -755,7 +758,7 @@ namespace ZalleRo
           {
             m_sentBy = SentBy.Cyberark;
             DepositSucceeded = runCyberArcFeedback();
-            DepositSucceeded = saveToFile();
+            DepositSucceeded = saveToFile() && DepositSucceeded;
           }
         }
       }
@@ -825,13 +828,16 @@ namespace ZalleRo
                         // The account number is cast to int for the cache key, so numbers above
                         // Int32.MaxValue wrap around and may collide with other accounts.
                         Tuple<int, int> bankNumberAndAccount = new Tuple<int, int>(AcceptorAccount.BankNumber,(int)AcceptorAccount.AccountNumber);
-                        if (ArchiveForm.SftpConnectionsDataSet.Contains(bankNumberAndAccount))
+                        bool firstRun;
+                        lock (ArchiveForm.SftpConnectionsDataSet)
+                        {
+                            firstRun = ArchiveForm.SftpConnectionsDataSet.Add(bankNumberAndAccount);
+                        }
+                        if (!firstRun)
                         {
                             ZalleRoAPI.s_logger.Debug(string.Format("founded cached sftp data: BankNumber = {0}, AccountNumber={1}. Bailing out", AcceptorAccount.BankNumber, AcceptorAccount.AccountNumber));
                             return false;
                         }
-
-                        ArchiveForm.SftpConnectionsDataSet.Add(bankNumberAndAccount);
                     }
 
                     var sftp_files_manager = new SFTPFilesManager(null, m_configuration, AcceptorAccount, tempFolder);
