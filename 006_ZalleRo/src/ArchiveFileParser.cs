@@ -56,8 +56,12 @@ namespace ZalleRo
             DispatchTable["PostProcessExeCommandLineArgs"] = (string theValueOfParam) =>
             {
                 this.m_holder.AcceptorAccount.PostProcessExeCommandLineArgs = theValueOfParam;
-                // Dereferences the feedback handler without a null check, so "PathSafe" (which
-                // creates the handler) must be dispatched before this key.
+                // Creates the feedback handler on demand, so this key works whatever its position
+                // relative to "PathSafe".
+                if (this.m_holder.m_feedbackFilesHandler == null)
+                {
+                    this.m_holder.m_feedbackFilesHandler = this.m_holder.createFeedbackFilesHandler();
+                }
                 this.m_holder.m_feedbackFilesHandler.FeedbackReloadCmdLineArgument = this.m_holder.AcceptorAccount.PostProcessExeCommandLineArgs;
 
             };
@@ -202,7 +206,7 @@ namespace ZalleRo
 
             DispatchTable["FirstBankFeedback"] = (string theValueOfParam) =>
             {
-                // Unlike PostProcessExeCommandLineArgs, these keys create the handler on demand,
+                // Like PostProcessExeCommandLineArgs, these keys create the handler on demand,
                 // so they work whatever their position relative to "PathSafe".
                 if (this.m_holder.m_feedbackFilesHandler == null)
                 {
