@@ -54,6 +54,7 @@ namespace ZalleRo
 				ZalleRoAPI.s_logger.Debug("backgroundWorkerThread_DoWork start");
 				string folderName = (string)e.Argument;
 				m_form.populateArchivesGrid(folderName);
+				e.Cancel = CancellationPending;
 				ZalleRoAPI.s_logger.Debug("backgroundWorkerThread_DoWork end");
 			}
 
@@ -81,6 +82,11 @@ namespace ZalleRo
 			protected virtual void backgroundWorkerThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 			{
 				ZalleRoAPI.s_logger.Debug("backgroundWorkerThread_RunWorkerCompleted start");
+				if (e.Cancelled)
+				{
+					m_form.Close();
+					return;
+				}
 				// With 25 rows the end index is 24 and the label reads "1-25/N". With no rows it
 				// is -1, and the label is cleared below.
 				m_form.m_currentEndingIndexInArray = m_form.archivesDataGridView.Rows.Count - 1;
@@ -145,7 +151,7 @@ namespace ZalleRo
 				// pass the filter. It stops when it has that many or the list runs out.
 				int passedCount = m_form.m_currentEndingIndexInArray - m_form.m_currentStartingIndexInArray + 1;
 				int i = m_form.m_currentStartingIndexInArray;
-				while (added2Grid < passedCount && i < m_form.m_archivesList.Count)
+				while (added2Grid < passedCount && i < m_form.m_archivesList.Count && !CancellationPending)
 				{
 					if (m_form.archivePassedFilter(filterComboBoxSelectedIndex, m_form.m_archivesList[i]))
 					{
@@ -167,10 +173,16 @@ namespace ZalleRo
 						m_form.m_currentEndingIndexInArray = i - 1;
 					}
 				}
+				e.Cancel = CancellationPending;
 			}
 
 			protected override void backgroundWorkerThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 			{
+				if (e.Cancelled)
+				{
+					m_form.Close();
+					return;
+				}
 				if (m_form.m_archivesList.Count() == 0)
 				{
 					m_form.showingMessage.Text = "";
@@ -438,6 +450,10 @@ namespace ZalleRo
 			UseSftpConnectionsDataSet = true;
 			for (int index = 0; index < archiveFiles.Length; ++index)
 			{
+				if (m_archivesLoader.CancellationPending)
+				{
+					break;
+				}
 				try
 				{
 					ArchiveDataHolder holder = new ArchiveDataHolder(m_configuration, archiveFiles[index], m_configuration.m_hw.m_scan.Path, m_configuration.StationID);
@@ -541,10 +557,14 @@ namespace ZalleRo
 			
 			// Tuple compares by value, so holders with equal path and arguments share one entry.
 			Tuple<string, string> featuresSetTuple = new Tuple<string, string>(archiveHolder.AcceptorAccount.PostprocessExePath, archiveHolder.AcceptorAccount.PostProcessExeCommandLineArgs);
-			if (!runProcessDataSet.Contains(featuresSetTuple))
+			bool firstRun;
+			lock (runProcessDataSet)
+			{
+				firstRun = runProcessDataSet.Add(featuresSetTuple);
+			}
+			if (firstRun)
 			{
 				archiveHolder.reloadFeedbackFiles(true);
-				runProcessDataSet.Add(featuresSetTuple);
 			}
 			else // already ran with the dataSet, reload = false
 			{
@@ -586,9 +606,9 @@ namespace ZalleRo
 						{
 							if (filterInputTextBox.Text.NonEmpty())
 							{
-								// The text is parsed as an int, so "12.50" throws. The exception
-								// is logged, and the record passes.
-								retVal = holder.TotalDepositAmount == int.Parse(filterInputTextBox.Text);
+								// The text is parsed as a decimal number, so "12.50" matches 12.5.
+								// An exception is logged, and the record passes.
+								retVal = Convert.ToDecimal(holder.TotalDepositAmount) == decimal.Parse(filterInputTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
 							}
 							else
 							{
@@ -918,6 +938,8 @@ namespace ZalleRo
 			if (m_archivesLoader != null && m_archivesLoader.IsBusy)
 			{
 				m_archivesLoader.CancelAsync();
+				e.Cancel = true;
+				return;
 			}
 			foreach (ArchiveDataHolder holder in m_archivesList)
 			{
@@ -978,7 +1000,7 @@ namespace ZalleRo
 		/// </summary>
 		private void archivesDataGridView_ColumnHeaderMouseClick(Object sender, DataGridViewCellMouseEventArgs e)
 		{
-			if (e.ColumnIndex <= 3)
+			if (e.ColumnIndex <= 3 || !m_ArchivesTable.Columns.Contains(archivesDataGridView.Columns[e.ColumnIndex].Name))
 			{
 				return;
 			}
@@ -1006,7 +1028,7 @@ namespace ZalleRo
 					oldColumn.HeaderCell.SortGlyphDirection = SortOrder.None;
 				}
 			}
-			else if (m_lastSortedColumn == 0)
+			else if (m_lastSortedColumn >= 0)
 			{
 				// Sort the same column again, reversing the SortOrder.
 				if (e.ColumnIndex == m_lastSortedColumn)
@@ -1022,7 +1044,7 @@ namespace ZalleRo
 				}
 				else
 				{
-					archivesDataGridView.Columns[0].HeaderCell.SortGlyphDirection = SortOrder.None;
+					archivesDataGridView.Columns[m_lastSortedColumn].HeaderCell.SortGlyphDirection = SortOrder.None;
 					m_sortDirectionForGrid = ListSortDirection.Descending;
 				}
 			}
@@ -1054,7 +1076,10 @@ namespace ZalleRo
 			}
 			newColumn.HeaderCell.SortGlyphDirection = m_sortDirectionForGrid == ListSortDirection.Ascending ? SortOrder.Ascending : SortOrder.Descending;
 
-			archivesDataGridView.Rows[m_gridViewPreviousSelectedRow].Selected = true;
+			if (m_gridViewPreviousSelectedRow < archivesDataGridView.Rows.Count)
+			{
+				archivesDataGridView.Rows[m_gridViewPreviousSelectedRow].Selected = true;
+			}
 		}
 
 		/// <summary>
