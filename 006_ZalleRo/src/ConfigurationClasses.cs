@@ -71,7 +71,7 @@ namespace ZalleRo
                     if (null == archiveConfig)
                     {
                         ZalleRoAPI.s_logger.Info("both msftp.xml and sftp.xml are absent. Copy default_sftp.xml into archive directory");
-                        File.Copy("Default_sftp.xml", mSftpOriginalName);
+                        File.Copy("Default_sftp.xml", mSftpOriginalName, true);
                         FtpConfig = baseDefaultConfig;
                         FtpConfig.FileName = mSftpOriginalName;
                         FtpConfig.generateMissingData(m_sw.m_ioFiles.ArchivePath);
@@ -674,6 +674,11 @@ namespace ZalleRo
         public string ImagesEnable { get; set; }
         public string SumLimit { get; set; }
         public string RestrictedBankNums { get; set; }
+
+        public AccountFields()
+        {
+            depositTo = DepositTo.CI3GS;
+        }
 
         [XmlIgnore]
         public DepositTo depositTo { get; set; }
