@@ -283,10 +283,8 @@ namespace ZalleRo
                     depositTag = clock.ToString("yyyyMMdd_HHmmss", CultureInfo.InvariantCulture);
                     // Accounts are D10 here, against D8 in the regular generator.
                     m_outputFileName = String.Format("{0:D10}##{1}##.{2}", m_acceptorAccountData.AccountNumber, depositTag, fileExtension);
-                    FileInfo fileInfo = new FileInfo(m_outputFileName);
-                    // This relative name is checked against the current working directory, not
-                    // outputDir, because the directory switch comes later.
-                    depositExists = fileInfo.Exists;
+                    // The zip that this name would produce is checked in outputDir.
+                    depositExists = File.Exists(String.Format("{0}\\{1}.zip", outputDir, m_outputFileName));
 
                     clock = clock.AddSeconds(1);
                 }
