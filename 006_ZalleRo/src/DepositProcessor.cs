@@ -112,8 +112,8 @@ namespace ZalleRo
             state.InFile = inputConfigurationFile;
             state.fileName = inputFileName;
             state.SilentMode = m_configuration.isSilentMode();
-            // This overwrites the shared current input file. A later event replaces it before the
-            // posted callback runs, and processFile reads the shared field.
+            // This overwrites the shared current input file. A later event can replace it before the
+            // posted callback runs, so processFile sets it again to the file it processes.
             m_inputConfigurationFile = inputConfigurationFile;
             // File-system events arrive on watcher threads, so processing is posted to the
             // synchronization context captured in the constructor, normally the UI thread, because
@@ -418,7 +418,8 @@ namespace ZalleRo
 
         private bool processFile(IN_File inputConfigurationFile, string inputFileName, bool silentMode)
         {
-            m_inputConfigurationFile.FullPath = inputFileName;
+            m_inputConfigurationFile = inputConfigurationFile;
+            inputConfigurationFile.FullPath = inputFileName;
             // The type "TXT" is compared without regard to case, but "XLS" must be upper case
             // exactly.
             if (inputConfigurationFile.FileType.ToUpper().Equals("TXT"))
@@ -504,9 +505,9 @@ namespace ZalleRo
 
             columnLetter = columnLetter.Trim().ToUpper();
 
-            // Letters are read from right to left. Single letters are zero-based, so "A" gives 0
+            // Letters are read from left to right. Single letters are zero-based, so "A" gives 0
             // and "C" gives 2. Empty input or any character outside A-Z gives -1.
-            for (int i = columnLetter.Length - 1; i >= 0; i--)
+            for (int i = 0; i < columnLetter.Length; i++)
             {
                 accumulatedNumber *= 26;
                 char digit = columnLetter[i];
@@ -517,10 +518,10 @@ namespace ZalleRo
                     return -1;
                 }
 
-                accumulatedNumber += charMapToInt;
+                accumulatedNumber += charMapToInt + 1;
             }
 
-            return accumulatedNumber;
+            return accumulatedNumber - 1;
         }
 
 
@@ -632,7 +633,10 @@ namespace ZalleRo
             if (arAcceptorAccountsData == null || arAcceptorAccountsData.Count == 0)
             {
                 ZalleRoAPI.s_logger.Error("processTextFileParseColumns: got empty acceptorAccountDataList");
-                MessageBox.Show("אין חשבונות להפקדה");
+                if (!silentMode)
+                {
+                    MessageBox.Show("אין חשבונות להפקדה");
+                }
                 return false;
             }
             
@@ -778,7 +782,10 @@ namespace ZalleRo
                 if (acceptorAccountData == null)
                 {
                     ZalleRoAPI.s_logger.Error("processExcelFile: got empty acceptorAccountDataList");
-                    MessageBox.Show("אין חשבונות להפקדה");
+                    if (!silentMode)
+                    {
+                        MessageBox.Show("אין חשבונות להפקדה");
+                    }
                     return false;
                 }
 
@@ -786,6 +793,7 @@ namespace ZalleRo
             }
 
             // without this piece, for deposit of checks from Excel files, there were empty valid banks
+            if (m_configuration.m_sw.m_ioFiles.outFiles != null && m_configuration.m_sw.m_ioFiles.outFiles.outFiles != null)
             foreach (OUT_File outputConfigurationFile in m_configuration.m_sw.m_ioFiles.outFiles.outFiles)
             {
                 AcceptorAccountData acceptorAccountData = AcceptorAccountData.parseAccountDataByConstValuesOutFile(outputConfigurationFile);
@@ -1051,7 +1059,7 @@ namespace ZalleRo
                         psi = new ProcessStartInfo(fi.FullName, commandLineArguments);
                     }
 
-                    // Standard output is redirected but never read. WaitForExit blocks this
+                    // Standard output is redirected and read to the end. WaitForExit blocks this
                     // thread, which is a pool thread when called through runPostprocessExe, until
                     // the tool exits.
                     psi.RedirectStandardOutput = true;
@@ -1062,6 +1070,7 @@ namespace ZalleRo
                     p.StartInfo = psi;
 
                     p.Start();
+                    p.StandardOutput.ReadToEnd();
                     p.WaitForExit();
                 }
                 else
@@ -1871,6 +1880,8 @@ namespace ZalleRo
                                 }
                                 catch (Exception e)
                                 {
+                                    ZalleRoAPI.s_logger.Error("SFTP transfer threw exception: " + e.Message + ", stack: " + e.StackTrace + ". run CyberArk process");
+                                    runPostprocessExe(acceptorAccountData.PostprocessExePath, acceptorAccountData.PostProcessExeCommandLineArgs, m_configuration.m_hw.m_scan.Path);
                                     break;
                                 }
                             }
