@@ -18,7 +18,7 @@ namespace ZalleRo
         }
         /// <summary>
         /// Returns the "error" field of a JSON error body, or the raw body when that field is null.
-        /// A body that is not JSON makes the deserializer throw.
+        /// A body that is not a JSON object (HTML, plain text, empty) is returned as it is.
         /// </summary>
         public static string ServerMessage(this WebException exc)
         {
@@ -32,8 +32,15 @@ namespace ZalleRo
                         {
                             string res = reader.ReadToEnd();
                             
-                            dynamic parsed = Newtonsoft.Json.JsonConvert.DeserializeObject(res);
-                            return parsed["error"] ?? res;
+                            try
+                            {
+                                dynamic parsed = Newtonsoft.Json.JsonConvert.DeserializeObject(res);
+                                return parsed["error"] ?? res;
+                            }
+                            catch (Exception)
+                            {
+                                return res;
+                            }
                         }
                     }
                 }
