@@ -285,7 +285,7 @@ namespace ZalleRo
             // The pattern is matched against the file name only, using the archive's timestamp and
             // its date in yyMMdd form. A name found through the deposit-file timestamp fallback
             // therefore fails here.
-            string pattern = string.Format(@"H{0}\..*.PC{1}\.D\d{2}\.T.+\.S[1,2]\.HTM(L)?$", number, feedbackTimestamp, dt.ToString("yyMMdd"));
+            string pattern = string.Format(@"H{0}\..*.PC{1}\.D\d{{2}}{2}\.T.+\.S[1,2]\.HTM(L)?$", number, feedbackTimestamp, dt.ToString("yyMMdd"));
             if (Regex.IsMatch(curInfo.Name, pattern))
             {
                 return true;
