@@ -548,7 +548,9 @@ namespace ZalleRo
             int width = (int)FreeImage.GetWidth(dib) / 2;
             int height = (int)FreeImage.GetHeight(dib) / 2;
 
-            dib = FreeImage.Rescale(dib, width, height, FREE_IMAGE_FILTER.FILTER_BICUBIC);
+            var srcDib = dib;
+            dib = FreeImage.Rescale(srcDib, width, height, FREE_IMAGE_FILTER.FILTER_BICUBIC);
+            FreeImage.UnloadEx(ref srcDib);
             if(dib.IsNull)
             {
                 ZalleRoAPI.s_logger.Error("Could not load 200dpi jpeg file " + srcFile);
