@@ -1041,8 +1041,8 @@ namespace ZalleRo
                             throw new FormatException();
                         }
                         // For d/M/y formats the parts are read as day, month, year. A two-digit
-                        // year stays two digits, so "1/2/23" becomes year 23.
-                        DateTime dt = new DateTime(int.Parse(tokens[2]), int.Parse(tokens[1]), int.Parse(tokens[0]));
+                        // year is expanded by the invariant calendar, so "1/2/23" becomes year 2023.
+                        DateTime dt = new DateTime(System.Globalization.CultureInfo.InvariantCulture.Calendar.ToFourDigitYear(int.Parse(tokens[2])), int.Parse(tokens[1]), int.Parse(tokens[0]));
                         return dt;
                     }
 
