@@ -340,10 +340,11 @@ namespace ZalleRo
                     }
                 }
                 FileInfo firstFile = new FileInfo(ArchiveFileName);
-                // Slot 1 is re-searched in the archive's directory even after the saved name
-                // matched, and the result overwrites the name and status set above.
-                bool success = reloadBankSecondFeedbackFileName(firstFile.Directory.FullName);
-                // Stays true only if it was already true and this search also succeeded.
+                // Slot 1 is re-searched in the archive's directory only when the saved name
+                // did not validate above.
+                bool success = m_feedbackStatus[1] == FeedbackStatus.OK
+                    || reloadBankSecondFeedbackFileName(firstFile.Directory.FullName);
+                // Stays true only if it was already true and slot 1 is OK (found above or by this search).
                 DataUpdated &= success;
                 if (!success)
                 {
