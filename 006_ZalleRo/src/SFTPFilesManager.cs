@@ -534,7 +534,8 @@ namespace ZalleRo
                     Directory.CreateDirectory(SentFilesDir);
                 }
                 // Moves each sent file into SentFiles and replaces a file of the same name. A file
-                // that is already in SentFiles is left where it is.
+                // that is already in SentFiles, or no longer at its source (moved already or listed
+                // twice), is left where it is.
                 m_filesToBackup.ForEach(
                     f =>
                     {
@@ -542,7 +543,7 @@ namespace ZalleRo
                         {
                             string sentFileName = Path.GetFullPath(SentFilesDir + Path.DirectorySeparatorChar + Path.GetFileName(f));
 
-                            if (!sentFileName.Equals(Path.GetFullPath(f), StringComparison.CurrentCultureIgnoreCase))
+                            if (File.Exists(f) && !sentFileName.Equals(Path.GetFullPath(f), StringComparison.CurrentCultureIgnoreCase))
                             {
                                 if (File.Exists(sentFileName))
                                 {
