@@ -203,7 +203,7 @@ namespace ZalleRo
                     }
                 }
                 // The hash is recorded before the cancel and busy checks below. An unchanged file
-                // that reappears later is then skipped even if this event never reached
+                // that reappears later is then skipped even if this event was cancelled before
                 // processing.
                 m_filesMD5Hash[fullPath] = md5HashOfFile;
             }
@@ -221,19 +221,29 @@ namespace ZalleRo
             // If another event holds the gate for more than 10 ms, this event is dropped.
             if (m_processor.m_fileSystemHandlingEvent.WaitOne(10))
             {
-                if (changeTypes == WatcherChangeTypes.Created ||
-                    changeTypes == WatcherChangeTypes.Changed)
+                try
                 {
-                    ZalleRoAPI.s_logger.Info("HandleFSEvent: called for file " + info.FullName);
-                    EventArgs e = new EventArgs();
-                    if (null != ChangeProcessingStarted)
-                        ChangeProcessingStarted(this, e);
-                    m_processor.processChangedFile(m_inputConfigurationFile, info.FullName);
-                    if (null != ChangeProcessingFinished)
-                        ChangeProcessingFinished(this, e);
+                    if (changeTypes == WatcherChangeTypes.Created ||
+                        changeTypes == WatcherChangeTypes.Changed)
+                    {
+                        ZalleRoAPI.s_logger.Info("HandleFSEvent: called for file " + info.FullName);
+                        EventArgs e = new EventArgs();
+                        if (null != ChangeProcessingStarted)
+                            ChangeProcessingStarted(this, e);
+                        m_processor.processChangedFile(m_inputConfigurationFile, info.FullName);
+                        if (null != ChangeProcessingFinished)
+                            ChangeProcessingFinished(this, e);
+                    }
                 }
-                // The gate is released whether or not the change type was processed.
-                m_processor.m_fileSystemHandlingEvent.Set();
+                finally
+                {
+                    // The gate is released whether or not the change type was processed.
+                    m_processor.m_fileSystemHandlingEvent.Set();
+                }
+            }
+            else
+            {
+                m_filesMD5Hash.Remove(fullPath);
             }
         }
     }
