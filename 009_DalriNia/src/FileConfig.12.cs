@@ -199,11 +199,13 @@ namespace DalriNia
 						{
 							strTrace = "Creating Node \"" + strPos + "\".";
 							DebugView.Write( DebugView.MsgTypes.Info , DebugView.MsgSubTypes.None, "FileCfg" , "XMLDOM_bSetVal(Doc/Force)" , strTrace );
-							// XmlDocument.CreateNode returns a node without attaching it to the
-							// tree, and strPos is passed as the element name. The lookup below
-							// searches the same tree as the first one, so it finds the node only
-							// if it was already there.
-							doc.CreateNode ( XmlNodeType.Element , strPos , "" );
+							// The last step of strPos is appended as an element under the node
+							// that the rest of the path selects, and the lookup below then finds
+							// it. If that parent does not exist, nothing is created.
+							int iSep = strPos.LastIndexOf( '/' );
+							XPathNavigator parent = ( iSep > 0 ) ? navegador.SelectSingleNode( strPos.Substring( 0, iSep ) ) : null;
+							if ( parent != null )
+								parent.AppendChildElement( "" , strPos.Substring( iSep + 1 ) , "" , "" );
 							nodes = navegador.SelectSingleNode( strPos );
 						}
 
@@ -447,9 +449,9 @@ namespace DalriNia
 				}
 				if ( bRes == true )
 				{
-					// xpNav is the caller's own navigator object, not a clone. After a successful
-					// MoveToAttribute it is left on the attribute, not on the element.
-					xpNav = navigator;
+					// xpNav is a clone of the caller's navigator, so moving it to the attribute
+					// leaves the caller's navigator on the element.
+					xpNav = navigator.Clone();
 					strAttrName = strAttrName.Trim();
 					strAttrVal = string.IsNullOrWhiteSpace(strAttrVal) ? "" : strAttrVal.Trim();
 				}
