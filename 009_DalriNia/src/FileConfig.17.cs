@@ -182,7 +182,7 @@ public partial class FileConfig
 				try
 				{
 					// After DeleteSelf the navigator is moved to the parent of the deleted node,
-					// so the following AppendChild acts on that parent.
+					// so the following AppendChildElement acts on that parent.
 					navigator_nodeItem.DeleteSelf();
 				}
 				catch(Exception Ex)
@@ -199,7 +199,7 @@ public partial class FileConfig
 				try
 				{
 					navigator_nodeItem.SelectSingleNode(strBase);
-					navigator_nodeItem.AppendChild(strCluster);
+					navigator_nodeItem.AppendChildElement(string.Empty, strCluster, string.Empty, null);
 				}
 				catch(Exception Ex)
 				{
@@ -288,13 +288,12 @@ public partial class FileConfig
 				try
 				{
 					strXpath = strCluster + "/" + strItem;
-					// Nodes are deleted one by one while the iterator is walking them. Any
+					// Nodes are deleted one by one, each found again by a fresh selection. Any
 					// exception from the document is caught below and reported as
 					// Err_Cluster_Failure, and some items may already be gone at that point.
-					XPathNodeIterator iterator = navigator.Select(strXpath);
-					while(iterator.MoveNext())
+					XPathNavigator navigator_nodeItem;
+					while((navigator_nodeItem = navigator.SelectSingleNode(strXpath)) != null)
 					{
-						XPathNavigator navigator_nodeItem = iterator.Current;
 						navigator_nodeItem.DeleteSelf();
 					}
 				}
