@@ -107,6 +107,7 @@ namespace DalriNia
           new_but_zero.bLoaded_ArchivePath = this.bLoaded_ArchivePath;
           new_but_zero.bLoaded_CyberArk = this.bLoaded_CyberArk;
           new_but_zero.bLoaded_ArchiveName = this.bLoaded_ArchiveName;
+          new_but_zero.bLoaded_DupMerge = this.bLoaded_DupMerge;
           // A null or empty source leaves the copy's empty list in place, so the copy never holds
           // a null list.
           if (Files_IN != null && Files_IN.Count > 0)
