@@ -616,7 +616,8 @@ namespace DalriNia
                     if (bLoaded == false)
                         bTmp = false;           // Msg: Some values mismatch and was not loaded... (wait  End_of_all)
                 } // endif(bOK==true)
-                sPrinter_tmp.eEnable = PrinterEnTypes.off;
+                if (sPrinterMap_tmp.bLoaded_Enable == false)
+                    sPrinter_tmp.eEnable = PrinterEnTypes.off;
 
 
 
