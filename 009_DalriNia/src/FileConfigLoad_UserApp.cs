@@ -276,6 +276,7 @@ namespace DalriNia {
 							Utils.DebugViewer.DebugView.Write(Utils.DebugViewer.DebugView.MsgTypes.Warning, Utils.DebugViewer.DebugView.MsgSubTypes.None, "FileCfg", "XMLDOM_bGetUserAppWnd", strMsg);
 						}
 					}
+					bOK = bGetOK;
 				}
 
 				if (bOK) {
