@@ -24,14 +24,14 @@ namespace ZalnoNex
 			set {
 				try {
 					m_FieldLen_iChequeNo = value;
-					// Clamped to 0..36. 0 emits "C1" without a length suffix. Any exception,
+					// Clamped to 0..35. 0 emits "C1" without a length suffix. Any exception,
 					// including from logging, is swallowed, so the setter never throws.
 					if( m_FieldLen_iChequeNo < 0)
 					{
 						m_FieldLen_iChequeNo = 0;
-					} else if( m_FieldLen_iChequeNo > 36)
+					} else if( m_FieldLen_iChequeNo > 35)
 					{
-						m_FieldLen_iChequeNo = 36;
+						m_FieldLen_iChequeNo = 35;
 					}
 					string msg = "ChequeNo field length = " + m_FieldLen_iChequeNo + " mSec.";
 					DebugView.Write( DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, "Parser_LangCIPro", "Props", msg);
@@ -48,14 +48,14 @@ namespace ZalnoNex
 			set {
 				try {
 					m_FieldLen_iAccountNo = value;
-					// Clamped to 0..36 as for the cheque number. 0 emits "C5" without a length
+					// Clamped to 0..35 as for the cheque number. 0 emits "C5" without a length
 					// suffix.
 					if( m_FieldLen_iAccountNo < 0)
 					{
 						m_FieldLen_iAccountNo = 0;
-					} else if( m_FieldLen_iAccountNo > 36)
+					} else if( m_FieldLen_iAccountNo > 35)
 					{
-						m_FieldLen_iAccountNo = 36;
+						m_FieldLen_iAccountNo = 35;
 					}
 					string msg = "AccountNo field length = " + m_FieldLen_iAccountNo + " mSec.";
 					DebugView.Write( DebugView.MsgTypes.InfoEx, DebugView.MsgSubTypes.None, "Parser_LangCIPro", "Props", msg);
