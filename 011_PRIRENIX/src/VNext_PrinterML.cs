@@ -1643,7 +1643,7 @@ namespace PRIRENIX
               ////
               sPrinterML.sArea[idxArea].bEnable = true;
               sPrinterML.sArea[idxArea].bTraillingEdge = true;
-              sPrinterML.sArea[idxArea].dwTextPos = PRG_dwTextPosH;
+              sPrinterML.sArea[idxArea].dwTextPos = CB_dwTextPosH;
               sPrinterML.sArea[idxArea].fontPrinter = new Font("Arial", (float)(iFontSize), FontStyle.Bold);
               sPrinterML.sArea[idxArea].strText = strPrnLn;
             }
@@ -1659,7 +1659,7 @@ namespace PRIRENIX
               ////
               sPrinterML.sArea[idxArea].bEnable = true;
               sPrinterML.sArea[idxArea].bTraillingEdge = true;
-              sPrinterML.sArea[idxArea].dwTextPos = PRG_dwTextPosH;
+              sPrinterML.sArea[idxArea].dwTextPos = CB_dwTextPosH;
               sPrinterML.sArea[idxArea].fontPrinter = new Font("Arial", (float)(iFontSize), FontStyle.Bold);
               sPrinterML.sArea[idxArea].strText = strPrnLn;
             }
@@ -1677,7 +1677,7 @@ namespace PRIRENIX
               ////
               sPrinterML.sArea[idxArea].bEnable = true;
               sPrinterML.sArea[idxArea].bTraillingEdge = true;
-              sPrinterML.sArea[idxArea].dwTextPos = PRG_dwTextPosH;
+              sPrinterML.sArea[idxArea].dwTextPos = CB_dwTextPosH;
               sPrinterML.sArea[idxArea].fontPrinter = new Font("Arial", (float)(iFontSize), FontStyle.Bold);
               sPrinterML.sArea[idxArea].strText = strPrnLn;
             }
