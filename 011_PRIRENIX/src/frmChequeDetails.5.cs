@@ -184,7 +184,10 @@ namespace PRIRENIX
                     (tuiFX.myCFE_ConfigUtilities.ConfigContent.ShadowText != null && tuiFX.myCFE_ConfigUtilities.ConfigContent.ShadowText == true)
                         ? "Cheque No."
                         : "XXXXXXXXXXXX";
-                tbxChequeNo.Text = shadwText;
+                if (tbxChequeNo.Text.Trim() == string.Empty)
+                {
+                    tbxChequeNo.Text = shadwText;
+                }
             }
         }
 
@@ -397,10 +400,10 @@ namespace PRIRENIX
                 String Month = Format.Substring(3, 2);
                 String Year = Format.Substring(6, 4);
 
-                if (Day.Substring(0, 1) != "0")
-                    Day = "0" + Day.Substring(0, 1);
-                if (Month.Substring(0, 1) != "0")
-                    Month = "0" + Month.Substring(0, 1);
+                if (Day.Trim().Length == 1)
+                    Day = "0" + Day.Trim();
+                if (Month.Trim().Length == 1)
+                    Month = "0" + Month.Trim();
 
                 Format = Day + "/" + Month + "/" + Year;
                 mtbxPaymentDate.ValidatingType = System.Type.GetType("System.DateTime");
@@ -512,7 +515,7 @@ namespace PRIRENIX
                 return;
             }
 
-            if (ValidateDateFormat(ref mtbxPaymentDate) == false)
+            if (ValidateDateFormat(ref mtbxPaymentDate) == false || DateTime.TryParse(mtbxPaymentDate.Text.Trim(), out _) == false)
             {
                 mtbxPaymentDate.Text = string.Empty;
                 mtbxPaymentDate.Focus();
