@@ -128,8 +128,8 @@ namespace PRIRENIX
 
                 // The scan is re-encoded as JPEG and sent as base64, so 3,000 image bytes become
                 // 4,000 characters.
-                var theImg = Image.FromFile(strImgPath);
                 byte[] imageInByteArr;
+                using (var theImg = Image.FromFile(strImgPath))
                 using (var ms = new System.IO.MemoryStream())
                 {
                     theImg.Save(ms, ImageFormat.Jpeg);
