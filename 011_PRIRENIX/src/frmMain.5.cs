@@ -261,6 +261,7 @@ namespace PRIRENIX
                                     {
                                         LastCheckDateFromCheckDetailsForm = frmChequeDetails.dtmPaymentDate;
                                     }
+                                    m_checkDetailsDlgIsShown = false;
                                 }
                                 break;
                         }
@@ -498,8 +499,8 @@ namespace PRIRENIX
                     //prepare  PreCheque current vars
                     if (ChequeDetailsFormTools.Status_FillMoneyDate_PreChq_bModeEn)
                     {
-                        // The pay date passed on is LastCheckDateFromCheckDetailsForm, not
-                        // dtmPaymentDate. That field changes only when the details dialog closes
+                        // The pay date passed on is dtmPaymentDate, not
+                        // LastCheckDateFromCheckDetailsForm. That field changes only when the details dialog closes
                         // with OK or Yes. In NONE mode, or when the automatic check passes without
                         // a dialog, it keeps the previous cheque's date.
                         b = PreCheque.ChqProps_bSet(
@@ -508,7 +509,7 @@ namespace PRIRENIX
                             strOprCode: frmChequeDetails.strActionCode,
                             strChqAcc: frmChequeDetails.strAccount,
                             strChqNo: frmChequeDetails.strChequeNo,
-                            dtPayDate: LastCheckDateFromCheckDetailsForm,
+                            dtPayDate: frmChequeDetails.dtmPaymentDate,
                             strChqAmnt: frmChequeDetails.strAmount
                         );
 
@@ -519,7 +520,7 @@ namespace PRIRENIX
                         strMsgToLog += "\", [Account]:\"" + frmChequeDetails.strAccount;
                         strMsgToLog += "\", [ChequeNo]:\"" + frmChequeDetails.strChequeNo;
                         strMsgToLog += "\", [PayDate]:\"";
-                        try { strMsgToLog += LastCheckDateFromCheckDetailsForm.ToString("dd/MM/yyyy"); } catch { strMsgToLog += "--/--/----"; }
+                        try { strMsgToLog += frmChequeDetails.dtmPaymentDate.ToString("dd/MM/yyyy"); } catch { strMsgToLog += "--/--/----"; }
                         strMsgToLog += "\", [Amount]:\"" + frmChequeDetails.strAmount + "\").";
                         DebugView.Write(b ? DebugView.MsgTypes.InfoEx : DebugView.MsgTypes.Warning, DebugView.MsgSubTypes.None, "frmMain", "CFL_Evt_OnDocReady", strMsgToLog);
                     }
@@ -531,7 +532,7 @@ namespace PRIRENIX
                         strBranchNo: frmChequeDetails.strBranchNo,
                         strOprCode: frmChequeDetails.strActionCode,
                         strChqAcc: frmChequeDetails.strAccount,
-                        dtPaydate: LastCheckDateFromCheckDetailsForm,
+                        dtPaydate: frmChequeDetails.dtmPaymentDate,
                         strChqAmnt: frmChequeDetails.strAmount,
                         bFirst: bIsTopWndCI3FX);
 
@@ -628,10 +629,12 @@ namespace PRIRENIX
                             }
                         }
 
-                        // Failing to bring the window forward only raises a notice. Emulation
-                        // stays enabled, so the keystrokes are still sent.
+                        // Failing to bring the window forward raises a notice and turns
+                        // emulation off, so no keystrokes are sent.
                         if (bKbdEmulEn && !Win32Global_App.W32.SetForegroundWindow(PrevFrontUserWindowInfo))
                         {   // build the 'report'.
+                            bKbdEmulEn = false;
+
                             strMsgToLog = "No Keyboard emulation - Failure fronting window - 0x" + PrevFrontUserWindowInfo.ToString("X");
                             if (!bShowTopMostBalloon)
                             {
