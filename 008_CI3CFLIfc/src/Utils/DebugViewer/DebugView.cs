@@ -121,8 +121,8 @@ namespace CI3CFL_Ifc.Utils.DebugViewer
 
         /// <summary>
         /// Adds a file listener only once, and only for a name 1 to 512 characters long. It returns
-        /// false when already enabled, when the name is bad, or when opening fails. OpenOrCreate
-        /// does not truncate, so a longer old log keeps its tail past the new text.
+        /// false when already enabled, when the name is bad, or when opening fails. New text is
+        /// appended to an existing log.
         /// </summary>
         public static bool bSetListener_TextFile(string strFileName)
         {
@@ -144,7 +144,7 @@ namespace CI3CFL_Ifc.Utils.DebugViewer
                 if (bRes)
                 {
                     TextWriterTraceListener twtl = 
-                        new TextWriterTraceListener( new FileStream(strFileName, FileMode.OpenOrCreate));
+                        new TextWriterTraceListener( new FileStream(strFileName, FileMode.Append));
                     System.Diagnostics.Trace.Listeners.Add(twtl);
                     m_bDebugFileLogEn = true;
                 }

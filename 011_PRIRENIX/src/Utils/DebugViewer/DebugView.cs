@@ -128,9 +128,8 @@ namespace PRIRENIX.Utils.DebugViewer
 
                 if (bRetVal)
                 {
-                    // OpenOrCreate does not truncate, so new text overwrites an existing file from
-                    // its start and older trailing content may remain.
-                    FileStream fStream = new FileStream(strFileName, FileMode.OpenOrCreate);
+                    // Append keeps the earlier log and writes after it.
+                    FileStream fStream = new FileStream(strFileName, FileMode.Append);
                     TextWriterTraceListener listener = new TextWriterTraceListener(fStream); 
                     Trace.Listeners.Add(listener);
                     DebugView.m_bDebugFileLogEn = true;

@@ -233,7 +233,7 @@ namespace CI3FX_Ifc.Utils.DebugViewer
                 if (bRes)
                 {
                     // Add File debug
-                    TextWriterTraceListener myWriter = new TextWriterTraceListener(new FileStream(strFileName, FileMode.OpenOrCreate));
+                    TextWriterTraceListener myWriter = new TextWriterTraceListener(new FileStream(strFileName, FileMode.Append));
                     Trace.Listeners.Add(myWriter);
 
                     // The flag is set only after the listener is added, so a failed open leaves

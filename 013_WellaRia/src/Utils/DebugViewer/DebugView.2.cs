@@ -158,9 +158,8 @@ namespace WellaRia.Utils.DebugViewer
                 // Change to insert new textwriter
                 if (bRetVal)
                 {
-                    // OpenOrCreate does not truncate. Writing starts at offset 0 of an existing
-                    // file.
-                    TextWriterTraceListener _listener = new TextWriterTraceListener(new System.IO.FileStream(strFileName, System.IO.FileMode.OpenOrCreate));
+                    // Append keeps the earlier log and writes after it.
+                    TextWriterTraceListener _listener = new TextWriterTraceListener(new System.IO.FileStream(strFileName, System.IO.FileMode.Append));
                     Trace.Listeners.Add(_listener);
                     m_bDebugFileLogEn = true;
                 }
