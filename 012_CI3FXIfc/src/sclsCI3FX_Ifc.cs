@@ -3026,6 +3026,11 @@ namespace CI3FX_Ifc
                     ASyncCmdResult = m_CI3FX_sASyncResult;
                 } // End lock(m_lock_CI3FX_objDataAccess)...
 
+                lock (m_lockGenAccess)
+                {
+                    m_sResult = ASyncCmdResult;
+                } // End lock(m_lockGenAccess)...
+
 
                 // Pass Data to EVH...
                 myRes = new CI3FX_IFC_ASyncCmdCompletedEventArgs(ASyncCmdResult);
