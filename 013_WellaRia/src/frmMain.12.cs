@@ -324,8 +324,12 @@ namespace WellaRia
                 m_sftpConfigurationWasChanged = false;
 
             }
-            catch(Exception)
-            { }
+            catch(Exception ex)
+            {
+                string strMsg = "Fatal Error..."+ ex.Message;
+                DebugView.Write(DebugView.MsgTypes.Error, DebugView.MsgSubTypes.None, "frmMain", "tabctrlMain_Enter", strMsg);
+                MessageBox.Show(strMsg);
+            }
         }
 
         private void tabctrlMain_Leave(object sender, EventArgs e)
@@ -410,9 +414,9 @@ namespace WellaRia
                 // The flag is set before the dialog is shown, so opening the editor counts as a
                 // change even if it is cancelled.
                 m_sftpConfigurationWasChanged = true;
-                // The grid row index is used as the table row index. This holds only while the
-                // grid shows rows in table order.
-                DataRow currenSftptRow = m_sftpConfigDataSet.Rows[e.RowIndex];
+                // The table row is taken from the grid row's bound item, so it matches the row
+                // shown whatever the grid's sort order.
+                DataRow currenSftptRow = ((DataRowView)sftpDataGridView.Rows[e.RowIndex].DataBoundItem).Row;
 
                 AddEditSftpConfigration addSftsConfigDlg = new AddEditSftpConfigration();
                 addSftsConfigDlg.BankData = new ZalleRo.FtpConfiguration.Bank()
@@ -458,7 +462,6 @@ namespace WellaRia
 
         private void multiSftpRowButton_Click(object sender, EventArgs e)
         {
-            m_sftpConfigurationWasChanged = false;
             // Copy all rows, duplicating the selected ones
             SftpConfigDataSet newSftpConfigDataset = new SftpConfigDataSet();
             newSftpConfigDataset.InputFileName = m_sftpConfigDataSet.InputFileName;
