@@ -54,6 +54,7 @@ namespace DalnoLio
             var frontRectangle = new Rectangle(100, 100, imageWidth, imageHeight);
 
             e.Graphics.DrawImage(frontImage, frontRectangle);
+            frontImage.Dispose();
 
             Image rearImage = Image.FromFile(this.rearImage);
 
@@ -62,6 +63,7 @@ namespace DalnoLio
             var rearRectangle = new Rectangle(100, 400, imageWidth, imageHeight);
 
             e.Graphics.DrawImage(rearImage, rearRectangle);
+            rearImage.Dispose();
         }
 
         private void btn_Print_Click(object sender, EventArgs e)
