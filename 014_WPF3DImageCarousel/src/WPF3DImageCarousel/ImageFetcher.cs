@@ -14,8 +14,8 @@ namespace WPF3DImageCarousel
         private static string JPG = ".jpg";
 
         /// <summary>
-        /// This list is shared and only ever appended to, so each scan adds to what earlier scans
-        /// collected.
+        /// This list is shared and is cleared before each account search, so it holds only what
+        /// the latest scan collected.
         /// </summary>
         private static List<string> s_imagePathsList = new List<string>();
 
@@ -44,6 +44,7 @@ namespace WPF3DImageCarousel
         public static List<string> getFilesForAccountNumber(string accountNumber, string FolderUrl)
         {
             List<string> filteredPaths = new List<string>(); 
+            s_imagePathsList.Clear();
             ProcessDirectory(FolderUrl);
 
             foreach (string t in s_imagePathsList)
