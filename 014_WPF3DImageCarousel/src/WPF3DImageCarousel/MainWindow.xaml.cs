@@ -166,12 +166,12 @@ namespace WPF3DImageCarousel
                         string sLine = "";
                         if ((sLine = Reader.ReadLine()) != null)
                         {
-                            this.Left = int.Parse(sLine);
+                            this.Left = double.Parse(sLine);
                         }
 
                         if ((sLine = Reader.ReadLine()) != null)
                         {
-                            this.Top = int.Parse(sLine);
+                            this.Top = double.Parse(sLine);
                         }
                     }
                 }
