@@ -306,7 +306,24 @@ namespace FenriLin
 
         public void moveIndexToSelectedImage(int rowIndex)
         {
-            m_currentDisplayedIndex = getDepositIndexInArray(rowIndex);
+            reloadAtRow(rowIndex);
+        }
+
+        private void reloadAtRow(int rowIndex)
+        {
+            int newIndex = getDepositIndexInArray(rowIndex);
+            if (newIndex == -1)
+                return;
+            for (int i = 0; i < m_display.Length; i++)
+            {
+                if (m_display[i] != null)
+                    m_display[i].disposeImagePair(LayoutRoot);
+                m_display[i] = null;
+            }
+            m_currentDisplayedIndex = newIndex;
+            addImagesToGui();
+            UpdateCheckSumLabel(Convert.ToDouble(m_depositData[m_currentDisplayedIndex].Item4));
+            UpdateCheckDateLabel(m_depositData[m_currentDisplayedIndex].Item3);
         }
 
         private void posImage(Image image, int index, bool leftSide)
@@ -399,8 +416,7 @@ namespace FenriLin
 
         public void moveIndexToImage(int index)
         {
-            m_currentDisplayedIndex = getDepositIndexInArray(index);
-            updateGUI();
+            reloadAtRow(index);
         }
 
         public string getFormattedNumber(string myNumber)
