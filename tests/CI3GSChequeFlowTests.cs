@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -254,6 +255,8 @@ public class CI3GSChequeFlowTests : IDisposable
         frmMain frm = Loaded();
         Process clerk = Clerk();
         bool bDialog = false;
+        // The date an earlier cheque's dialog took stays in the window; this cheque is of today.
+        typeof(frmMain).GetField("LastCheckDateFromCheckDetailsForm", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, new DateTime(2030, 1, 15));
         try
         {
             Assert.Empty(RunCheque(frm, dlg => bDialog = true));
@@ -262,7 +265,7 @@ public class CI3GSChequeFlowTests : IDisposable
         finally { clerk.Kill(); frm.Dispose(); }
 
         Assert.False(bDialog);
-        Assert.Single(File.ReadAllLines(Path.Combine("db", "cheques.txt")));
+        Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy"), File.ReadAllLines(Path.Combine("db", "cheques.txt")).Single().Split('\t')[5]);
         Assert.True(File.Exists(Archived(DateTime.Now.ToString("dd/MM/yyyy")).F1.strFileNameFull));
     }
 

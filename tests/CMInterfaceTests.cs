@@ -112,6 +112,9 @@ public class CMInterfaceTests
         var strbCM = new StringBuilder();
         Assert.True(sclsCMPrint.bTranslatePrintStrToCM(new CMIfc.CM_CmdOptions_Print(), "/X010/Y005<HELLO 123>", strbCM, 1024, "000000"));
         Assert.Equal("X050Y035S3<HELLO 123>F ", strbCM.ToString());   // each line ends with a space
+        strbCM.Clear();   // a left edge past 999 is held at the field's last value
+        Assert.True(sclsCMPrint.bTranslatePrintStrToCM(new CMIfc.CM_CmdOptions_Print(), "/X200/Y005<A>", strbCM, 1024, "000000"));
+        Assert.Equal("X999Y035S3<A>F ", strbCM.ToString());
 
         var strbHeb = new StringBuilder();
         var strbNum = new StringBuilder();

@@ -72,6 +72,12 @@ public class DalriNiaTests
         CertificateSingle crt = (CertificateSingle)Assert.Single(v.Certificates.CrtItems);
         Assert.Equal("discount", crt.strBankName);
         Assert.Equal("sample", crt.strCrtPassword);
+
+        // Without Enable_Smart the printer keeps the Enable it reads.
+        File.WriteAllText("CI3GS_Config.xml", System.Text.RegularExpressions.Regex.Replace(File.ReadAllText("CI3GS_Config.xml"),
+            @"<Enable>off</Enable>\s*<Enable_Smart>False</Enable_Smart>", "<Enable>on_lines_2</Enable>"));
+        XML_eLoad();
+        Assert.Equal(PrinterEnTypes.on_lines_2, cfg.val.Printer.eEnable);
     }
 
     [Fact]

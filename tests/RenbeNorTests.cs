@@ -109,7 +109,8 @@ public class RenbeNorTests
     [Fact]
     public void Data_Activate_MakesFolder_ReplacesPlaceholdersInInstalledConfig()
     {
-        string dir = Station("data", out string cfg, out string app);
+        // A folder whose name has a dot is still the folder typed.
+        string dir = Path.Combine(Station("data", out string cfg, out string app), "data.2024");
         string msg = null;
         Wizard(f =>
         {

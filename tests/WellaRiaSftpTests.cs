@@ -120,6 +120,14 @@ public class WellaRiaSftpTests
             Assert.Equal(new[] { "20", "31", "46", "46" }, Col(frm, "בנק"));
             Assert.True(Answer(() => Click(frm, "deleteSftpRowButton_Click"), DialogResult.Yes));
             Assert.Equal(new[] { "20", "31" }, Col(frm, "בנק"));
+
+            // Sorted by a header, a double click opens the bank in the row clicked.
+            DataGridView grid = C<DataGridView>(frm, "sftpDataGridView");
+            grid.Sort(grid.Columns["בנק"], System.ComponentModel.ListSortDirection.Descending);
+            decimal bank = 0;
+            BankDialog(() => TestUtil.Call(frm, "sftpDataGridView_CellDoubleClick", null, new DataGridViewCellEventArgs(3, 0)),
+                dlg => bank = C<NumericUpDown>(dlg, "bankNumericUpDown").Value, false);
+            Assert.Equal(31m, bank);
         }
     }
 

@@ -253,6 +253,10 @@ public class ZalleRoDepositTests
         Assert.Equal(345L, check.BranchNumber);
         Assert.Equal(31L, check.OperationCode);
         Assert.Single(positions.MalformattedLines);
+
+        // Two-letter columns follow Z, and an unpadded date's two-digit year is of this century.
+        Assert.Equal(new[] { 0, 25, 26, 52 }, new[] { "A", "Z", "AA", "BA" }.Select(DepositProcessor.convertColumnLetterToNumber));
+        Assert.Equal(new DateTime(2024, 3, 6), InputCheckData.adaptiveParseDate("6/3/24", "dd/MM/yy"));
     }
 
     [Fact]
