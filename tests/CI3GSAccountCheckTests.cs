@@ -12,7 +12,7 @@ using PRIRENIX;
 using Xunit;
 
 /// <summary>
-/// The account checks of CI3GS's cheque-details dialog (011, issue 15): the restricted-accounts service, the cheque post
+/// The account checks of CI3GS's cheque-details dialog (011): the restricted-accounts service, the cheque post
 /// (tracking) and the D&amp;B check, against the stand-in stubs/AccountCheckServer on the port tests/App.config names;
 /// through the real frmMain's cheque flow, behind the licence check, with licence values loaded from a file.
 /// </summary>

@@ -15,7 +15,7 @@ using DF = CI3DF_Ifc.sclsCI3DF_Ifc;
 using Docs = PRIRENIX.VX.Docs.DataHandler.sclsVXData_Docs;
 
 /// <summary>
-/// CI3GS's cheque flow (011, issue 14) through the real frmMain and frmChequeDetails, from behind the licence check:
+/// CI3GS's cheque flow (011) through the real frmMain and frmChequeDetails, from behind the licence check:
 /// the file-line reader's IN file and archived images, the dialog, the archive, the text database, the program run
 /// after the save and the keystrokes into a clerk's window (an xterm on the X display).
 /// </summary>

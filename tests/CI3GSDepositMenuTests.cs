@@ -13,7 +13,7 @@ using ZalleRo;
 using FX = CI3FX_Ifc.sclsCI3FX_Ifc;
 
 /// <summary>
-/// CI3GS's tray items of issue 18 through the real frmMain, behind the licence check: the deposit and archive items
+/// CI3GS's tray items through the real frmMain, behind the licence check: the deposit and archive items
 /// (012 → CI3FX.dll's screens), the CheX sign-in against the CheX stand-in, and Print again after the cheque flow
 /// took a back-print line from the clerk's window.
 /// </summary>

@@ -261,7 +261,7 @@ public class RenbeNorTests
         for (int i = 0; i < 50 && !File.Exists(started); i++) Thread.Sleep(100);
         Assert.Equal(app, File.ReadAllText(started).Trim());
     }
-    // frmSafe (issue 22): the banks' file-transfer client packages.
+    // frmSafe: the banks' file-transfer client packages.
 
     const string c_iniIn_PL = "משיכת קבצים מבנק פועלים.ini", c_iniOut_PL = "שליחת קבצים לבנק פועלים.ini";
     const string c_iniIn_LM = "משיכת קבצים מבנק לאומי.ini", c_iniOut_LM = "שליחת קבצים לבנק לאומי.ini";
