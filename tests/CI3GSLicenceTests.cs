@@ -10,7 +10,7 @@ using PRIRENIX;
 using Xunit;
 
 /// <summary>
-/// CI3GS's licence check (frmMain.3 License_Load_bIsAppEnabled over CI3RC): the start against the licence-server
+/// CI3GS's licence check (frmMain.License.cs License_Load_bIsAppEnabled over CI3RC): the start against the licence-server
 /// stand-in, which always refuses; then, behind the check, a frmMain after its Load with a licence from a file.
 /// </summary>
 public class CI3GSLicenceTests : IDisposable

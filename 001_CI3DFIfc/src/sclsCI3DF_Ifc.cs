@@ -236,7 +236,7 @@ namespace CI3DF_Ifc
 
 namespace CI3DF_Ifc.Swift
 {
-    // Namespace that CI3GS imports (frmMain.7.cs); it holds no type that the callers use.
+    // Namespace that CI3GS imports (frmMain.InitializeComponent.cs); it holds no type that the callers use.
     internal static class NamespaceAnchor
     {
     }

@@ -7,7 +7,7 @@ namespace PRIRENIX
 {
     /// <summary>
     /// The cheque-details dialog's designer part and the generic control handlers it wires, moved out of the other
-    /// product's version of the dialog (frmChequeDetails.5.cs, out of the build), whose own handlers it no longer wires.
+    /// product's version of the dialog (frmChequeDetails.TUIFX.cs, out of the build), whose own handlers it no longer wires.
     /// </summary>
     public partial class frmChequeDetails : Form
     {

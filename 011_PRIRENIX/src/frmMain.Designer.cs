@@ -2,7 +2,7 @@ namespace PRIRENIX
 {
     public partial class frmMain
     {
-        // The designer field block InitializeComponent (frmMain.7.cs) fills.
+        // The designer field block InitializeComponent (frmMain.InitializeComponent.cs) fills.
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Button btnVXConnect;
         private System.Windows.Forms.Button btnVXStart;

@@ -103,7 +103,7 @@ namespace PRIRENIX
 
         /// <summary>
         /// The start's last step, once Load has set up the config, the settings and the devices: the licence
-        /// is loaded from the server and checked (frmMain.3); a disabled licence closes the application there.
+        /// is loaded from the server and checked (frmMain.License.cs); a disabled licence closes the application there.
         /// </summary>
         private void frmMain_Shown(object sender, EventArgs e)
         {

@@ -588,7 +588,7 @@ namespace PRIRENIX
                 ZalleRo.ZalleRoAPI.s_logger.Error("uploadToChex cancelled - check data already exists");
         }
 
-        // Dispose(bool) stands in frmMain.7.cs (the designer part), with the same body.
+        // Dispose(bool) stands in frmMain.InitializeComponent.cs (the designer part), with the same body.
         #endregion Main-Form Base (non-designer)
     }
 }

@@ -8,6 +8,7 @@ using PRIRENIX.Properties;
 using PRIRENIX.Threads.SMWND;
 using PRIRENIX.Utils;
 using PRIRENIX.VX;
+using CI3DF_Ifc.Swift;
 using System.Drawing;
 using System.ServiceModel;
 
