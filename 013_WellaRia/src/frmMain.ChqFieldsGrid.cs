@@ -15,7 +15,7 @@ namespace WellaRia
 {
     public partial class frmMain : Form
     {
-        // The four older ...ToEdit structs (bValid + FileConfig cfg_Tmp) stood here; the code uses the ones in frmMain.13.cs.
+        // The four older ...ToEdit structs (bValid + FileConfig cfg_Tmp) stood here; the code uses the ones in frmMain.EditTypes.cs.
 
         /* ============================================ */
 

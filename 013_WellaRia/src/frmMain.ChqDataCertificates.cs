@@ -269,7 +269,7 @@ namespace WellaRia
 
 
 
-    // The certificate names, controls and m_sCertificatesToEdit are declared in frmMain.cs and frmMain.10.cs.
+    // The certificate names, controls and m_sCertificatesToEdit are declared in frmMain.cs and frmMain.ChqFieldsGrid.cs.
 
     /// <summary>
     /// Copies both certificate panels into m_sCertificatesToEdit. Both entries are always replaced,
