@@ -499,10 +499,10 @@ namespace PRIRENIX
                     //prepare  PreCheque current vars
                     if (ChequeDetailsFormTools.Status_FillMoneyDate_PreChq_bModeEn)
                     {
-                        // The pay date passed on is dtmPaymentDate, not
-                        // LastCheckDateFromCheckDetailsForm. That field changes only when the details dialog closes
-                        // with OK or Yes. In NONE mode, or when the automatic check passes without
-                        // a dialog, it keeps the previous cheque's date.
+                        // The pay date passed on is this cheque's dtmPaymentDate, not
+                        // LastCheckDateFromCheckDetailsForm, which changes only when the details
+                        // dialog closes with OK or Yes and so, in NONE mode or when the automatic
+                        // check passes without a dialog, holds the previous cheque's date.
                         b = PreCheque.ChqProps_bSet(
                             strBankNo: frmChequeDetails.strBankNo,
                             strBranchNo: frmChequeDetails.strBranchNo,
