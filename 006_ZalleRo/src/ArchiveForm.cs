@@ -54,7 +54,6 @@ namespace ZalleRo
 				ZalleRoAPI.s_logger.Debug("backgroundWorkerThread_DoWork start");
 				string folderName = (string)e.Argument;
 				m_form.populateArchivesGrid(folderName);
-				e.Cancel = CancellationPending;
 				ZalleRoAPI.s_logger.Debug("backgroundWorkerThread_DoWork end");
 			}
 
@@ -82,7 +81,7 @@ namespace ZalleRo
 			protected virtual void backgroundWorkerThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 			{
 				ZalleRoAPI.s_logger.Debug("backgroundWorkerThread_RunWorkerCompleted start");
-				if (e.Cancelled)
+				if (m_form.m_closeRequested)
 				{
 					m_form.Close();
 					return;
@@ -173,12 +172,11 @@ namespace ZalleRo
 						m_form.m_currentEndingIndexInArray = i - 1;
 					}
 				}
-				e.Cancel = CancellationPending;
 			}
 
 			protected override void backgroundWorkerThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 			{
-				if (e.Cancelled)
+				if (m_form.m_closeRequested)
 				{
 					m_form.Close();
 					return;
@@ -337,6 +335,8 @@ namespace ZalleRo
 		int m_gridViewPreviousSelectedRow;
 		ArchiveDataHolder m_archiveData2Print;
 		InitialArchiveLoader m_archivesLoader;
+		// Set when the screen is closed while a loader runs; the loader's end closes it then.
+		bool m_closeRequested;
 		Configuration m_configuration;
 		string m_gridFilterString;
 
@@ -937,6 +937,7 @@ namespace ZalleRo
 		{
 			if (m_archivesLoader != null && m_archivesLoader.IsBusy)
 			{
+				m_closeRequested = true;
 				m_archivesLoader.CancelAsync();
 				e.Cancel = true;
 				return;
