@@ -81,11 +81,6 @@ namespace ZalleRo
 			protected virtual void backgroundWorkerThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 			{
 				ZalleRoAPI.s_logger.Debug("backgroundWorkerThread_RunWorkerCompleted start");
-				if (m_form.m_closeRequested)
-				{
-					m_form.Close();
-					return;
-				}
 				// With 25 rows the end index is 24 and the label reads "1-25/N". With no rows it
 				// is -1, and the label is cleared below.
 				m_form.m_currentEndingIndexInArray = m_form.archivesDataGridView.Rows.Count - 1;
@@ -176,11 +171,6 @@ namespace ZalleRo
 
 			protected override void backgroundWorkerThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 			{
-				if (m_form.m_closeRequested)
-				{
-					m_form.Close();
-					return;
-				}
 				if (m_form.m_archivesList.Count() == 0)
 				{
 					m_form.showingMessage.Text = "";
@@ -335,8 +325,6 @@ namespace ZalleRo
 		int m_gridViewPreviousSelectedRow;
 		ArchiveDataHolder m_archiveData2Print;
 		InitialArchiveLoader m_archivesLoader;
-		// Set when the screen is closed while a loader runs; the loader's end closes it then.
-		bool m_closeRequested;
 		Configuration m_configuration;
 		string m_gridFilterString;
 
@@ -608,7 +596,7 @@ namespace ZalleRo
 							{
 								// The text is parsed as a decimal number, so "12.50" matches 12.5.
 								// An exception is logged, and the record passes.
-								retVal = Convert.ToDecimal(holder.TotalDepositAmount) == decimal.Parse(filterInputTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
+								retVal = holder.TotalDepositAmount == decimal.Parse(filterInputTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
 							}
 							else
 							{
@@ -931,25 +919,27 @@ namespace ZalleRo
 		}
 
 		/// <summary>
-		/// Holders marked Changed are written back before the shared ProcessDataSet is cleared.
+		/// Holders marked Changed are written back before the shared ProcessDataSet is cleared. A
+		/// loader still running is cancelled; the list is read from a copy, as the loader may still
+		/// add to it.
 		/// </summary>
 		private void ArchiveForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			if (m_archivesLoader != null && m_archivesLoader.IsBusy)
 			{
-				m_closeRequested = true;
 				m_archivesLoader.CancelAsync();
-				e.Cancel = true;
-				return;
 			}
-			foreach (ArchiveDataHolder holder in m_archivesList)
+			foreach (ArchiveDataHolder holder in m_archivesList.ToList())
 			{
 				if (holder.Changed)
 				{
 					holder.saveToFile();
 				}
 			}
-			ProcessDataSet.Clear();
+			lock (ProcessDataSet)
+			{
+				ProcessDataSet.Clear();
+			}
 		}
 
 		/// <summary>
