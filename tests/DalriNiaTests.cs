@@ -74,10 +74,13 @@ public class DalriNiaTests
         Assert.Equal("sample", crt.strCrtPassword);
 
         // Without Enable_Smart the printer keeps the Enable it reads.
-        File.WriteAllText("CI3GS_Config.xml", System.Text.RegularExpressions.Regex.Replace(File.ReadAllText("CI3GS_Config.xml"),
+        string sample = File.ReadAllText("CI3GS_Config.xml");
+        File.WriteAllText("CI3GS_Config.xml", System.Text.RegularExpressions.Regex.Replace(sample,
             @"<Enable>off</Enable>\s*<Enable_Smart>False</Enable_Smart>", "<Enable>on_lines_2</Enable>"));
         XML_eLoad();
         Assert.Equal(PrinterEnTypes.on_lines_2, cfg.val.Printer.eEnable);
+        File.WriteAllText("CI3GS_Config.xml", sample);
+        XML_eLoad();
     }
 
     [Fact]
