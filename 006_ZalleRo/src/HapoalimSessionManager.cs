@@ -124,10 +124,10 @@ namespace ZalleRo
             try
             {
 
-                // Only PEM keys are converted. The original is moved to a temporary file in the
-                // app data folder, converted with WinScp.com /keygen, and the output is moved back
-                // under the original name. Errors are logged and swallowed, so a failure midway
-                // can leave the key at the temporary path.
+                // Only PEM keys are converted. The original is copied to a temporary file in the
+                // app data folder, converted with WinScp.com /keygen, and the output is copied
+                // over the original. Errors are logged and swallowed; a failed conversion leaves
+                // the original key in place.
                 string text = File.ReadAllText(ppkName);
                 if (text.Contains("BEGIN RSA PRIVATE KEY"))
                 {
@@ -140,12 +140,13 @@ namespace ZalleRo
                     string tempOutName = String.Format("{0}{1}_hapoalim_out_temp_key.ppk", appDataFolderPath, Path.DirectorySeparatorChar);
                     deleteFileIfExists(tempInName);
                     deleteFileIfExists(tempOutName);
-                    File.Move(inFullName, tempInName);
+                    File.Copy(inFullName, tempInName);
 
-                    runFileGenProc("WinSCP.com", "/keygen " + tempInName + " /output=" + tempOutName);
+                    runFileGenProc("WinSCP.com", "/keygen \"" + tempInName + "\" /output=\"" + tempOutName + "\"");
 
                     ZalleRoAPI.s_logger.Debug("HapoalimSessionManager: transformPpkFormat, move " + tempOutName + " to " + inFullName);
-                    File.Move(tempOutName, inFullName);
+                    File.Copy(tempOutName, inFullName, true);
+                    deleteFileIfExists(tempOutName);
                     deleteFileIfExists(tempInName);
                 }
                 else
@@ -155,7 +156,7 @@ namespace ZalleRo
             }
             catch (Exception e)
             {
-                ZalleRoAPI.s_logger.Debug("HapoalimSessionManager:transformPpkFormat exception thrown for file" + ppkName + ": " + e.Message + ", " + e.StackTrace);
+                ZalleRoAPI.s_logger.Error("HapoalimSessionManager:transformPpkFormat exception thrown for file" + ppkName + ": " + e.Message + ", " + e.StackTrace);
             }
         }
 
