@@ -200,8 +200,8 @@ namespace ZalleRo
 					string prefix = String.Format( "checks[{0}]", i );
 
 					// The keys form checks[i].field, so the index i ties each cheque's four images
-					// to its bank-line fields in the multipart body. Any missing image file throws
-					// and stops the loop at this cheque.
+					// to its bank-line fields in the multipart body. Any missing image file throws,
+					// and no form is returned.
 					addFileToPostParams( postParameters, prefix + ".frontJpeg100", icd.m_fetcher.JpegFront.FullPath );
 
 					addFileToPostParams( postParameters, prefix + ".rearJpeg100", icd.m_fetcher.JpegRear.FullPath );
@@ -221,6 +221,8 @@ namespace ZalleRo
 			catch ( Exception ex )
 				{
 				ZalleRoAPI.s_logger.Error( "addCreateTransactionChecksHeaders exception caught: " + ex.Message + ", " + ex.StackTrace );
+
+				return null;
 				}
 			
 			ZalleRoAPI.s_logger.Debug( "addCreateTransactionChecksHeaders end" );
@@ -523,9 +525,12 @@ namespace ZalleRo
 			string uriString = getBaseUrl() + m_configuration.m_hw.WorkspaceId + "/in/checks";
 
 			// Files are read before the request is sent. If one check's image fails to load, the
-			// helper logs the failure and returns the parameters gathered so far, and that partial
-			// form is still posted.
+			// helper logs the failure and returns no form, and nothing is posted.
 			Dictionary<string, object> dataDictionary = addCreateTransactionChecksHeaders( inputCheckDataList );
+			if ( dataDictionary == null )
+				{
+				return false;
+				}
 
 			try
 				{

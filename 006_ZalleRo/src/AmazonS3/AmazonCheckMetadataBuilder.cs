@@ -8,13 +8,11 @@ namespace ZalleRo.AmazonS3 {
 		}
 
 		/// <summary>
-		/// The result of runUpload is ignored; callers get the metadata whether or not the uploads
-		/// succeeded.
+		/// Callers get the metadata only when every upload succeeded, else null.
 		/// </summary>
 		public AmazonCheckMetadata buildMetadata(InputCheckData inputCheckData) {
 			AmazonCheckMetadata amazonCheckMetadata = new AmazonCheckMetadata(configuration, inputCheckData);
-			amazonCheckMetadata.runUpload();
-			return amazonCheckMetadata;
+			return amazonCheckMetadata.runUpload() ? amazonCheckMetadata : null;
 
 		}
 	}
