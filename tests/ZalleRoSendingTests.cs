@@ -24,7 +24,8 @@ public class ZalleRoSendingTests : IDisposable
     readonly List<Process> m_servers = new List<Process>();
     readonly string m_xdgConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
     readonly string m_path = Environment.GetEnvironmentVariable("PATH");
-    readonly string m_appData = TestUtil.NewDir("appdata");
+    // A user's profile path often holds a space.
+    readonly string m_appData = TestUtil.NewDir("app data");
     string m_sftpDir;
     int m_sftpPort, m_chexPort;
 
@@ -326,6 +327,27 @@ public class ZalleRoSendingTests : IDisposable
     }
 
     [Fact]
+    public void Hapoalim_AKeyThatCannotBeConvertedStaysInTheArchive()
+    {
+        ZalleRoDepositTests.Setup("hapkey");
+        ZalleRoDepositTests.Config("ByCol", "20", "123456", "NA", "Out");
+        Keygen("-m PEM -t rsa -b 2048 -f Archive/ci3hap@bank12.txt");
+        string key = File.ReadAllText("Archive/ci3hap@bank12.txt");
+        SftpXml(Bank(12, "yes", null, "unused"));
+        Configuration configuration = Configuration.reloadConfiguration("CI3GS_Config.xml");
+        configuration.processFtpConfiguration("sftp.xml", true);
+        // WinSCP.com, the converter, is not on this machine's PATH.
+        Environment.SetEnvironmentVariable("PATH", m_path);
+        var account = new AcceptorAccountData(12, 461, 123456, 110, "Out", 500000, new List<int>(), "", "", "Account", false);
+        SftpSessionManager manager = SFTPFilesManager.createSessionManager(account, configuration.FtpConfig,
+            configuration.FtpConfig.BanksList.Single(b => b.BankNumber == 12), "Out", "Archive");
+
+        Record.Exception(() => manager.openNewSession());
+
+        Assert.Equal(key, File.ReadAllText("Archive/ci3hap@bank12.txt"));
+    }
+
+    [Fact]
     public void RunTransferErrors_WrongPasswordAsksForIt_ADroppedServerTimesOut()
     {
         ZalleRoDepositTests.Setup("senderrors");
@@ -429,5 +451,11 @@ public class ZalleRoSendingTests : IDisposable
         Assert.True(new ChexDeposit(configuration).createTransactionChecks(new List<InputCheckData> { known }));
         Assert.Equal("CHK4", known.CheckId);
         Assert.Equal(File.ReadAllBytes(images + "F1G.tif"), File.ReadAllBytes(Path.Combine(received, "images", "CHK4.frontTiff200")));
+
+        // A cheque whose image is gone goes neither as a transaction nor in a deposit.
+        File.Delete(images + "R1G.tif");
+        Assert.False(new ChexDeposit(configuration).createTransactionChecks(new List<InputCheckData> { known }));
+        new ChexDeposit(configuration).depositToChex(null, new List<InputCheckData> { known });
+        Assert.Equal(4, JArray.Parse(File.ReadAllText(Path.Combine(received, "checks.json"))).Count);
     }
 }
