@@ -20,7 +20,15 @@ namespace ZalleRo {
     public static AcceptorAccountData parseAcceptorAccountData(AccountFields accountFields, string inputFileName) {
       // parse main bank account data from excel sheet
       var myExcelApp = new Microsoft.Office.Interop.Excel.Application();
-      Workbook book = myExcelApp.Workbooks.Open(inputFileName);
+      Workbook book;
+      try {
+        book = myExcelApp.Workbooks.Open(inputFileName);
+      } catch {
+        // A workbook that cannot be opened must not leave Excel running.
+        myExcelApp.Quit();
+        if (System.Runtime.InteropServices.Marshal.IsComObject(myExcelApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(myExcelApp);
+        throw;
+      }
       _Worksheet excelSheet = book.Sheets[1];
       Range range = excelSheet.UsedRange;
       try {
@@ -78,7 +86,15 @@ namespace ZalleRo {
     public static ParsedInputChecksData parseExcelDataIntoCheckArray(IN_File inputConfigurationFile, string inputFileName, bool mergeDuplicateChecks) {
       var myExcelApp = new Microsoft.Office.Interop.Excel.Application();
 
-      Workbook book = myExcelApp.Workbooks.Open(inputFileName);
+      Workbook book;
+      try {
+        book = myExcelApp.Workbooks.Open(inputFileName);
+      } catch {
+        // A workbook that cannot be opened must not leave Excel running.
+        myExcelApp.Quit();
+        if (System.Runtime.InteropServices.Marshal.IsComObject(myExcelApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(myExcelApp);
+        throw;
+      }
       _Worksheet excelSheet = book.Sheets[1];
       Range range = excelSheet.UsedRange;
       var rowsCount = range.Rows.Count;
