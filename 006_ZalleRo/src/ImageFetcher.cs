@@ -804,7 +804,7 @@ namespace ZalleRo
             }
             var fullPath2Directory = String.Format("{0}/{1}/", configuration.m_hw.m_archive.m_path,
                                          _inputCheckData.BankNumber) +
-                                     String.Format("{0:000}/{1:0000000000}", branchNumberAffix,
+                                     String.Format("{0}/{1:0000000000}", branchNumberAffix.PadLeft(3, '0'),
                                          _inputCheckData.AccountNumber);
             ZalleRoAPI.s_logger.Debug("fetchImagesFromWeb: got directoryPath = " + fullPath2Directory);
 
