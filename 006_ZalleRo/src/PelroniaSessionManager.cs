@@ -60,7 +60,7 @@ namespace ZalleRo {
           UserName = FileTransferConfiguration.Username,
           SshPrivateKeyPath = fullPrivateKeyPath,
           PrivateKeyPassphrase = "",
-          SshHostKeyPolicy = SshHostKeyPolicy.GiveUpSecurityAndAcceptAny
+          SshHostKeyPolicy = SshHostKeyPolicy.AcceptNew
         };
 
         var task = System.Threading.Tasks.Task.Factory.StartNew(() => {
