@@ -42,8 +42,8 @@ namespace ZalleRo
         }
 
         /// <summary>
-        /// On first read, it calls findFeedbackFolderName. That call does not assign the backing
-        /// field, so the getter can still return an empty value. An exception makes it return null.
+        /// On first read, it takes the folder that findFeedbackFolderName finds. An exception makes
+        /// it return null.
         /// </summary>
         public string FeedbackReloadCmdLineArgument
         {
@@ -54,7 +54,7 @@ namespace ZalleRo
                     ZalleRoAPI.s_logger.Debug("_feedbackReloadCmdLineArgument is empty, running findFeedbackFolderName()");
                     try
                     {
-                        this.findFeedbackFolderName();
+                        _feedbackReloadCmdLineArgument = this.findFeedbackFolderName();
                     }
                     catch (Exception exc)
                     {
