@@ -306,9 +306,9 @@ namespace RenbeNor
         // Tools.
         // ------
         // DLL imports.
-        [System.Runtime.InteropServices.DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
+        [System.Runtime.InteropServices.DllImport("kernel32", EntryPoint = "WritePrivateProfileString", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
         private static extern long WritePrivateProfileString_Win32(string section, string key, string val, string filePath);
-        [System.Runtime.InteropServices.DllImport("kernel32", EntryPoint = "GetPrivateProfileString")]
+        [System.Runtime.InteropServices.DllImport("kernel32", EntryPoint = "GetPrivateProfileString", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
         private static extern int GetPrivateProfileString_Win32(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
         // Off Windows kernel32 is not there: its INI calls are the managed stand-in's (stubs/Kernel32Ini).
         private static readonly bool c_bWin32 = (Environment.OSVersion.Platform == PlatformID.Win32NT);
