@@ -624,8 +624,8 @@ namespace DalriNia
                 eEnable = PrinterEnTypes.off;
                 bEnableSmart = false;
 
-                InkLevel_Warning_byLow = c_IQAPNDefVal_DocSkew_iMaxDocSkewAngle_Pos;
-                // The very-low ink warning level defaults to 15.
+                // The low and very-low ink warning levels default to 30 and 15.
+                InkLevel_Warning_byLow = 30;
                 InkLevel_Warning_byVeryLow = 15;
             }
         }
