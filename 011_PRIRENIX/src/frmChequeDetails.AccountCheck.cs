@@ -461,6 +461,11 @@ namespace PRIRENIX
                             Show();
 
                             //
+                            // Activate the form while the input is still shared...
+                            //
+                            Activate();
+
+                            //
                             // Detach from topmost window if needed..
                             //
                             if (bThreadsDiffer)
@@ -473,9 +478,8 @@ namespace PRIRENIX
                             bThreadInputWasAttached = false;  // DO NOT CHANGE - to be read after this point..
 
                             //
-                            // Activate the form and beep, if needed...
+                            // Beep, if needed...
                             //
-                            Activate();
                             if (bThreadsDiffer)
                             {
                                 // The beep sounds only when the form was raised from behind

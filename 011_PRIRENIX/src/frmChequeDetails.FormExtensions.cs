@@ -106,13 +106,13 @@ namespace PRIRENIX
                             form.TopMost = false;
 
                         form.Show();
+                        form.Activate();
 
-                        // Detaching happens before Activate, and clearing the flag keeps the catch
+                        // Detaching happens after Activate, and clearing the flag keeps the catch
                         // and finally blocks from detaching a second time.
                         if (iRetVal != 0)
                             Win32Global_App.W32.AttachThreadInput(iForeThread, DialogThreadId, false);
                         ThreadsAreAttached = false;
-                        form.Activate();
                         // DebugMethodeInUse is always true, so a beep sounds every time the
                         // threads were attached.
                         if (DebugMethodeInUse && iRetVal != 0)
