@@ -144,7 +144,7 @@ namespace ZalleRo
 
                     runFileGenProc("WinSCP.com", "/keygen \"" + tempInName + "\" /output=\"" + tempOutName + "\"");
 
-                    ZalleRoAPI.s_logger.Debug("HapoalimSessionManager: transformPpkFormat, move " + tempOutName + " to " + inFullName);
+                    ZalleRoAPI.s_logger.Debug("HapoalimSessionManager: transformPpkFormat, copy " + tempOutName + " to " + inFullName);
                     File.Copy(tempOutName, inFullName, true);
                     deleteFileIfExists(tempOutName);
                     deleteFileIfExists(tempInName);
